@@ -1,0 +1,7 @@
+#!/usr/bin/env bash
+# Builds every project of the suite, then runs every test under Mono and Xvfb.
+set -euo pipefail
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+dotnet build Suite.sln
+xvfb-run -a dotnet test Suite.sln --no-build

@@ -1,0 +1,520 @@
+// Stand-in for the kernel application singleton: the twin kernel's Application::GetInstance
+// (used by Proxy) and the point-cloud kernel's application handed out by
+// NativeModule.GetApplication (used by AppProxy). No geometry is computed. It keeps for real:
+// the active command and the parameters set for it (read back by GetCmdData/GetAppData), the
+// data given to commands run by ExecuteCmd (read back by ExecuteGetCmd), transactions with their
+// undo/redo lists, the log, the UI callback connected by InitCallBackConnect, robot, display and
+// NC flags, and, while recording, it writes each command given and what it returned to the
+// test recorder (TestResultManager).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+internal unsafe struct Application
+{
+    /// <summary>
+    /// One committed transaction: the command data before and after it.
+    /// </summary>
+    private sealed class Step
+    {
+        public string Name;
+        public Dictionary<string, string> Before;
+        public Dictionary<string, string> After;
+    }
+
+    private int m_unused;
+    private static Application* s_instance;
+    private static readonly object s_lock = new object();
+
+    // Command model: null when no command is active.
+    private static string s_active_cmd;
+    private static int s_active_cmd_mode;
+    private static readonly Dictionary<string, string> s_cmd_params = new Dictionary<string, string>();
+    // Data given to each command run by ExecuteCmd, by command name.
+    private static Dictionary<string, string> s_cmd_data = new Dictionary<string, string>();
+
+    // Transactions and undo/redo.
+    private static string s_transaction;
+    private static Dictionary<string, string> s_transaction_before;
+    private static readonly Stack<Step> s_undo = new Stack<Step>();
+    private static readonly Stack<Step> s_redo = new Stack<Step>();
+
+    private static ParamCallBack s_callback;
+    private static bool s_recording;
+    private static readonly List<string> s_nc_logs = new List<string>();
+
+    // Application, NC and robot state.
+    private static bool s_closed;
+    private static bool s_opened_by_nc;
+    private static bool s_temporary_mode;
+    private static int s_nc_state;
+    private static bool s_nc_updated;
+    private static bool s_robot_locked;
+    private static readonly double[] s_real_tcp = new double[6];
+    private static int s_simu_max;
+    private static int s_simu_index;
+    // Display and collision switches, by name.
+    private static readonly Dictionary<string, string> s_display = new Dictionary<string, string>();
+
+    public static Application* GetInstance()
+    {
+        lock (s_lock)
+        {
+            if (s_instance == null)
+            {
+                s_instance = (Application*)System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(Application));
+                *s_instance = default(Application);
+            }
+            return s_instance;
+        }
+    }
+
+    public CADView* GetCadView()
+    {
+        return CADView.GetInstance();
+    }
+
+    public Selection* GetSelection()
+    {
+        return Selection.GetInstance();
+    }
+
+    public bool IsWorkbenchSelected()
+    {
+        return GetSelection()->IsWorkbenchSelected();
+    }
+
+    public bool IsWorkpieceSelected()
+    {
+        return GetSelection()->IsWorkpieceSelected();
+    }
+
+    public int GetSelectedWorkpieceType()
+    {
+        return GetSelection()->GetSelectedWorkpieceType();
+    }
+
+    public int GetSelectType()
+    {
+        return GetSelection()->GetSelectType();
+    }
+
+    public void CloseApp()
+    {
+        lock (s_lock)
+        {
+            s_active_cmd = null;
+            s_closed = true;
+        }
+    }
+
+    // ---- recording ------------------------------------------------------------------------
+
+    public void BeginRecord()
+    {
+        lock (s_lock)
+        {
+            s_recording = true;
+        }
+    }
+
+    private static void Record(string a_line)
+    {
+        if (s_recording)
+        {
+            TestResultManager.GetGlobalInstance()->AddRecord(a_line);
+        }
+    }
+
+    public void AddRecordLog(string a_msg)
+    {
+        lock (s_lock)
+        {
+            Record("Log " + a_msg);
+        }
+    }
+
+    // ---- log and callback -----------------------------------------------------------------
+
+    public void AddLog(string a_msg, int a_level)
+    {
+        lock (s_lock)
+        {
+            Console.WriteLine("[" + a_level + "] " + a_msg);
+            s_nc_logs.Add(a_msg);
+        }
+    }
+
+    /// <summary>
+    /// Hands over the log lines written since the last call.
+    /// </summary>
+    public string GetNcLogs()
+    {
+        lock (s_lock)
+        {
+            string logs = string.Join("\n", s_nc_logs);
+            s_nc_logs.Clear();
+            return logs;
+        }
+    }
+
+    public void InitCallBackConnect(ParamCallBack a_callback)
+    {
+        lock (s_lock)
+        {
+            s_callback = a_callback;
+        }
+    }
+
+    public string CallBack(string a_json)
+    {
+        ParamCallBack callback;
+        lock (s_lock)
+        {
+            callback = s_callback;
+        }
+        return callback != null ? callback(a_json) : "";
+    }
+
+    // ---- twin command model ---------------------------------------------------------------
+
+    public void BeginCommand(string a_name, int a_mode)
+    {
+        lock (s_lock)
+        {
+            s_active_cmd = a_name;
+            s_active_cmd_mode = a_mode;
+            s_cmd_params.Clear();
+            Record("BeginCommand " + a_name + " " + a_mode);
+        }
+    }
+
+    /// <summary>
+    /// A value of null sets a flag-only parameter. "commit", "cancel", "Stop" and "exit" end the
+    /// active command; its parameters stay readable until the next command begins.
+    /// </summary>
+    public void SetCmdParam(string a_key, string a_value)
+    {
+        lock (s_lock)
+        {
+            Record(a_value == null ? "SetCmdParam " + a_key : "SetCmdParam " + a_key + " " + a_value);
+            s_cmd_params[a_key] = a_value ?? "";
+            if (a_value == null && (a_key == "commit" || a_key == "cancel" || a_key == "Stop" || a_key == "exit"))
+            {
+                s_active_cmd = null;
+            }
+        }
+    }
+
+    public string GetCmdData(string a_key)
+    {
+        lock (s_lock)
+        {
+            string value;
+            if (!s_cmd_params.TryGetValue(a_key, out value))
+            {
+                value = "";
+            }
+            Record("GetCmdData " + a_key + " -> " + value);
+            return value;
+        }
+    }
+
+    /// <summary>
+    /// Reads element a_index of the JSON array set under a_key.
+    /// </summary>
+    public string GetCmdData(string a_key, int a_index)
+    {
+        lock (s_lock)
+        {
+            string value;
+            s_cmd_params.TryGetValue(a_key, out value);
+            value = ArrayItem(value, a_index);
+            Record("GetCmdData " + a_key + " " + a_index + " -> " + value);
+            return value;
+        }
+    }
+
+    public string GetAppData(string a_key)
+    {
+        lock (s_lock)
+        {
+            string value = AppData(a_key);
+            Record("GetAppData " + a_key + " -> " + value);
+            return value;
+        }
+    }
+
+    public string GetAppData(string a_key, int a_index)
+    {
+        lock (s_lock)
+        {
+            string value = ArrayItem(AppData(a_key), a_index);
+            Record("GetAppData " + a_key + " " + a_index + " -> " + value);
+            return value;
+        }
+    }
+
+    private static string AppData(string a_key)
+    {
+        if (a_key == "GetCurCmdName")
+        {
+            return s_active_cmd ?? "";
+        }
+        if (a_key == "GetRootDirPath")
+        {
+            return AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\');
+        }
+        string value;
+        return s_cmd_params.TryGetValue(a_key, out value) ? value : "";
+    }
+
+    private static string ArrayItem(string a_json, int a_index)
+    {
+        if (string.IsNullOrEmpty(a_json))
+        {
+            return "";
+        }
+        try
+        {
+            JArray array = JArray.Parse(a_json);
+            return a_index >= 0 && a_index < array.Count ? ToText(array[a_index]) : "";
+        }
+        catch (JsonException)
+        {
+            return "";
+        }
+    }
+
+    private static string ToText(JToken a_token)
+    {
+        return a_token.Type == JTokenType.String ? (string)a_token : a_token.ToString();
+    }
+
+    /// <summary>
+    /// Merges a_src over a_defaults: keys in a_src win, objects merge key by key, arrays are
+    /// replaced. Text that is not a JSON object leaves the other side as it is.
+    /// </summary>
+    public string ReplaceJson(string a_src, string a_defaults)
+    {
+        JObject result;
+        try
+        {
+            result = JObject.Parse(a_defaults);
+        }
+        catch (JsonException)
+        {
+            return a_src;
+        }
+        if (!string.IsNullOrEmpty(a_src))
+        {
+            try
+            {
+                result.Merge(JObject.Parse(a_src), new JsonMergeSettings
+                {
+                    MergeArrayHandling = MergeArrayHandling.Replace,
+                    MergeNullValueHandling = MergeNullValueHandling.Ignore
+                });
+            }
+            catch (JsonException)
+            {
+            }
+        }
+        return result.ToString();
+    }
+
+    // ---- point-cloud command model (AppProxy) ---------------------------------------------
+
+    public bool HasActiveCmd()
+    {
+        lock (s_lock)
+        {
+            return s_active_cmd != null;
+        }
+    }
+
+    public bool EndCurCmd(bool a_commit)
+    {
+        lock (s_lock)
+        {
+            if (s_active_cmd == null)
+            {
+                return false;
+            }
+            s_active_cmd = null;
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// A JSON object merges over the data the command already holds; other text replaces it.
+    /// The command is active while it runs.
+    /// </summary>
+    public void ExecuteCmd(string a_cmd, string a_params)
+    {
+        lock (s_lock)
+        {
+            string previous = s_active_cmd;
+            s_active_cmd = a_cmd;
+            Record(a_params == null ? "ExecuteCmd " + a_cmd : "ExecuteCmd " + a_cmd + " " + a_params);
+            if (a_params != null)
+            {
+                string held;
+                s_cmd_data[a_cmd] = s_cmd_data.TryGetValue(a_cmd, out held) ? MergeOrReplace(held, a_params) : a_params;
+            }
+            s_active_cmd = previous;
+        }
+    }
+
+    /// <summary>
+    /// Returns the a_key part of the data the command holds, or all of it when it has no such
+    /// part; "{}" when the command holds nothing.
+    /// </summary>
+    public string ExecuteGetCmd(string a_cmd, string a_key)
+    {
+        lock (s_lock)
+        {
+            string held;
+            string value = "{}";
+            if (s_cmd_data.TryGetValue(a_cmd, out held))
+            {
+                value = held;
+                try
+                {
+                    JObject data = JObject.Parse(held);
+                    if (data[a_key] != null)
+                    {
+                        value = ToText(data[a_key]);
+                    }
+                }
+                catch (JsonException)
+                {
+                }
+            }
+            Record("ExecuteGetCmd " + a_cmd + " " + a_key + " -> " + value);
+            return value;
+        }
+    }
+
+    public void SetCmdParams(string a_params)
+    {
+        lock (s_lock)
+        {
+            if (s_active_cmd == null)
+            {
+                return;
+            }
+            Record("SetCmdParams " + a_params);
+            string held;
+            s_cmd_data[s_active_cmd] = s_cmd_data.TryGetValue(s_active_cmd, out held) ? MergeOrReplace(held, a_params) : a_params;
+        }
+    }
+
+    private static string MergeOrReplace(string a_held, string a_params)
+    {
+        try
+        {
+            JObject held = JObject.Parse(a_held);
+            held.Merge(JObject.Parse(a_params), new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace });
+            return held.ToString();
+        }
+        catch (JsonException)
+        {
+            return a_params;
+        }
+    }
+
+    // ---- transactions and undo/redo -------------------------------------------------------
+
+    public void BeginTransaction(string a_name)
+    {
+        lock (s_lock)
+        {
+            s_transaction = a_name;
+            s_transaction_before = new Dictionary<string, string>(s_cmd_data);
+        }
+    }
+
+    /// <summary>
+    /// Committing puts the transaction on the undo list and empties the redo list; aborting
+    /// restores the command data held before it began.
+    /// </summary>
+    public void EndTransation(bool a_commit)
+    {
+        lock (s_lock)
+        {
+            if (s_transaction == null)
+            {
+                return;
+            }
+            if (a_commit)
+            {
+                s_undo.Push(new Step { Name = s_transaction, Before = s_transaction_before, After = new Dictionary<string, string>(s_cmd_data) });
+                s_redo.Clear();
+            }
+            else
+            {
+                s_cmd_data = s_transaction_before;
+            }
+            s_transaction = null;
+            s_transaction_before = null;
+        }
+    }
+
+    public bool Undo()
+    {
+        lock (s_lock)
+        {
+            if (s_undo.Count == 0)
+            {
+                return false;
+            }
+            Step step = s_undo.Pop();
+            s_cmd_data = new Dictionary<string, string>(step.Before);
+            s_redo.Push(step);
+            return true;
+        }
+    }
+
+    public bool Redo()
+    {
+        lock (s_lock)
+        {
+            if (s_redo.Count == 0)
+            {
+                return false;
+            }
+            Step step = s_redo.Pop();
+            s_cmd_data = new Dictionary<string, string>(step.After);
+            s_undo.Push(step);
+            return true;
+        }
+    }
+
+    public bool CanUndo()
+    {
+        lock (s_lock)
+        {
+            return s_undo.Count > 0;
+        }
+    }
+
+    public bool CanRedo()
+    {
+        lock (s_lock)
+        {
+            return s_redo.Count > 0;
+        }
+    }
+
+    public void ClearUndoRedoList()
+    {
+        lock (s_lock)
+        {
+            s_undo.Clear();
+            s_redo.Clear();
+        }
+    }
+}

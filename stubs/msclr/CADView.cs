@@ -1,0 +1,159 @@
+// Stand-in for the twin kernel's OpenCascade 3-D view (C++ class CADView, reached through
+// Application::GetCadView). Nothing is rendered: it keeps the window it was given, the camera
+// (scale, pan, rotation), the view orientation and default view, and the mouse position; the
+// stand-in scene has no shapes, so a pick clears the selection.
+internal unsafe struct CADView
+{
+    private int m_unused;
+    private static CADView* s_instance;
+    private static readonly object s_lock = new object();
+    private static System.IntPtr s_window;
+    private static int s_winform_handle;
+    private static int s_view;
+    private static int s_default_view;
+    private static double s_scale = 1.0;
+    private static double s_pan_x;
+    private static double s_pan_y;
+    private static double s_rot_x;
+    private static double s_rot_y;
+    private static int s_mouse_x;
+    private static int s_mouse_y;
+
+    public static CADView* GetInstance()
+    {
+        lock (s_lock)
+        {
+            if (s_instance == null)
+            {
+                s_instance = (CADView*)System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(CADView));
+                *s_instance = default(CADView);
+            }
+            return s_instance;
+        }
+    }
+
+    public bool Init(System.IntPtr a_wnd)
+    {
+        lock (s_lock)
+        {
+            s_window = a_wnd;
+            return a_wnd != System.IntPtr.Zero;
+        }
+    }
+
+    public void SetWinformHandle(int a_hwnd)
+    {
+        lock (s_lock)
+        {
+            s_winform_handle = a_hwnd;
+        }
+    }
+
+    public void UpdateView()
+    {
+    }
+
+    public void ZoomAllView()
+    {
+        lock (s_lock)
+        {
+            s_scale = 1.0;
+            s_pan_x = 0;
+            s_pan_y = 0;
+        }
+    }
+
+    /// <summary>
+    /// Dragging from (x1,y1) to (x2,y2) zooms in when moving right/up and out when moving left/down.
+    /// </summary>
+    public void Zoom(int a_x1, int a_y1, int a_x2, int a_y2)
+    {
+        lock (s_lock)
+        {
+            double delta = (a_x2 - a_x1) + (a_y1 - a_y2);
+            s_scale *= System.Math.Pow(1.01, delta);
+        }
+    }
+
+    public void Pan(int a_dx, int a_dy)
+    {
+        lock (s_lock)
+        {
+            s_pan_x += a_dx / s_scale;
+            s_pan_y += a_dy / s_scale;
+        }
+    }
+
+    /// <summary>
+    /// Rotates by the mouse travel since the last recorded mouse position.
+    /// </summary>
+    public void Rotation(int a_x, int a_y)
+    {
+        lock (s_lock)
+        {
+            s_rot_y += a_x - s_mouse_x;
+            s_rot_x += a_y - s_mouse_y;
+            s_mouse_x = a_x;
+            s_mouse_y = a_y;
+        }
+    }
+
+    public void MoveTo(int a_x, int a_y)
+    {
+        lock (s_lock)
+        {
+            s_mouse_x = a_x;
+            s_mouse_y = a_y;
+        }
+    }
+
+    public void MousePress(int a_button, int a_x, int a_y)
+    {
+        MoveTo(a_x, a_y);
+    }
+
+    /// <summary>
+    /// The stand-in scene holds no pickable shape, so a pick in any area selects nothing.
+    /// </summary>
+    public void Select(int a_x1, int a_y1, int a_x2, int a_y2)
+    {
+        Selection* selection = Selection.GetInstance();
+        if (!selection->IsEmpty())
+        {
+            selection->ClearSelected();
+        }
+    }
+
+    public void SetView(int a_view)
+    {
+        lock (s_lock)
+        {
+            s_view = a_view;
+            s_rot_x = 0;
+            s_rot_y = 0;
+        }
+    }
+
+    public void SetDefaultView(int a_view)
+    {
+        lock (s_lock)
+        {
+            s_default_view = a_view;
+        }
+    }
+
+    public int GetDefaultView()
+    {
+        lock (s_lock)
+        {
+            return s_default_view;
+        }
+    }
+
+    /// <summary>
+    /// Nothing is drawn, so the view holds no temporary shape to release.
+    /// </summary>
+    public void ReleaseViewShape()
+    {
+    }
+}

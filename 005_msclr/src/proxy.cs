@@ -162,6 +162,21 @@ public struct ConfigRef
     {
         CADParamConfig.GetGlobalInstance()->InitDefaultParam();
     }
+    public unsafe void ConfigRefToBackend()
+    {
+        CADParamConfig.GetGlobalInstance()->SetConfig(this);
+    }
+    public unsafe void ConfigBackendToRef()
+    {
+        this = CADParamConfig.GetGlobalInstance()->GetConfig();
+    }
+}
+/// <summary>
+/// Weld seam extraction types beyond the 0/1/2 algorithm sets of WeldExtractParamRef.
+/// </summary>
+public enum EnumWeldExtractType
+{
+    USE_LASER_POINT_CLOUD = 3
 }
 public class Proxy
 {
@@ -226,6 +241,14 @@ public class Proxy
 	{
         TestResultManager.GetGlobalInstance()->FinishTest();
 	}
+    public unsafe void SetScriptFilePath(string a_path)
+    {
+        TestResultManager.GetGlobalInstance()->SetScriptFilePath(a_path);
+    }
+    public unsafe void ReadBaseLine(string a_path)
+    {
+        TestResultManager.GetGlobalInstance()->ReadBaseLine(a_path);
+    }
     private unsafe CADView* GetCadView()
     {
         return Application.GetInstance()->GetCadView();

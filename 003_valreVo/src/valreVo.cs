@@ -12,13 +12,17 @@ namespace valreVo
   public enum THostSoftware
   {
     eMelriNex = 0,
-    eOther = 999
+    eOther = 999,
+    hsNone = eMelriNex,
+    mBRITERO = eMelriNex
   }
 
   public enum TEmbeddedSoftware
   {
     eEvneTo = 0,
-    eOther = 999
+    eOther = 999,
+    esNone = eEvneTo,
+    mCM = eEvneTo
   }
 
   public struct TCustomLogColor
@@ -346,7 +350,7 @@ namespace valreVo
       return TLogSystemRef.log((TLogLevelRef)aLogLevel, aContent);
     }
 
-    public static bool log2Host(TLogLevel aLogLevel, string aContent, THostSoftware aHostSoftware, TEmbeddedSoftware aEmbeddedSoftware)
+    public static bool log2Host(TLogLevel aLogLevel, string aContent, THostSoftware aHostSoftware = THostSoftware.eMelriNex, TEmbeddedSoftware aEmbeddedSoftware = TEmbeddedSoftware.eEvneTo)
     {
       return TLogSystemRef.log2Host((TLogLevelRef)aLogLevel, aContent, (TSoftwareRef)aHostSoftware, (TSoftwareRef)aEmbeddedSoftware);
     }

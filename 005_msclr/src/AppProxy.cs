@@ -122,4 +122,67 @@ AppProxy
   {
     NativeModule.Application_ClearUndoRedoList ( NativeModule.GetApplication ( ) ) ;
   }
+
+  public
+  unsafe
+  void
+  BeginTransaction
+  (
+    string name
+  )
+  {
+    NativeModule.Application_BeginTransaction ( NativeModule.GetApplication ( ), name ) ;
+    System.GC.KeepAlive ( this ) ;
+  }
+
+  public
+  unsafe
+  void
+  ExecuteCmd
+  (
+    string cmd
+  )
+  {
+    NativeModule.Application_ExecuteCmd ( NativeModule.GetApplication ( ), cmd, null ) ;
+    System.GC.KeepAlive ( this ) ;
+  }
+
+  public
+  unsafe
+  void
+  ExecuteCmd
+  (
+    string cmd,
+    string param
+  )
+  {
+    NativeModule.Application_ExecuteCmd ( NativeModule.GetApplication ( ), cmd, param ) ;
+    System.GC.KeepAlive ( this ) ;
+  }
+
+  public
+  unsafe
+  string
+  ExecuteGetCmd
+  (
+    string cmd,
+    string param
+  )
+  {
+    string result = NativeModule.Application_ExecuteGetCmd ( NativeModule.GetApplication ( ), cmd, param ) ;
+    System.GC.KeepAlive ( this ) ;
+    return result ;
+  }
+
+  public
+  unsafe
+  void
+  SetCmdParams
+  (
+    string param
+  )
+  {
+    NativeModule.Application_SetCmdParams ( NativeModule.GetApplication ( ), param ) ;
+    System.GC.KeepAlive ( this ) ;
+  }
 };

@@ -249,6 +249,217 @@ public class Proxy
     {
         TestResultManager.GetGlobalInstance()->ReadBaseLine(a_path);
     }
+    public unsafe void BeginCommand(string a_name)
+    {
+        Application.GetInstance()->BeginCommand(a_name);
+    }
+    public unsafe void BeginCommand(string a_name, int a_mode)
+    {
+        Application.GetInstance()->BeginCommand(a_name, a_mode);
+    }
+    public unsafe void SetCmdParam(string a_key)
+    {
+        Application.GetInstance()->SetCmdParam(a_key, null);
+    }
+    public unsafe void SetCmdParam(string a_key, string a_value)
+    {
+        Application.GetInstance()->SetCmdParam(a_key, a_value);
+    }
+    public unsafe void SetCmdParam(string a_key, int a_value)
+    {
+        Application.GetInstance()->SetCmdParam(a_key, a_value);
+    }
+    public unsafe void SetCmdParam(string a_key, double a_value)
+    {
+        Application.GetInstance()->SetCmdParam(a_key, a_value);
+    }
+    public unsafe string GetCmdData(string a_key)
+    {
+        return Application.GetInstance()->GetCmdData(a_key);
+    }
+    public unsafe string GetCmdData(string a_key, int a_index)
+    {
+        return Application.GetInstance()->GetCmdData(a_key, a_index);
+    }
+    public unsafe string GetAppData(string a_key)
+    {
+        return Application.GetInstance()->GetAppData(a_key);
+    }
+    public unsafe string GetAppData(string a_key, int a_index)
+    {
+        return Application.GetInstance()->GetAppData(a_key, a_index);
+    }
+    public unsafe string ReplaceJson(string a_src, string a_defaults)
+    {
+        return Application.GetInstance()->ReplaceJson(a_src, a_defaults);
+    }
+    public unsafe void AddLog(string a_msg)
+    {
+        Application.GetInstance()->AddLog(a_msg, 0);
+    }
+    public unsafe void AddLog(string a_msg, int a_level)
+    {
+        Application.GetInstance()->AddLog(a_msg, a_level);
+    }
+    public unsafe void AddRecordLog(string a_msg)
+    {
+        Application.GetInstance()->AddRecordLog(a_msg);
+    }
+    public unsafe string GetNcLogs()
+    {
+        return Application.GetInstance()->GetNcLogs();
+    }
+    public unsafe void InitCallBackConnect(ParamCallBack a_callback)
+    {
+        Application.GetInstance()->InitCallBackConnect(a_callback);
+    }
+    public unsafe void OpenByNC()
+    {
+        Application.GetInstance()->OpenByNC();
+    }
+    public unsafe void SetTemporaryMode()
+    {
+        Application.GetInstance()->SetTemporaryMode();
+    }
+    public unsafe int GetNCState()
+    {
+        return Application.GetInstance()->GetNCState();
+    }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    public unsafe bool CheckNcUpdate()
+    {
+        return Application.GetInstance()->CheckNcUpdate();
+    }
+    public unsafe void AfterCrash()
+    {
+        Application.GetInstance()->AfterCrash();
+    }
+    public unsafe int GetSelectType()
+    {
+        return Application.GetInstance()->GetSelectType();
+    }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    public unsafe bool IsCurrBench(string a_uuid)
+    {
+        return Application.GetInstance()->IsCurrBench(a_uuid);
+    }
+    public unsafe void UpdateRealRobot()
+    {
+        Application.GetInstance()->UpdateRealRobot();
+    }
+    public unsafe void LockRealRobot([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool a_lock)
+    {
+        Application.GetInstance()->LockRealRobot(a_lock);
+    }
+    public unsafe string GetRealTcpPnt()
+    {
+        return Application.GetInstance()->GetRealTcpPnt();
+    }
+    public unsafe string SimuEvent()
+    {
+        return Application.GetInstance()->SimuEvent();
+    }
+    public unsafe string GetSimuData()
+    {
+        return Application.GetInstance()->GetSimuData();
+    }
+    public unsafe void SetRobotWorkspace(string a_mode, int a_show, double a_flex)
+    {
+        Application.GetInstance()->SetRobotWorkspace(a_mode, a_show, a_flex);
+    }
+    public unsafe void ShowFlySearchFace([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool a_show)
+    {
+        Application.GetInstance()->ShowFlySearchFace(a_show);
+    }
+    public unsafe void ShowWorkpiecePointCloud([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool a_show)
+    {
+        Application.GetInstance()->ShowWorkpiecePointCloud(a_show);
+    }
+    public unsafe void HideAllBuffleFaceBoundary([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool a_hide)
+    {
+        Application.GetInstance()->HideAllBuffleFaceBoundary(a_hide);
+    }
+    public unsafe void SetAllBuffleCollisionStatus([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool a_collide)
+    {
+        Application.GetInstance()->SetAllBuffleCollisionStatus(a_collide);
+    }
+    public unsafe void SetAllBuffleVisibleStatus([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool a_hide)
+    {
+        Application.GetInstance()->SetAllBuffleVisibleStatus(a_hide);
+    }
+    public unsafe void DisplayCurBenchBuffle([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool a_show)
+    {
+        Application.GetInstance()->DisplayCurBenchBuffle(a_show);
+    }
+    public unsafe void SetBuffleDist(int a_dist, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool a_show_cur_bench)
+    {
+        Application.GetInstance()->SetBuffleDist(a_dist, a_show_cur_bench);
+    }
+    public unsafe void ExpandSeamfinderGap(double a_gap)
+    {
+        Application.GetInstance()->ExpandSeamfinderGap(a_gap);
+    }
+    public unsafe void TestCollision()
+    {
+        Application.GetInstance()->TestCollision();
+    }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    public unsafe bool Init(System.IntPtr a_wnd)
+    {
+        return GetCadView()->Init(a_wnd);
+    }
+    public unsafe void SetWinformHandle(int a_hwnd)
+    {
+        GetCadView()->SetWinformHandle(a_hwnd);
+    }
+    public unsafe void UpdateView()
+    {
+        GetCadView()->UpdateView();
+    }
+    public unsafe void ZoomAllView()
+    {
+        GetCadView()->ZoomAllView();
+    }
+    public unsafe void Zoom(int a_x1, int a_y1, int a_x2, int a_y2)
+    {
+        GetCadView()->Zoom(a_x1, a_y1, a_x2, a_y2);
+    }
+    public unsafe void Pan(int a_dx, int a_dy)
+    {
+        GetCadView()->Pan(a_dx, a_dy);
+    }
+    public unsafe void Rotation(int a_x, int a_y)
+    {
+        GetCadView()->Rotation(a_x, a_y);
+    }
+    public unsafe void MoveTo(int a_x, int a_y)
+    {
+        GetCadView()->MoveTo(a_x, a_y);
+    }
+    public unsafe void MousePress(int a_button, int a_x, int a_y)
+    {
+        GetCadView()->MousePress(a_button, a_x, a_y);
+    }
+    public unsafe void Select(int a_x1, int a_y1, int a_x2, int a_y2)
+    {
+        GetCadView()->Select(a_x1, a_y1, a_x2, a_y2);
+    }
+    public unsafe void RectSelect(int a_x1, int a_y1, int a_x2, int a_y2)
+    {
+        GetCadView()->RectSelect(a_x1, a_y1, a_x2, a_y2);
+    }
+    public unsafe void MouseMultSelect()
+    {
+        GetCadView()->MouseMultSelect();
+    }
+    public unsafe void SetView(int a_view)
+    {
+        GetCadView()->SetView(a_view);
+    }
+    public unsafe void SetDefaultView(int a_view)
+    {
+        GetCadView()->SetDefaultView(a_view);
+    }
     private unsafe CADView* GetCadView()
     {
         return Application.GetInstance()->GetCadView();

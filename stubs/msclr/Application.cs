@@ -52,9 +52,11 @@ internal unsafe struct Application
     private static int s_nc_state;
     private static bool s_nc_updated;
     private static bool s_robot_locked;
+    // Real robot TCP: x, y, z, rx, ry, rz.
     private static readonly double[] s_real_tcp = new double[6];
     private static int s_simu_max;
     private static int s_simu_index;
+    private static string s_cur_bench_uuid;
     // Display and collision switches, by name.
     private static readonly Dictionary<string, string> s_display = new Dictionary<string, string>();
 
@@ -180,6 +182,17 @@ internal unsafe struct Application
 
     // ---- twin command model ---------------------------------------------------------------
 
+    public void BeginCommand(string a_name)
+    {
+        lock (s_lock)
+        {
+            s_active_cmd = a_name;
+            s_active_cmd_mode = 0;
+            s_cmd_params.Clear();
+            Record("BeginCommand " + a_name);
+        }
+    }
+
     public void BeginCommand(string a_name, int a_mode)
     {
         lock (s_lock)
@@ -206,6 +219,16 @@ internal unsafe struct Application
                 s_active_cmd = null;
             }
         }
+    }
+
+    public void SetCmdParam(string a_key, int a_value)
+    {
+        SetCmdParam(a_key, a_value.ToString(CultureInfo.InvariantCulture));
+    }
+
+    public void SetCmdParam(string a_key, double a_value)
+    {
+        SetCmdParam(a_key, a_value.ToString("R", CultureInfo.InvariantCulture));
     }
 
     public string GetCmdData(string a_key)
@@ -323,6 +346,169 @@ internal unsafe struct Application
             }
         }
         return result.ToString();
+    }
+
+    // ---- NC, robot, simulation and display state -------------------------------------------
+
+    public void OpenByNC()
+    {
+        lock (s_lock)
+        {
+            s_opened_by_nc = true;
+        }
+    }
+
+    public void SetTemporaryMode()
+    {
+        lock (s_lock)
+        {
+            s_temporary_mode = true;
+        }
+    }
+
+    /// <summary>
+    /// 0 while the NC runs nothing; no NC drives the stand-in, so the state only changes here.
+    /// </summary>
+    public int GetNCState()
+    {
+        lock (s_lock)
+        {
+            return s_nc_state;
+        }
+    }
+
+    /// <summary>
+    /// Reports whether the NC changed the scene since the last check, and resets the flag.
+    /// </summary>
+    public bool CheckNcUpdate()
+    {
+        lock (s_lock)
+        {
+            bool updated = s_nc_updated;
+            s_nc_updated = false;
+            return updated;
+        }
+    }
+
+    /// <summary>
+    /// After an unhandled UI error the active command and any open transaction are dropped.
+    /// </summary>
+    public void AfterCrash()
+    {
+        lock (s_lock)
+        {
+            s_active_cmd = null;
+            s_transaction = null;
+            s_transaction_before = null;
+        }
+    }
+
+    /// <summary>
+    /// The real robot pose comes from the NC; with no NC connected the last pose stays.
+    /// </summary>
+    public void UpdateRealRobot()
+    {
+    }
+
+    public void LockRealRobot(bool a_lock)
+    {
+        lock (s_lock)
+        {
+            s_robot_locked = a_lock;
+        }
+    }
+
+    public string GetRealTcpPnt()
+    {
+        lock (s_lock)
+        {
+            return new JArray(s_real_tcp).ToString(Formatting.None);
+        }
+    }
+
+    /// <summary>
+    /// No path has been planned, so a simulation has no steps and raises no events.
+    /// </summary>
+    public string SimuEvent()
+    {
+        return "";
+    }
+
+    public string GetSimuData()
+    {
+        lock (s_lock)
+        {
+            return new JObject { ["Max"] = s_simu_max, ["Index"] = s_simu_index }.ToString(Formatting.None);
+        }
+    }
+
+    public bool IsCurrBench(string a_uuid)
+    {
+        lock (s_lock)
+        {
+            return a_uuid != null && a_uuid == s_cur_bench_uuid;
+        }
+    }
+
+    private static void SetDisplay(string a_name, object a_value)
+    {
+        lock (s_lock)
+        {
+            s_display[a_name] = Convert.ToString(a_value, CultureInfo.InvariantCulture);
+        }
+    }
+
+    public void SetRobotWorkspace(string a_mode, int a_show, double a_flex)
+    {
+        SetDisplay(a_mode, a_show + " " + a_flex.ToString("R", CultureInfo.InvariantCulture));
+    }
+
+    public void ShowFlySearchFace(bool a_show)
+    {
+        SetDisplay("ShowFlySearchFace", a_show);
+    }
+
+    public void ShowWorkpiecePointCloud(bool a_show)
+    {
+        SetDisplay("ShowWorkpiecePointCloud", a_show);
+    }
+
+    public void HideAllBuffleFaceBoundary(bool a_hide)
+    {
+        SetDisplay("HideAllBuffleFaceBoundary", a_hide);
+    }
+
+    public void SetAllBuffleCollisionStatus(bool a_collide)
+    {
+        SetDisplay("AllBuffleCollisionStatus", a_collide);
+    }
+
+    public void SetAllBuffleVisibleStatus(bool a_hide)
+    {
+        SetDisplay("AllBuffleVisibleStatus", a_hide);
+    }
+
+    public void DisplayCurBenchBuffle(bool a_show)
+    {
+        SetDisplay("DisplayCurBenchBuffle", a_show);
+    }
+
+    public void SetBuffleDist(int a_dist, bool a_show_cur_bench)
+    {
+        SetDisplay("BuffleDist", a_dist);
+        SetDisplay("DisplayCurBenchBuffle", a_show_cur_bench);
+    }
+
+    public void ExpandSeamfinderGap(double a_gap)
+    {
+        SetDisplay("SeamfinderGap", a_gap);
+    }
+
+    /// <summary>
+    /// The stand-in scene holds no solids, so a collision test finds nothing.
+    /// </summary>
+    public void TestCollision()
+    {
     }
 
     // ---- point-cloud command model (AppProxy) ---------------------------------------------

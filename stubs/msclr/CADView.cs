@@ -124,6 +124,18 @@ internal unsafe struct CADView
         }
     }
 
+    public void RectSelect(int a_x1, int a_y1, int a_x2, int a_y2)
+    {
+        Select(a_x1, a_y1, a_x2, a_y2);
+    }
+
+    /// <summary>
+    /// Adds what the last rectangle picked to the selection; the stand-in scene gives nothing.
+    /// </summary>
+    public void MouseMultSelect()
+    {
+    }
+
     public void SetView(int a_view)
     {
         lock (s_lock)

@@ -186,8 +186,9 @@ public class Proxy
 	public Proxy() 
     {
         // Code page 65001 is UTF-8, so non-ASCII text written by the native core prints correctly
-        // on the console. Its result is ignored.
-        SetConsoleOutputCP(65001);
+        // on the console. Its result is ignored. Only Windows has kernel32's console code pages.
+        if (System.Environment.OSVersion.Platform == System.PlatformID.Win32NT)
+            SetConsoleOutputCP(65001);
     }
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	public unsafe bool IsWorkbenchSelected()

@@ -145,7 +145,7 @@ namespace cyviVia
         }
 
         // 给定特定索引的图表系列赋一个数据（大致坐标）列表
-        public void setPointList(List<PointF> aList, int idx)
+        public void setPointList(List<PointF> aList, int idx = 0)
         {
             if (idx < 0)
                 return;
@@ -165,7 +165,7 @@ namespace cyviVia
         }
 
         // 清除特定索引的图表系列数据
-        public void clearPointList(int idx)
+        public void clearPointList(int idx = 0)
         {
             if (idx < 0)
                 return;

@@ -41,9 +41,9 @@ namespace ScriptTester
             dlg.Filter = filter + "|All files (*.*)|*.*";
 
             DirectoryInfo strDir = new DirectoryInfo(Environment.CurrentDirectory);
-            // strDir has no trailing separator, so the result is the current directory name joined
-            // to "..", e.g. "C:\a\b" becomes "C:\a\b..\..\..\config\context", not three levels up.
-            DirectoryInfo strDirConfigPath = new DirectoryInfo(string.Format(@"{0}..\..\..\config\context", strDir));
+            // strDir has no trailing separator, so one is put before "..": three levels up from the
+            // current directory, e.g. "C:\a\b\c\d" gives "C:\a\config\context".
+            DirectoryInfo strDirConfigPath = new DirectoryInfo(string.Format(@"{0}\..\..\..\config\context", strDir));
             if (strDirConfigPath.Exists)
             {
                 // When that folder exists it overrides both earlier initial directories.

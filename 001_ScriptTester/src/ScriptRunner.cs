@@ -65,8 +65,11 @@ namespace ScriptTester
             Assembly newtonAssembly = typeof(Newtonsoft.Json.Linq.JObject).Assembly;
             Assembly proxyerAssembly = typeof(ScriptTester.Proxyer).Assembly;
             Assembly digitalTwinConfigAssembly = typeof(ScriptTester.DigitalTwinConfig).Assembly;
+            // Proxy and ConfigRef live in the msclr bridge, so a script calling Proxyer.Proxy
+            // members or reading DigitalTwinConfig.UserConfig needs it too.
+            Assembly proxyAssembly = typeof(Proxy).Assembly;
 
-            options = options.AddReferences(newtonAssembly, proxyerAssembly, digitalTwinConfigAssembly);
+            options = options.AddReferences(newtonAssembly, proxyerAssembly, digitalTwinConfigAssembly, proxyAssembly);
             // 按照JObject和ScriptTester两个名称空间
             options = options.AddImports("Newtonsoft.Json.Linq");
             // The imports let scripts name these types without qualifying them.

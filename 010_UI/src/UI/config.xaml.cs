@@ -1,5 +1,3 @@
-using Common;
-using ModelData;
 using OCC;
 using System.Windows;
 using System.Windows.Controls;

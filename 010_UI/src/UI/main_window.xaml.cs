@@ -1,5 +1,3 @@
-using Common;
-using ModelData;
 using OCC;
 using System;
 using System.Collections.Generic;
@@ -122,8 +120,7 @@ namespace UI
         private void SwitchActionMode(object target, ExecutedRoutedEventArgs args)
         {
             int action_mode = System.Convert.ToInt32(args.Parameter.ToString());
-
-            m_occ_widget.m_proxy.switchOperationMode(action_mode);
+            bool is_checked = false;
 
             // Unchecks every toggle except the one whose bit equals the mode. The clicked
             // ToggleButton has already flipped IsChecked before the command runs.
@@ -132,6 +129,10 @@ namespace UI
                 if ((1 << i) != action_mode)
                 {
                     m_button_list[i].IsChecked = false;
+                }
+                else
+                {
+                    is_checked = m_button_list[i].IsChecked == true;
                 }
             }
 
@@ -158,7 +159,7 @@ namespace UI
                 }
             }
 
-            if (action_mode == 8)
+            if (action_mode == 8 && is_checked)
             {
                 OnRotateModelRequired();
             }
@@ -169,6 +170,10 @@ namespace UI
                     m_rotate_model_dialog.Close();
                 }
             }
+
+            // Set after the dialogs close, as their Closed handlers switch the mode to 0. A toggle
+            // being unchecked leaves its mode.
+            m_occ_widget.m_proxy.switchOperationMode(is_checked ? action_mode : 0);
         }
 
         private void OnPreviewKeyDown(object sender, KeyEventArgs args)

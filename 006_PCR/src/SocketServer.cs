@@ -12,10 +12,7 @@ namespace PCR
     /// </summary>
     public class SocketServer
     {
-        /// <summary>
-        /// The port can be changed with the PCRServerPort environment variable.
-        /// </summary>
-        public static int Port = int.TryParse(Environment.GetEnvironmentVariable("PCRServerPort"), out int port) ? port : 5030;
+        private const int Port = 5030;
 
         private Socket mTcpServer = null;
         private Task mAcceptTask = null;

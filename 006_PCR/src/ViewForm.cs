@@ -65,6 +65,7 @@ namespace PCR
         protected override void OnPaint(PaintEventArgs e)
         {
             m_view.RedrawView();
+            base.OnPaint(e);
         }
 
         protected override void OnSizeChanged(EventArgs e)

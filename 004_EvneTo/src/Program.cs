@@ -12,7 +12,6 @@ using System.Security.Cryptography;
 using Newtonsoft.Json;
 using EvneTo.Properties;
 using Microsoft.Win32;
-using ManagedCommon;
 using System.Diagnostics;
 using CommandLine;
 
@@ -24,6 +23,10 @@ namespace EvneTo
         {
             [Option("max-device-num", Required = false, HelpText = "支持最大的寻缝器个数。")]
             public int MaxDeviceNum { get; set; } = 1;
+
+            // Declared so the parser accepts it; the start mode itself is read from args below.
+            [Option("melrinex", Required = false, HelpText = "由MelriNex启动（嵌入模式）。")]
+            public bool MelriNex { get; set; }
         }
 
         /// <summary>
@@ -82,7 +85,8 @@ namespace EvneTo
                     startMode = "melrinex";
                 }
             }
-            // WithParsed runs only on a successful parse. Otherwise deviceCnt stays 1.
+            // WithParsed runs only on a successful parse (an undeclared option fails it). Otherwise
+            // deviceCnt stays 1.
             var result = Parser.Default.ParseArguments<Options>(args)
                 .WithParsed(option =>
                 {

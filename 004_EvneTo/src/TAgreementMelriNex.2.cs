@@ -512,6 +512,40 @@ namespace EvneTo
             replyCmd(aSocket, redMsg);
         }
 
+        /*获取多条焊缝信息 焊缝点相机坐标 */
+        private void doCmd_getMultiWeldPtsCamPos(System.Net.Sockets.Socket aSocket, JObject aJsonCmd, int aRobotIdx)
+        {
+            TDetectRes detectRes = VisionSystem.getCurDetectRes(aRobotIdx, false);
+
+            JObject redMsg = new JObject {
+                { "Cmd", CMD_getMultiWeldPtsCamPos },
+                { "Id", int.Parse(aJsonCmd["Id"].ToString()) }
+            };
+
+            JArray jArrPts = new JArray();
+            if (detectRes.isHaveImgPos && detectRes.mMultiPtsWeld.Count > 0)
+            {
+                redMsg.Add("Result", true);
+                foreach (PointF pt in detectRes.mMultiPtsWeld)
+                {
+                    // Each weld image point goes to the camera frame the same way frmVisionView maps it.
+                    Point3D camPt = VisionSystem.Img2Camera((int)pt.X, (int)pt.Y, aRobotIdx);
+                    JObject cpt = new JObject {
+                        { "X", camPt.x },
+                        { "Y", camPt.y },
+                        { "Z", camPt.z },
+                    };
+                    jArrPts.Add(cpt);
+                }
+                redMsg["CamPoints"] = jArrPts;
+            }
+            else
+            {
+                redMsg.Add("Result", false);
+            }
+            replyCmd(aSocket, redMsg);
+        }
+
         /*获取多条焊缝信息 焊缝角度 */
         private void doCmd_getMultiWeldPtsAngle(System.Net.Sockets.Socket aSocket, JObject aJsonCmd, int aRobotIdx)
         {

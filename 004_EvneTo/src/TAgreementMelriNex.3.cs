@@ -1,7 +1,5 @@
 using System.Net.Sockets;
-using Libraries.Proto;
 using System;
-using Network;
 using Newtonsoft.Json.Linq;
 using valreVo;
 using CyvoZo;

@@ -5,11 +5,9 @@ using System.Net.Sockets;
 using System.Windows.Forms;
 using System.IO;
 using ManageCpp;
-using vbNetCs;
 using Newtonsoft.Json.Linq;
 using valreVo;
 using Newtonsoft.Json;
-using PointCloud;
 
 namespace EvneTo
 {
@@ -33,14 +31,14 @@ namespace EvneTo
                 isModifySeek = bool.Parse(aJsonCmd["isModifySeek"].ToString());
             if (isModifySeek)
             {
-                if (!getMatrix4DFromJson(aJsonCmd, "ModifyMatrix", out weldPara.modifyMatrix))
+                if (!getMatrix4DFromJson(aJsonCmd, "ModifyMatrix", ref weldPara.modifyMatrix))
                 {
                     TLogView.log2Host(TLogLevel.warn, "读不到修正寻位信息", THostSoftware.mBRITERO, TEmbeddedSoftware.mCM);
                 }
             }
 
            
-            if (!getPoint3DFromJson(aJsonCmd, "StartPos", out weldPara.startPos))
+            if (!getPoint3DFromJson(aJsonCmd, "StartPos", ref weldPara.startPos))
             {
                 replyCmd(aSocket, replyJson); return;
             }
@@ -48,7 +46,7 @@ namespace EvneTo
 
 
             
-            if (!getPoint3DFromJson(aJsonCmd, "StartPosReal", out weldPara.startPosReal))
+            if (!getPoint3DFromJson(aJsonCmd, "StartPosReal", ref weldPara.startPosReal))
             {
                 replyCmd(aSocket, replyJson); return;
             }
@@ -58,13 +56,13 @@ namespace EvneTo
                 weldPara.startPos = transformPoint3D(weldPara.modifyMatrix, weldPara.startPos);
             }
 
-            if (!getPoint4DFromJson(aJsonCmd, "GroundFunc", out weldPara.groundFunc))
+            if (!getPoint4DFromJson(aJsonCmd, "GroundFunc", ref weldPara.groundFunc))
             {
             }
 
             bool isRenameOn = true;
             
-            if (!getStringFromJson(aJsonCmd, "PointCloudFileName", out weldPara.localMeshFilePath))
+            if (!getStringFromJson(aJsonCmd, "PointCloudFileName", ref weldPara.localMeshFilePath))
             {
                 isRenameOn = false;
                 //关闭模型解析和局部优化
@@ -135,7 +133,7 @@ namespace EvneTo
                 TLogView.log(TLogLevel.error, "通用数据节点-焊缝id读取完毕");
             }
 
-            if (!getStringFromJson(aJsonCmd, "UniversalData", out weldPara.cadBufFilePath))
+            if (!getStringFromJson(aJsonCmd, "UniversalData", ref weldPara.cadBufFilePath))
             {
                 Common.PointCloudRef.mGeneralParamRef.mIsCadBufDataOn = false;
                 TLogView.log2Host(TLogLevel.warn, "通用数据文件路径为空", THostSoftware.mBRITERO, TEmbeddedSoftware.mCM);
@@ -179,32 +177,32 @@ namespace EvneTo
             if (weldPara.cloudType == TCloudType.eCloud2Plane)
             {
                 TLogView.log(TLogLevel.debug, "开始识别三平面");
-                if (!getPoint3DFromJson(aJsonCmd, "EndPos1", out weldPara.endPos_1))
+                if (!getPoint3DFromJson(aJsonCmd, "EndPos1", ref weldPara.endPos_1))
                 {
                     replyCmd(aSocket, replyJson); return;
                 }
 
-                if (!getPoint3DFromJson(aJsonCmd, "EndPos2", out weldPara.endPos_2))
+                if (!getPoint3DFromJson(aJsonCmd, "EndPos2", ref weldPara.endPos_2))
                 {
                     replyCmd(aSocket, replyJson); return;
                 }
 
 
 
-                if (!getPoint3DFromJson(aJsonCmd, "EndPos3", out weldPara.endPos_3))
+                if (!getPoint3DFromJson(aJsonCmd, "EndPos3", ref weldPara.endPos_3))
                 {
                     replyCmd(aSocket, replyJson); return;
                 }
 
-                if (!getPoint3DFromJson(aJsonCmd, "NormalVec1", out weldPara.normal_coarsePlane_1))
+                if (!getPoint3DFromJson(aJsonCmd, "NormalVec1", ref weldPara.normal_coarsePlane_1))
                 {
                     replyCmd(aSocket, replyJson); return;
                 }
-                if (!getPoint3DFromJson(aJsonCmd, "NormalVec2", out weldPara.normal_coarsePlane_2))
+                if (!getPoint3DFromJson(aJsonCmd, "NormalVec2", ref weldPara.normal_coarsePlane_2))
                 {
                     replyCmd(aSocket, replyJson); return;
                 }
-                if (!getPoint3DFromJson(aJsonCmd, "NormalVec3", out weldPara.normal_coarsePlane_3))
+                if (!getPoint3DFromJson(aJsonCmd, "NormalVec3", ref weldPara.normal_coarsePlane_3))
                 {
                     replyCmd(aSocket, replyJson); return;
                 }
@@ -222,25 +220,25 @@ namespace EvneTo
             {
                 TLogView.log(TLogLevel.debug, "开始识别两平面");
 
-                if (!getPoint3DFromJson(aJsonCmd, "EndPos1", out weldPara.endPos_1))
+                if (!getPoint3DFromJson(aJsonCmd, "EndPos1", ref weldPara.endPos_1))
                 {
                     replyCmd(aSocket, replyJson); return;
                 }
 
-                if (!getPoint3DFromJson(aJsonCmd, "NormalVec1", out weldPara.normal_coarsePlane_1))
+                if (!getPoint3DFromJson(aJsonCmd, "NormalVec1", ref weldPara.normal_coarsePlane_1))
                 {
                     replyCmd(aSocket, replyJson); return;
                 }
-                if (!getPoint3DFromJson(aJsonCmd, "NormalVec2", out weldPara.normal_coarsePlane_2))
+                if (!getPoint3DFromJson(aJsonCmd, "NormalVec2", ref weldPara.normal_coarsePlane_2))
                 {
                     replyCmd(aSocket, replyJson); return;
                 }
-                if (!getPoint3DFromJson(aJsonCmd, "NormalVec3", out weldPara.normal_coarsePlane_3))
+                if (!getPoint3DFromJson(aJsonCmd, "NormalVec3", ref weldPara.normal_coarsePlane_3))
                 {
                     replyCmd(aSocket, replyJson); return;
                 }
 
-                if(!getPoint3DFromJson(aJsonCmd, "NormalVec4", out weldPara.normal_coarsePlane_4))
+                if(!getPoint3DFromJson(aJsonCmd, "NormalVec4", ref weldPara.normal_coarsePlane_4))
                 {
                 }
 
@@ -250,25 +248,25 @@ namespace EvneTo
             {
                 TLogView.log(TLogLevel.debug, "开始识别飞行搭接");
 
-                if (!getPoint3DFromJson(aJsonCmd, "EndPos1", out weldPara.endPos_1))
+                if (!getPoint3DFromJson(aJsonCmd, "EndPos1", ref weldPara.endPos_1))
                 {
                     replyCmd(aSocket, replyJson); return;
                 }
 
-                if (!getPoint3DFromJson(aJsonCmd, "NormalVec1", out weldPara.normal_coarsePlane_1))
+                if (!getPoint3DFromJson(aJsonCmd, "NormalVec1", ref weldPara.normal_coarsePlane_1))
                 {
                     replyCmd(aSocket, replyJson); return;
                 }
-                if (!getPoint3DFromJson(aJsonCmd, "NormalVec2", out weldPara.normal_coarsePlane_2))
+                if (!getPoint3DFromJson(aJsonCmd, "NormalVec2", ref weldPara.normal_coarsePlane_2))
                 {
                     replyCmd(aSocket, replyJson); return;
                 }
-                if (!getPoint3DFromJson(aJsonCmd, "NormalVec3", out weldPara.normal_coarsePlane_3))
+                if (!getPoint3DFromJson(aJsonCmd, "NormalVec3", ref weldPara.normal_coarsePlane_3))
                 {
                     replyCmd(aSocket, replyJson); return;
                 }
 
-                if (!getPoint3DFromJson(aJsonCmd, "NormalVec4", out weldPara.normal_coarsePlane_4))
+                if (!getPoint3DFromJson(aJsonCmd, "NormalVec4", ref weldPara.normal_coarsePlane_4))
                 {
                 }
             }
@@ -308,7 +306,7 @@ namespace EvneTo
 
 
           
-            if (!getStringFromJson(aJsonCmd, "PointCloudFileName", out detectPara.mLocalMeshFilePath))
+            if (!getStringFromJson(aJsonCmd, "PointCloudFileName", ref detectPara.mLocalMeshFilePath))
             {
                 TLogView.log2Host(TLogLevel.warn, "模型文件cmd节点为空，无法识别", THostSoftware.mBRITERO, TEmbeddedSoftware.mCM);
                 TLogView.log(TLogLevel.error, "PointCloudFileName的cmd节点为空");
@@ -446,7 +444,7 @@ namespace EvneTo
 
             Point3D cameraCenter;
            
-            if (!getPoint3DFromJson(aJsonCmd,"TopPt", out cameraCenter)) {
+            if (!getPoint3DFromJson(aJsonCmd,"TopPt", ref cameraCenter)) {
                 replyCmd(aSocket, replyJson); return;
             }
 
@@ -467,7 +465,7 @@ namespace EvneTo
             if (aJsonCmd.ContainsKey("StadiaMode")) stadiaMode = (TStadiaMode)int.Parse(string.Format("{0}", aJsonCmd["StadiaMode"]));
            
             List<double> matrixArr = new List<double>();
-            if (!get44MatrixFromJson(aJsonCmd, "HandEyeMatrix", out matrixArr)) {
+            if (!get44MatrixFromJson(aJsonCmd, "HandEyeMatrix", ref matrixArr)) {
                 replyCmd(aSocket, replyJson); return;
             }
 

@@ -13,34 +13,6 @@ namespace EvneTo
     partial class TAgreementMelriNex
     {
         /// <summary>
-        /// These codes are wire values matched against the controller's Cmd field. 421 sits outside
-        /// the two-digit range used by the others.
-        /// </summary>
-        public const int CMD_setDetectRoi = 10;
-        public const int CMD_setCurrentModelId = 15;
-        public const int CMD_setDutyCycle = 16;
-
-        public const int CMD_startAutoAXBCali = 25;
-        public const int CMD_startScanAXBCaliData = 26;
-        public const int CMD_endScanAXBCaliData = 27;
-        public const int CMD_calcAXBCaliMatrix = 28;
-        //扫描系统开启
-        public const int CMD_startWeldFeatureScan = 29;
-        public const int CMD_stopWeldFeatureScan = 30;
-        public const int CMD_returnRes = 31;
-        public const int CMD_doAutoExposure = 39;
-        public const int CMD_getHandEyeMatrix = 40;
-        public const int CMD_switchHighLowStadia = 41;
-        public const int CMD_setIlluminationParams = 42;
-        public const int CMD_setIlluminationLevel = 421;
-        public const int CMD_SetCameraParam = 48;
-
-        public const int CMD_BeginCorrectTimeStampOffset = 49;
-        public const int CMD_StartScanCorrectionData = 50;
-
-        public const int CMD_closeExe = 100;
-
-        /// <summary>
         /// Starts the precise calibration scan with the laser on. FlySeek mode lowers gamma and
         /// reuses a laser that is already on. Other modes open the laser with the configured duty
         /// cycle.

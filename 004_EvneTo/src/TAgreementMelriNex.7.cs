@@ -8,7 +8,6 @@ using System.IO;
 using Newtonsoft.Json.Linq;
 
 using valreVo;
-using root.DataTypes;
 
 using ManageCpp;
 using EvneTo.Properties;

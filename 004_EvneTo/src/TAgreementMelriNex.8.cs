@@ -7,10 +7,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using valreVo;
 using ManageCpp;
-using Tools;
 
-using EvneTo.ManageClass;
-using static EvneTo.StaticClass;
 using System.Threading.Tasks;
 
 namespace EvneTo

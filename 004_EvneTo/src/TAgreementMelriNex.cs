@@ -4,17 +4,10 @@ using System.Drawing.Drawing2D;
 using System.Net.Sockets;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using BCSCloudView;
 using valreVo;
 using EvneTo;
-using ClrImport.Device.Gocator;
-using ClrImport.Tool;
 using CommandLine.Text;
-using lvsfLaserMtrx;
-using cyviVia.Infrastructure.Enums;
 using Newtonsoft.Json.Linq;
-using static Common.configGroup;
-using DeviceType = valreVo.DeviceType;
 
 
 namespace EvneTo

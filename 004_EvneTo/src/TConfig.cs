@@ -162,7 +162,7 @@ namespace EvneTo
         /// </summary>
         public static void upgrade(ref TOldConfig aOldConfig)
         {
-            Common.userConfig.cameraConfig[0].cameraType = aOldConfig.cameraConfig.cameraType;
+            Common.userConfig.cameraConfig[0].cameraType = toCamType(aOldConfig.cameraConfig.cameraType);
             Common.userConfig.cameraConfig[0].virtualCamImgDir = aOldConfig.cameraConfig.virtualCamImgDir;
             Common.userConfig.cameraConfig[0].exposureTime = aOldConfig.cameraConfig.exploreTime;
             Common.userConfig.cameraConfig[0].gain = aOldConfig.cameraConfig.gain;
@@ -202,6 +202,24 @@ namespace EvneTo
             Common.userConfig.collectPoint_interval = aOldConfig.collectPoint_interval;
             Common.userConfig.collectPoint_distance = aOldConfig.collectPoint_distance;
             Common.userConfig.collectPoint_angle = aOldConfig.collectPoint_angle;
+        }
+
+        /// <summary>
+        /// The legacy numbers (7, 10, 11, 12) mean nothing in TCamType, so each maker is mapped to
+        /// the camera type frmCameraSet shows for it. A type with no counterpart becomes the
+        /// virtual camera, as frmCameraSet does for unknown types.
+        /// </summary>
+        private static TCamType toCamType(TOldCamType aOldCamType)
+        {
+            switch (aOldCamType)
+            {
+                case TOldCamType.DEV_HIK_Multi:
+                    return TCamType.eMER;
+                case TOldCamType.DEV_AHUA:
+                    return TCamType.eMER2;
+                default:
+                    return TCamType.eVIRTUAL;
+            }
         }
 
         /// <summary>

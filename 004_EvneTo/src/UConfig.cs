@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using valreVo;
 using ManageCpp;
-using MathCalc;
 using Newtonsoft.Json;
 
 namespace EvneTo

@@ -34,6 +34,20 @@ namespace EvneTo
         }
 
         /// <summary>
+        /// Polls the condition every millisecond until it holds, e.g. until a form's handle exists.
+        /// </summary>
+        public static Task synchronizeContext(Func<bool> aCondition)
+        {
+            return Task.Run(async () =>
+            {
+                while (!aCondition())
+                {
+                    await Task.Delay(1);
+                }
+            });
+        }
+
+        /// <summary>
         /// 通知三维相机切换（Http指令）
         /// </summary>
         /// <param name="aIsCaliFrmSwitch">弹出框类型</param>

@@ -31,7 +31,7 @@ namespace EvneTo
                     {
                         if (_shareMMStatu == null)
                         {
-                            _shareMMStatu = Enumerable.Repeat(new ManageCpp.TShareMMStatus(), userConfig.maxDeviceNum).ToArray();
+                            _shareMMStatu = Enumerable.Range(0, userConfig.maxDeviceNum).Select(idx => new ManageCpp.TShareMMStatus()).ToArray();
                         }
                     }
                 }

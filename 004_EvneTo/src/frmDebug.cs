@@ -1,5 +1,4 @@
 using valreVo;
-using lvsfLaserControl;
 using ManageCpp;
 using System;
 using System.Windows.Forms;

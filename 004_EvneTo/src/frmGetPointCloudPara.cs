@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Drawing;
 using ManageCpp;
-using lvsUserControlLib;
 using valreVo;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

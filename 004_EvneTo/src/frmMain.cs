@@ -792,7 +792,7 @@ namespace EvneTo
         /// </summary>
         private async void startUpdateTimer()
         {
-            await baseFunc.synchronizeContext(IsHandleCreated);//保证等待线程切换回主线程
+            await baseFunc.synchronizeContext(() => IsHandleCreated);//保证等待线程切换回主线程
             BeginInvoke(new Action(() =>
             {
                 updateFrm.Enabled = true;
@@ -1147,11 +1147,11 @@ namespace EvneTo
         }
 
         /// <summary>
-        /// Allowed for every authority except operator mode. The window is rebuilt on every call.
+        /// Allowed for every authority except user (operator) mode. The window is rebuilt on every call.
         /// </summary>
         public void showTestTcpCmd()
         {
-            if (Common.userConfig.authority != TAuthority.eOperateMode)
+            if (Common.userConfig.authority != TAuthority.eUserMode)
             {
                 if (null == testTcpCmd)
                 {
@@ -1175,7 +1175,7 @@ namespace EvneTo
         /// </summary>
         public void showAutoCali()
         {
-            if (Common.userConfig.authority != TAuthority.eOperateMode)
+            if (Common.userConfig.authority != TAuthority.eUserMode)
             {
                 if (null == autoHandEyeCali)
                 {

@@ -1,4 +1,4 @@
-using Common;
+using static EvneTo.Common;
 using CommandLine;
 using System;
 using System.Collections.Generic;

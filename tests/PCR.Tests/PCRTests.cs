@@ -84,6 +84,30 @@ namespace PCR.Tests
         }
 
         [Fact]
+        public void MelriNexWaitEndsWhenTheHostSpeaks()
+        {
+            var receiver = new SocketReceiver();
+            Assert.False(receiver.IsReceived());
+            var server = new SocketServer();
+            server.startServer();
+            try
+            {
+                using (var client = new System.Net.Sockets.TcpClient("127.0.0.1", 5030))
+                {
+                    byte[] hello = System.Text.Encoding.UTF8.GetBytes("{}");
+                    client.GetStream().Write(hello, 0, hello.Length);
+                    var watch = System.Diagnostics.Stopwatch.StartNew();
+                    while (!receiver.IsReceived() && watch.ElapsedMilliseconds < 5000) System.Threading.Thread.Sleep(10);
+                }
+                Assert.True(receiver.IsReceived());
+            }
+            finally
+            {
+                server.stopServer();
+            }
+        }
+
+        [Fact]
         public void HostJsonTypesEachParameter()
         {
             JObject host = JObject.Parse("{\"pixel_size\": 2.5, \"min_plate_length\": 40, \"force_plane\": true, \"depth_map\": {}}");

@@ -298,7 +298,11 @@ public enum RoughLocateTypeCli
 {
     eUnknown,
     e600P,
-    eLargeLineLaser
+    eLargeLineLaser,
+
+    None = eUnknown,
+    Rough_600P = e600P,
+    roughType_LargeLaser = eLargeLineLaser
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 1008)]
@@ -372,12 +376,6 @@ internal struct TAXXBCaliData
 
 [StructLayout(LayoutKind.Sequential, Size = 32)]
 internal struct TAiSegResInfo
-{
-    private long data;
-}
-
-[StructLayout(LayoutKind.Sequential, Size = 168)]
-internal struct TAlgorithmTestThread
 {
     private long data;
 }
@@ -539,7 +537,53 @@ public enum TCloudType
     eRegistDetect,
     eCutoffCylinder,
     eFullCylinder,
-    eNone = -1
+    eNone = -1,
+
+    // Other spellings of the same kinds.
+    clt_3Plane = e_cloud_3_plane,
+    ctSinglePlane = e_cloud_3_plane,
+    TPlaneCloudWeld = e_cloud_3_plane,
+    eCloud2Plane = e_cloud_3_plane,
+    clt_2Plane = e_cloud_2_plane,
+    ctDoublePlane = e_cloud_2_plane,
+    TPlaneCloudWeld2 = e_cloud_2_plane,
+    eCloud1Plane = e_cloud_2_plane,
+    clt_runWay = eCloudRunWay,
+    ctRunway = eCloudRunWay,
+    TCloudRunWayIdentify = eCloudRunWay,
+    eCloudCurve = eCloudRunWay,
+    clt_cylinder2Plane = eCylinder2Plane,
+    ctCylinder2Plane = eCylinder2Plane,
+    TCylinder2Plane = eCylinder2Plane,
+    eCloudCylinder_1plane = eCylinder2Plane,
+    clt_2Cylinder = e2Cylinder,
+    ctIntersectingCylinders = e2Cylinder,
+    TIntersectingCylinders1 = e2Cylinder,
+    eCloud2Cylinder = e2Cylinder,
+    clt_arbitraryCurves = eArbitraryCurves,
+    ctArbitraryCurves = eArbitraryCurves,
+    TArbitraryCurves = eArbitraryCurves,
+    eCloudArbitraryCurves = eArbitraryCurves,
+    clt_btw = eButtWeld,
+    ctButtCloudWeld = eButtWeld,
+    TButtWeld = eButtWeld,
+    eButtWeldPipeIns = eButtWeld,
+    clt_stepPlane = eStepPlane,
+    ctStepPlane = eStepPlane,
+    TStepPlaneWeld = eStepPlane,
+    eCloud2Plane_OverLap = eStepPlane,
+    clt_regist = eRegistDetect,
+    ctRegistModel = eRegistDetect,
+    eCloudRegist = eRegistDetect,
+    clt_cutoffCylinder = eCutoffCylinder,
+    ctCutoffCylinder = eCutoffCylinder,
+    TCutoffCylinder = eCutoffCylinder,
+    eCutoffCylinderCurve = eCutoffCylinder,
+    clt_fullCylinder = eFullCylinder,
+    ctFullCylinder = eFullCylinder,
+    TFullCylinder = eFullCylinder,
+    eFullCylinerCurve = eFullCylinder,
+    TDoesNotExist = eNone
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 40)]
@@ -852,12 +896,6 @@ public struct TWeldModelPara
 
 [StructLayout(LayoutKind.Sequential, Size = 2048)]
 internal struct TWeldTrackContext
-{
-    private long data;
-}
-
-[StructLayout(LayoutKind.Sequential, Size = 504)]
-internal struct TWeldTrackMechanicalContext
 {
     private long data;
 }

@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Security;
 using System.Threading;
+using ManageCpp;
 
 /// <summary>
 /// Step-plane fitting settings. The constructor applies the full defaults, so a new instance never

@@ -3,6 +3,7 @@ using System;
 using Newtonsoft.Json.Linq;
 using valreVo;
 using CyvoZo;
+using ManageCpp;
 
 namespace EvneTo
 {

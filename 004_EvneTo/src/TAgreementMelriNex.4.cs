@@ -442,7 +442,7 @@ namespace EvneTo
 
             Common.PointCloudRef.breakLoopAfterDetectCache(true, aRobotIdx);
 
-            Point3D cameraCenter;
+            Point3D cameraCenter = new Point3D();
            
             if (!getPoint3DFromJson(aJsonCmd,"TopPt", ref cameraCenter)) {
                 replyCmd(aSocket, replyJson); return;

@@ -179,6 +179,7 @@ namespace EvneTo
         public TCameraConfig[] cameraConfig;
         public double[] laserDutyCycle;
         public double[] laserFrequency;
+        public int[] laserExploreTime;
         public string[] comPortName;
         public int[] robotIdx2CameraIdx;
         public TWeldTrackMechanicalContext mechanicalParas;
@@ -272,6 +273,7 @@ namespace EvneTo
             cameraConfig = Enumerable.Range(0, maxDeviceNum).Select(idx => new TCameraConfig()).ToArray();
             laserDutyCycle = Enumerable.Repeat((double)100, maxDeviceNum).ToArray();
             laserFrequency = Enumerable.Repeat((double)10000, maxDeviceNum).ToArray();
+            laserExploreTime = Enumerable.Repeat(2, maxDeviceNum).ToArray();
             comPortName = Enumerable.Repeat("", maxDeviceNum).ToArray();
             // Gives the identity mapping, so robot i uses camera i. For example, 2 devices give
             // [0, 1].

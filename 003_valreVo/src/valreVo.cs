@@ -267,6 +267,8 @@ namespace valreVo
             lLogContents = lLogContents.Replace(@"}", @"\}");
             lLogContents = lLogContents.Replace("\r\n", @"\par ");
             lLogContents = lLogContents.Replace("\n", @"\par ");
+            // Non-ASCII text (Chinese messages) goes in as RTF \u escapes, so it does not depend on the ANSI code page.
+            lLogContents = string.Concat(lLogContents.Select(c => c > 0x7f ? @"\u" + (short)c + "?" : c.ToString()));
             lLogStringSb.Append(@" " + lLogContents);
             lLogStringSb.Append(@"\par");
           }

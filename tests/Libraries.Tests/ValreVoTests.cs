@@ -37,12 +37,12 @@ namespace Libraries.Tests
                 lView.startDisplay();
                 string lId = Guid.NewGuid().ToString("N");
 
-                TLogView.log(TLogLevel.ackError, "panel entry " + lId);
+                TLogView.log(TLogLevel.ackError, "panel entry " + lId + " 日志");
                 TLogView.log(TLogLevel.debug, "hidden entry " + lId);
                 TLogView.log2Host(TLogLevel.ERROR, "host entry " + lId);
 
                 Control lText = lView.Controls[0];
-                Assert.True(UiPump.Until(() => lText.Text.Contains("panel entry " + lId) && lText.Text.Contains("host entry " + lId)), lText.Text);
+                Assert.True(UiPump.Until(() => lText.Text.Contains("panel entry " + lId + " 日志") && lText.Text.Contains("host entry " + lId)), lText.Text);
                 Assert.DoesNotContain("hidden entry " + lId, lText.Text);
                 Assert.Contains("[error]", lText.Text);
             }

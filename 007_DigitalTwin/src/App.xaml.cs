@@ -3,10 +3,10 @@ using System.Windows;
 using System.Windows.Controls;
 
 using Fluent;
-using Proxyer;
 
 namespace DigitalTwin
 {
+    using static DigitalTwin.Proxyer;
     /// <summary>
     /// Interaction logic for App.xaml
     /// </summary>

@@ -1,5 +1,4 @@
 using Newtonsoft.Json.Linq;
-using Proxyer;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -7,6 +6,7 @@ using System.Windows.Controls;
 
 namespace DigitalTwin
 {
+    using static DigitalTwin.Proxyer;
     public partial class AutoGenerateWeldsForm : UserControl, IBaseForm, IMouseEvent
     {
         public event ProtectMutiThread m_protect_muti_thread;

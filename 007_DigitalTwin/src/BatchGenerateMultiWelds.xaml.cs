@@ -1,7 +1,5 @@
 using DigitalTwin.SelfUI;
-using DigitalTwin.Utility;
 using Newtonsoft.Json.Linq;
-using Proxyer;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -9,6 +7,7 @@ using System.Windows.Input;
 
 namespace DigitalTwin
 {
+    using static DigitalTwin.Proxyer;
     public partial class BatchGenerateMultiWelds : UserControl, IBaseForm, IMouseEvent
     {
 

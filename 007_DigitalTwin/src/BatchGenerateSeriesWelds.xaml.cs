@@ -1,6 +1,5 @@
 using DigitalTwin.SelfUI;
 using Newtonsoft.Json.Linq;
-using Proxyer;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
@@ -8,6 +7,7 @@ using System.Windows.Input;
 
 namespace DigitalTwin
 {
+    using static DigitalTwin.Proxyer;
     /// <summary>
     /// BatchGenerateSeriesWelds.xaml 的交互逻辑
     /// </summary>
@@ -92,7 +92,7 @@ namespace DigitalTwin
             // Clearing the items can raise SelectionChanged, and with it showOneWeldMdl with -1.
             lvwSimilarList.lvwWelds.Items.Clear();
             string args = Proxy.GetCmdData("similarWeldParam");
-            if (TUtilsBCS.IsStringEmpty(args))
+            if (TUtilsFENRATRA.IsStringEmpty(args))
             {
                 lvwSimilarList.lvwWelds.Items.Clear();
                 btnCommit.IsEnabled = true;
@@ -267,7 +267,7 @@ namespace DigitalTwin
                 return;
             }
             string jobj = Proxy.GetCmdData("selectedIndex");
-            if(TUtilsBCS.IsStringEmpty(jobj))
+            if(TUtilsFENRATRA.IsStringEmpty(jobj))
             {
                 return;
             }

@@ -1,13 +1,13 @@
 using DigitalTwin.SelfUI;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Proxyer;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 
 namespace DigitalTwin
 {
+    using static DigitalTwin.Proxyer;
     /// <summary>
     /// Interaction logic for CaliMiddleParkForm.xaml
     /// </summary>

@@ -1,12 +1,12 @@
 using DigitalTwin.SelfUI;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Proxyer;
 using System.Windows;
 using System.Windows.Controls;
 
 namespace DigitalTwin
 {
+    using static DigitalTwin.Proxyer;
     /// <summary>
     /// Interaction logic for CaliPark.xaml
     /// </summary>

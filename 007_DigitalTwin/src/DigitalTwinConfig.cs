@@ -1,8 +1,8 @@
-using Proxyer;
 using Newtonsoft.Json;
 
 namespace DigitalTwin
 {
+    using static DigitalTwin.Proxyer;
     // 静态类，保存和读取数字孪生系统参数配置
     public static class DigitalTwinConfig
     {

@@ -1,5 +1,4 @@
 using Newtonsoft.Json.Linq;
-using Proxyer;
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -10,6 +9,7 @@ using System.Threading.Tasks;
 
 namespace DigitalTwin
 {
+    using static DigitalTwin.Proxyer;
     /// <summary>
     /// Runs one edit session in the external PartEditor: sends EditFile, blocks until the editor
     /// reports editEnd or exits, then reloads the file on the UI thread.
@@ -29,7 +29,7 @@ namespace DigitalTwin
         public void Show()
         {
             string cmdName = EditWorkpieceCmdName;
-            _mainWindow.BeginCommand("weldListForm", cmdName);
+            _mainWindow.BeginCommand("weldListForm", cmdName, false);
 
             // BeginCommand may refuse or replace the command; only continue if ours is now
             // current.

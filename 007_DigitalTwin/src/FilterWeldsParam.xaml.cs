@@ -240,7 +240,7 @@ namespace DigitalTwin
             Thread.CurrentThread.CurrentCulture = currCulture;
             Thread.CurrentThread.CurrentUICulture = currCulture;
 
-            if (jsonStr == "" || TUtilsBCS.IsStringEmpty(jsonStr))
+            if (jsonStr == "" || TUtilsFENRATRA.IsStringEmpty(jsonStr))
             {
                 lvwSuccessedWelds.Items.Clear();
                 SetButtonEnable(btnResetWeldParam, false);

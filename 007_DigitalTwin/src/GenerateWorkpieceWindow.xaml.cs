@@ -9,13 +9,13 @@ using System.Windows.Media;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-using Proxyer;
 using System.Windows.Media.Imaging;
 using System.ComponentModel;
 using System.Windows.Threading;
 
 namespace DigitalTwin
 {
+    using static DigitalTwin.Proxyer;
     /// <summary>
     /// GenerateWorkpieceWindow.xaml 的交互逻辑
     /// </summary>

@@ -24,7 +24,6 @@ using System.Windows.Interop;
 using System.Windows.Media;
 using System.Windows.Threading;
 using DigitalTwin.OtherUI;
-using DigitalTwin.WorkpieceEdit;
 using Fluent;
 using Microsoft.CodeAnalysis.CSharp.Scripting;
 using Microsoft.CodeAnalysis.Scripting;
@@ -172,6 +171,8 @@ namespace DigitalTwin
             if (processes.Length == 1) melrinex_window_ptr = processes[0].Handle;
 
             var cmdParams = Environment.GetCommandLineArgs();
+            // InitLeftForm reads the temporary-instance flag, so it is set first.
+            TemporaryBCDTwin = cmdParams.Length == 3 && cmdParams[2] == "BrilaZo";
             InitLeftForm();
             // The third command-line argument selects the mode: embedded in the host process,
             // temporary instance, or standalone when neither value matches.
@@ -190,7 +191,6 @@ namespace DigitalTwin
             }
             else if (cmdParams.Length == 3 && cmdParams[2] == "BrilaZo")
             {
-                TemporaryBCDTwin = true;
                 // The global atom marks a running temporary instance across processes. Only the
                 // first instance registers it and builds the viewer.
                 if (GlobalFindAtom("BrilaZo") == 0)
@@ -521,8 +521,8 @@ namespace DigitalTwin
 
             if (TemporaryBCDTwin)
             {
-                multiWeldForm.TemporaryBCDTwin();
-                debugForm.TemporaryBCDTwin();
+                multiWeldForm.TemporaryTelteLin();
+                debugForm.TemporaryTelteLin();
             }
 
             mCurLeftForm = weldListForm;

@@ -12,10 +12,10 @@ using Microsoft.Win32;
 using Fluent;
 using System.Windows.Controls;
 using System.Windows.Input;using System.Threading.Tasks;
-using Proxyer;
 
 namespace DigitalTwin
 {
+    using static DigitalTwin.Proxyer;
     class MessageHandler : MessageHandlerBase
     {
         private TcpClient m_current_client;

@@ -1,4 +1,3 @@
-using logger;
 using Newtonsoft.Json.Linq;
 
 using System;

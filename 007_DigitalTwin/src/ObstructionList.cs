@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Proxyer;//通讯
 using Newtonsoft.Json.Linq;//JSON库
 using System.Threading;
 using System.Timers;
@@ -10,6 +9,7 @@ using System.ComponentModel;
 
 namespace DigitalTwin
 {
+    using static DigitalTwin.Proxyer;//通讯
     /// <summary>
     /// 障碍物选择面板
     /// </summary>

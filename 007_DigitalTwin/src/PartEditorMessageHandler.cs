@@ -1,10 +1,10 @@
 using Newtonsoft.Json.Linq;
-using Proxyer;
 using System;
 using System.Net.Sockets;
 
 namespace DigitalTwin
 {
+    using static DigitalTwin.Proxyer;
     class PartEditorMessageHandler : MessageHandlerBase
     {
         public PartEditorMessageHandler(EditWorkpieceInitiator editWorkpieceInitiator)

@@ -1,4 +1,3 @@
-using logger;
 
 namespace DigitalTwin
 {

@@ -8,8 +8,6 @@ using System.Windows.Media;
 using System.Globalization;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using Com.Weldara.NewTwin;
-using Fluent;
 using System.ComponentModel;
 using DigitalTwin.SelfUI;
 

@@ -1,9 +1,9 @@
 using Newtonsoft.Json.Linq;
-using Proxyer;
 using System.Windows.Controls;
 
 namespace DigitalTwin
 {
+    using static DigitalTwin.Proxyer;
     /// <summary>
     /// SetBenchPoseForm.xaml 的交互逻辑
     /// </summary>

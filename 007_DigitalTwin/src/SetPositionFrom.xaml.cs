@@ -2,11 +2,10 @@ using System;
 using System.Windows.Media;
 using System.Windows.Controls;
 
-using Proxyer;
-using DigitalTwin.RenderDlg;
 
 namespace DigitalTwin
 {
+    using static DigitalTwin.Proxyer;
     /// <summary>
     /// SetPositionFrom.xaml 的交互逻辑
     /// </summary>

@@ -1,5 +1,4 @@
 using Newtonsoft.Json.Linq;
-using Proxyer;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -11,6 +10,7 @@ using System.Windows.Threading;
 
 namespace DigitalTwin
 {
+    using static DigitalTwin.Proxyer;
     /// <summary>
     /// SetWeldLayerForm.xaml 的交互逻辑
     /// </summary>

@@ -1,5 +1,4 @@
 using Newtonsoft.Json.Linq;
-using Proxyer;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -7,6 +6,7 @@ using System.Windows.Forms;
 
 namespace DigitalTwin
 {
+    using static DigitalTwin.Proxyer;
     public class ShowCollision : Panel
     {
         private IContainer components = null;

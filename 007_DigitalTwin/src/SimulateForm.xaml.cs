@@ -1,4 +1,3 @@
-using Proxyer;
 using System;
 using System.Timers;
 using System.Windows;
@@ -8,6 +7,7 @@ using Newtonsoft.Json.Linq;
 using System.Threading;
 
 namespace  DigitalTwin {
+    using static DigitalTwin.Proxyer;
     /// <summary>
     /// SimulateForm.xaml 的交互逻辑
     /// </summary>

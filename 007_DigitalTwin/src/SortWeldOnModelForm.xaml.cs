@@ -128,7 +128,7 @@ namespace DigitalTwin
         {
             var data = Proxyer.Proxy.GetCmdData("GetSwappedPairs");
             if (data.Length <= 0
-                || TUtilsBCS.IsStringEmpty(data)
+                || TUtilsFENRATRA.IsStringEmpty(data)
                 ) return;
 
             foreach (JObject item in JArray.Parse(data))

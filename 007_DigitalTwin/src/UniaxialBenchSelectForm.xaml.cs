@@ -1,11 +1,11 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Proxyer;
 using Newtonsoft.Json.Linq;
 
 namespace DigitalTwin
 {
+    using static DigitalTwin.Proxyer;
     /// <summary>
     /// UniaxialBenchSelectForm.xaml 的交互逻辑
     /// </summary>
@@ -58,7 +58,7 @@ namespace DigitalTwin
         }
 
         public virtual void MousePress(MouseButton mBtn, int x, int y) {
-            if (mBtn != MouseButton.left) {
+            if (mBtn != MouseButton.Left) {
                 return;
             }
             // Ignores clicks unless the selection command is still running, so stray clicks after

@@ -1,10 +1,6 @@
-using DigitalTwin.Function;
-using DigitalTwin.UIControl;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using Newtonsoft.Json.Linq;
-using Proxy;
-using SelectObjectMode;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using Proxyer;
 using Newtonsoft.Json.Linq;
 using System.Windows.Forms;
 
 namespace DigitalTwin
 {
+    using static DigitalTwin.Proxyer;
     /// <summary>
     /// Fields are held as strings so the TextBox bindings accept any text. beforeDist1 and
     /// afterDist2 are never read from or written to JSON.

@@ -1,5 +1,4 @@
 using Newtonsoft.Json.Linq;
-using Proxyer;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -9,6 +8,7 @@ using System.Threading;
 
 namespace DigitalTwin
 {
+    using static DigitalTwin.Proxyer;
     public class WinformView : Form
     {
         private string m_lang = "zh-CN";

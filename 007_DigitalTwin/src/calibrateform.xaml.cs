@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System;
 using Newtonsoft.Json.Linq;
-using grpc_chasenThreeD;
 using System.Collections.Generic;
 using System.Windows.Media;
 

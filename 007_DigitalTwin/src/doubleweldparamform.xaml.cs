@@ -2,13 +2,13 @@ using System;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
-using Proxyer;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using DigitalTwin.SelfUI;
 
 namespace DigitalTwin
 {
+    using static DigitalTwin.Proxyer;
     /// <summary>
     /// DoubleWeldParamForm.xaml 的交互逻辑
     /// </summary>

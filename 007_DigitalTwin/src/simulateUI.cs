@@ -1,7 +1,5 @@
-using Calculation;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Proxyer;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -9,11 +7,10 @@ using System.Threading;
 using System.Timers;
 using System.Windows;
 using System.Windows.Forms;
-using TransferCore;
-using TransferCore.model;
 
 namespace DigitalTwin
 {
+    using static DigitalTwin.Proxyer;
     public class simulateForm : Form
     {
         public event EventHandler<FormSimulationEventArgs> SimulationState;

@@ -5,10 +5,10 @@ using System.Windows.Input;
 using System.Windows.Media;
 using DigitalTwin.OtherUI;
 using Newtonsoft.Json.Linq;
-using Proxyer;
 
 namespace DigitalTwin.OtherUI
 {
+    using static DigitalTwin.Proxyer;
     /// <summary>
     /// MeasureLength.xaml 的交互逻辑
     /// </summary>

@@ -1,5 +1,4 @@
 using Newtonsoft.Json.Linq;
-using Proxyer;
 using System;
 using System.ComponentModel;
 using System.Windows;
@@ -8,6 +7,7 @@ using System.Windows.Input;
 
 namespace DigitalTwin.OtherUI
 {
+    using static DigitalTwin.Proxyer;
     /// <summary>
     /// SelectFaceToAddWeldForm.xaml 的交互逻辑
     /// </summary>

@@ -6,11 +6,11 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using DigitalTwin.OtherUI;
 using Newtonsoft.Json.Linq;
-using Proxyer;
 
 
 namespace DigitalTwin.OtherUI
 {
+    using static DigitalTwin.Proxyer;
     /// <summary>
     /// SelectRibPlate.xaml 的交互逻辑
     /// </summary>

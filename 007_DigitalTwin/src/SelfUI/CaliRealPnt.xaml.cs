@@ -1,10 +1,10 @@
 using Newtonsoft.Json.Linq;
-using Proxyer;
 using System.Windows;
 using System.Windows.Controls;
 
 namespace DigitalTwin.SelfUI
 {
+    using static DigitalTwin.Proxyer;
     /// <summary>
     /// CaliRealPnt.xaml 的交互逻辑
     /// </summary>

@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using Newtonsoft.Json.Linq;
-using DigitalTwin.UI;
 
 namespace DigitalTwin.SelfUI
 {

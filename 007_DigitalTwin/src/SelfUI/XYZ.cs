@@ -1,5 +1,4 @@
 using Newtonsoft.Json.Linq;
-using Proxyer;
 using System;
 using System.ComponentModel;
 using System.Windows;
@@ -8,6 +7,7 @@ using System.Windows.Controls.Primitives;
 
 namespace DigitalTwin.SelfUI
 {
+    using static DigitalTwin.Proxyer;
     /// <summary>
     /// Holds one point's three coordinates for binding to the panel's text boxes; setters raise a
     /// change for all properties at once.

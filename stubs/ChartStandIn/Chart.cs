@@ -132,20 +132,28 @@ namespace System.Windows.Forms.DataVisualization.Charting
         else g.DrawLine(lAxisPen, aRect.Left, aRect.Top, aRect.Left, aRect.Bottom);
         if (lInterval <= 0 || lRange <= 0 || lRange / lInterval > 1000)
           return;
+        // Ticks at every interval; a label is left out where it would overlap the previous one.
+        RectangleF lLastLabel = RectangleF.Empty;
         for (double v = aAxis.Minimum; v <= aAxis.Maximum + lInterval * 1e-9; v += lInterval)
         {
           float p = (float)aAxis.ValueToPixelPosition(v);
           string lLabel = v.ToString(aAxis.LabelStyle.Format);
           SizeF lSize = g.MeasureString(lLabel, Font);
+          RectangleF lLabelRect;
           if (aIsX)
           {
             g.DrawLine(lTickPen, p, aRect.Bottom, p, aRect.Bottom + 4);
-            g.DrawString(lLabel, Font, lLabelBrush, p - lSize.Width / 2, aRect.Bottom + 5);
+            lLabelRect = new RectangleF(p - lSize.Width / 2, aRect.Bottom + 5, lSize.Width, lSize.Height);
           }
           else
           {
             g.DrawLine(lTickPen, aRect.Left - 4, p, aRect.Left, p);
-            g.DrawString(lLabel, Font, lLabelBrush, aRect.Left - 5 - lSize.Width, p - lSize.Height / 2);
+            lLabelRect = new RectangleF(aRect.Left - 5 - lSize.Width, p - lSize.Height / 2, lSize.Width, lSize.Height);
+          }
+          if (lLastLabel.IsEmpty || !RectangleF.Inflate(lLastLabel, 6, 2).IntersectsWith(lLabelRect))
+          {
+            g.DrawString(lLabel, Font, lLabelBrush, lLabelRect.Location);
+            lLastLabel = lLabelRect;
           }
         }
       }

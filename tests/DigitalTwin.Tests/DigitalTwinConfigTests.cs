@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using DigitalTwin;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace DigitalTwin.Tests
+{
+    /// <summary>
+    /// The configuration as MainWindow loads it at start and saves it at the end: the file under
+    /// the application root, merged over the defaults, pushed to the kernel and pulled back.
+    /// </summary>
+    public class DigitalTwinConfigTests
+    {
+        private static string ConfigPath =>
+            Path.Combine(Proxyer.Proxy.GetAppData("GetRootDirPath"), "config", "config.xml");
+
+        private static JObject WriteLoadSave(JObject userConfigRef)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(ConfigPath));
+            File.WriteAllText(ConfigPath, new JObject { ["userConfigRef"] = userConfigRef }.ToString());
+            DigitalTwinConfig.LoadFromFile();
+            File.Delete(ConfigPath);
+            DigitalTwinConfig.SaveToFile();
+            return (JObject)JObject.Parse(File.ReadAllText(ConfigPath))["userConfigRef"];
+        }
+
+        [Fact]
+        public void LoadedFileReachesTheKernelAndIsSavedBackWithTheForcedSettings()
+        {
+            JObject saved = WriteLoadSave(new JObject
+            {
+                ["m_default_view"] = 19,
+                ["m_collision"] = 3,
+                ["m_is_need_replenish_scan"] = true,
+                ["m_weld_extract_param"] = new JObject { ["m_weld_extract_type"] = 0 }
+            });
+
+            Assert.Equal(19, (int)saved["m_default_view"]);
+            Assert.Equal(3, (int)saved["m_collision"]);
+            Assert.False((bool)saved["m_is_need_replenish_scan"]);
+            Assert.True((bool)saved["m_highsight_calibrate_height"]);
+            Assert.Equal((int)EnumWeldExtractType.USE_LASER_POINT_CLOUD,
+                (int)saved["m_weld_extract_param"]["m_weld_extract_type"]);
+        }
+
+        [Fact]
+        public void OldExtractToleranceIsCarriedIntoTheExtractParameters()
+        {
+            JObject saved = WriteLoadSave(new JObject
+            {
+                ["m_weld_extract_alg_flag"] = true,
+                ["m_weld_extract_tol"] = 2.5
+            });
+
+            Assert.Equal(1, (int)saved["m_weld_extract_param"]["m_weld_extract_type"]);
+            Assert.Equal(2.5, (double)saved["m_weld_extract_param"]["m_boolean_intersect_data"]["m_algo_tol"]);
+        }
+    }
+}

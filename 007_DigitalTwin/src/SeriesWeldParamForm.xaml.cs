@@ -677,7 +677,7 @@ namespace DigitalTwin
             JObject jsonObj = new JObject();
             if (lvwMarkPoints.SelectedItem != null)
             {
-                jsonObj["idx"] = (int)((Button)lvwMarkPoints.SelectedItem).Tag;
+                jsonObj["idx"] = ((MarkPointData)lvwMarkPoints.SelectedItem).idx;
                 Proxyer.Proxy.SetCmdParam("deleteMarkPoint", jsonObj.ToString());
                 UpdateParam("updateMarkPoint");
                 WeldSearchParam_changed(new object(), new RoutedEventArgs());

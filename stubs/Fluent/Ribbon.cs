@@ -3,6 +3,7 @@
 // the ribbon's buttons and check boxes still raise the Click handlers the code wires.
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using System.Windows.Markup;
 
 [assembly: XmlnsDefinition("urn:fluent-ribbon", "Fluent")]
@@ -23,6 +24,14 @@ namespace Fluent
         }
 
         public event DependencyPropertyChangedEventHandler IsMinimizedChanged;
+
+        /// <summary>A double click on a tab header minimizes or restores the ribbon.</summary>
+        protected override void OnMouseDoubleClick(MouseButtonEventArgs e)
+        {
+            base.OnMouseDoubleClick(e);
+            if (e.OriginalSource is DependencyObject source && ContainerFromElement(this, source) is TabItem)
+                IsMinimized = !IsMinimized;
+        }
     }
 
     /// <summary>A ribbon tab: its groups are laid out side by side.</summary>

@@ -60,7 +60,9 @@ namespace DigitalTwin.Tests
                         Thread.Sleep(20);
                         logs += Proxyer.Proxy.GetNcLogs();
                     }
-                    Assert.Contains(LanguageManager.Instance["main_invalid_tcp_msg"] + "not json", logs);
+                    string prefix = LanguageManager.Instance["main_invalid_tcp_msg"];
+                    Assert.False(string.IsNullOrEmpty(prefix));
+                    Assert.Contains(prefix + "not json", logs);
 
                     Send(client, "{\"cmd\":65538,\"id\":7,\"taskid\":\"{0D3F}\"}#dgttwin");
                     string reply = Receive(client);

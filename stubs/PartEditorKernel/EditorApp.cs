@@ -31,7 +31,7 @@ namespace PartEditorKernel
         }
 
         /// <summary>Guards the workpiece list; the editor loads on a worker thread while the view draws.</summary>
-        public readonly object Lock = new object();
+        private readonly object m_lock = new object();
 
         private readonly EditorView m_view;
         private List<Workpiece> m_workpieces = new List<Workpiece>();
@@ -55,7 +55,7 @@ namespace PartEditorKernel
         /// <summary>Copy of the list, in order; the view lays workpieces out by their index.</summary>
         public List<Workpiece> GetWorkpieces()
         {
-            lock (Lock)
+            lock (m_lock)
             {
                 return m_workpieces.Select(w => w.Clone()).ToList();
             }
@@ -67,7 +67,7 @@ namespace PartEditorKernel
         }
 
         /// <summary>Data directory of the editor; the result file and record log are kept there.</summary>
-        public static string GetDataDir()
+        private static string GetDataDir()
         {
             var dir = Path.Combine(Path.GetTempPath(), "PartEditor");
             Directory.CreateDirectory(dir);
@@ -159,7 +159,7 @@ namespace PartEditorKernel
 
         public void AddRecordLog(string a_log)
         {
-            lock (Lock)
+            lock (m_lock)
             {
                 File.AppendAllText(Path.Combine(GetDataDir(), "record.log"), $"{DateTime.Now:yyyy-MM-dd HH:mm:ss.fff} {a_log}{Environment.NewLine}");
             }
@@ -184,7 +184,7 @@ namespace PartEditorKernel
                 count = Math.Max(1, Regex.Matches(File.ReadAllText(a_path), @"MANIFOLD_SOLID_BREP\s*\(").Count);
             }
 
-            lock (Lock)
+            lock (m_lock)
             {
                 m_source_path = a_path;
                 m_workpieces = Enumerable.Range(0, count).Select(i => new Workpiece { Uuid = Guid.NewGuid().ToString() }).ToList();
@@ -198,7 +198,7 @@ namespace PartEditorKernel
         private void WriteResult(JObject a_param)
         {
             var result = new JObject(a_param);
-            lock (Lock)
+            lock (m_lock)
             {
                 result["source"] = m_source_path;
                 result["workpieces"] = new JArray(m_workpieces.Select(w => w.Uuid));
@@ -209,7 +209,7 @@ namespace PartEditorKernel
         /// <summary>Runs a change on the list; an undoable one is recorded first if it changes anything.</summary>
         public void ChangeList(bool a_undoable, Action<List<Workpiece>> a_change)
         {
-            lock (Lock)
+            lock (m_lock)
             {
                 var before = m_workpieces.Select(w => w.Clone()).ToList();
                 a_change(m_workpieces);
@@ -224,7 +224,7 @@ namespace PartEditorKernel
 
         private void UndoRedo(Stack<List<Workpiece>> a_from, Stack<List<Workpiece>> a_to)
         {
-            lock (Lock)
+            lock (m_lock)
             {
                 if (a_from.Count == 0)
                 {

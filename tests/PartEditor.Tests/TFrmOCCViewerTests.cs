@@ -19,7 +19,7 @@ namespace PartEditor.Tests
     public class TFrmOCCViewerTests : IDisposable
     {
         private readonly TestViewer _viewer = new TestViewer();
-        private readonly string _stepFile = Path.GetTempFileName() + ".stp";
+        private readonly string _stepFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".stp");
         private JArray _list;
 
         public TFrmOCCViewerTests()

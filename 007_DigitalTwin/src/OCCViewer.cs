@@ -883,7 +883,7 @@ namespace DigitalTwin
             DirectoryInfo current_path = new DirectoryInfo(Environment.CurrentDirectory);
             // If a config\context folder exists relative to the current directory, it replaces the
             // format-specific starting folder for every format.
-            DirectoryInfo context_path = new DirectoryInfo($"{current_path}..\\..\\..\\config\\context");
+            DirectoryInfo context_path = new DirectoryInfo($"{current_path}\\..\\..\\..\\config\\context");
             if (context_path.Exists)
             {
                 dialog.InitialDirectory = context_path.FullName;

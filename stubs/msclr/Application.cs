@@ -156,7 +156,7 @@ internal unsafe struct Application
     {
         lock (s_lock)
         {
-            string logs = string.Join("\n", s_nc_logs);
+            string logs = new JArray(s_nc_logs.ToArray()).ToString(Formatting.None);
             s_nc_logs.Clear();
             return logs;
         }

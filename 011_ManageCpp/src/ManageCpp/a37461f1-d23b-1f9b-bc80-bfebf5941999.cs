@@ -1,5 +1,6 @@
 using ManageCpp;
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 namespace ManageCpp
@@ -353,6 +354,42 @@ namespace ManageCpp
         public TCalibrateSystem()
         {
         }
+
+        public void changeDeviceModel(THandEyeMatrixTypeRef aType, int aRobotIdx) => Module1.Calibration().changeDeviceModel(aType, aRobotIdx);
+
+        public List<double> getHandEyeMatrix(TStadiaMode aStadiaMode, int aRobotIdx) => Module1.Calibration().getHandEyeMatrix(aStadiaMode, aRobotIdx);
+
+        /// <summary>
+        /// Takes the seam seen now and the robot pose as one record and writes it out: camera
+        /// x, y, z, robot x, y, z, rx, ry, rz, exposure, duty cycle, frequency and three spare
+        /// values. All are 0 when the camera sees no seam.
+        /// </summary>
+        public unsafe void addCalCoordinate(double* aCamX, double* aCamY, double* aCamZ, double* aRobX, double* aRobY, double* aRobZ,
+            double* aRobRx, double* aRobRy, double* aRobRz, double* aExposureTime, double* aDutyCycle, double* aFrequency,
+            double* aShutter, double* aOtherPara1, double* aOtherPara2, int aRobotIdx) =>
+            Module1.addCalCoordinate(aCamX, aCamY, aCamZ, aRobX, aRobY, aRobZ, aRobRx, aRobRy, aRobRz, aExposureTime, aDutyCycle, aFrequency, aShutter, aOtherPara1, aOtherPara2, aRobotIdx);
+
+        /// <summary>
+        /// Writes record aIdx out and returns the number of records.
+        /// </summary>
+        public unsafe int getCalCoordinate(int aIdx, double* aCamX, double* aCamY, double* aCamZ, double* aRobX, double* aRobY, double* aRobZ,
+            double* aRobRx, double* aRobRy, double* aRobRz, int aRobotIdx) =>
+            Module1.getCalCoordinate(aIdx, aCamX, aCamY, aCamZ, aRobX, aRobY, aRobZ, aRobRx, aRobRy, aRobRz, aRobotIdx);
+
+        public void deleteCalCoordinate(int aIdx, int aRobotIdx) => Module1.Calibration().deleteRecord(aIdx, aRobotIdx);
+
+        public void clearHandEyePara(int aRobotIdx) => Module1.Calibration().clearHandEyePara(aRobotIdx);
+
+        public unsafe void getTCPCoordinate(double* aX, double* aY, double* aZ, double* aRx, double* aRy, double* aRz, int aFrameTcp, int aRobotIdx) =>
+            Module1.writePose(Module1.Calibration().takeTcpCoordinate(aRobotIdx), aX, aY, aZ, aRx, aRy, aRz);
+
+        public unsafe void getSavedTCPCoordinate(double* aX, double* aY, double* aZ, double* aRx, double* aRy, double* aRz, int aRobotIdx) =>
+            Module1.writePose(Module1.Calibration().savedTcpCoordinate(aRobotIdx), aX, aY, aZ, aRx, aRy, aRz);
+
+        public void setCompenDisToTCPCoordinate(int weldSeamIdx, int aRobotIdx) => Module1.Calibration().setCompensation(weldSeamIdx, aRobotIdx);
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool calculateHandEyeMatrix(int aRobotIdx, float aMaxError) => Module1.Calibration().calculateHandEyeMatrix(aRobotIdx, aMaxError);
 
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {

@@ -47,12 +47,76 @@ namespace ManageCpp
         {
             return Module1.getCorrectedError(Module1.getTimeStampCorrectionSystem(), aValidationMeanError);
         }
+
+        /// <summary>
+        /// Starts a correction on the mark at aPos, scanned along aHeadDir by robot aRobotIdx.
+        /// </summary>
+        public static void beginTimeStampCorrection(Point3D aPos, Point3D aHeadDir, int aRobotIdx) => Module1.getTimeStampCorrectionSystem().begin(aPos, aHeadDir, aRobotIdx);
+
+        /// <summary>
+        /// The offset found from the correction scans, or null when there are none.
+        /// </summary>
+        public static int? calcTimeStampCorrectionResult() => Module1.getTimeStampCorrectionSystem().calcResult();
+
+        public static int getCurImgTimeStampOffset(int aRobotIdx) => Module1.CamDeviceManager().getImgTimeStampOffset(aRobotIdx);
+
+        public static void setImgTimeStampOffset(int aOffset, int aRobotIdx) => Module1.CamDeviceManager().setImgTimeStampOffset(aOffset, aRobotIdx);
     }
     public class TAutoCaliSystem : IDisposable
     {
         public TAutoCaliSystem()
         {
         }
+
+        public void setCurCaliMatType(TCaliTypeRef aType, int aRobotIdx) => Module1.Calibration().setCaliMatType(aType, aRobotIdx);
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool setHandEyeMatrix(List<double> aMatrix, TStadiaMode aStadiaMode, int aRobotIdx) =>
+            Module1.Calibration().setHandEyeMatrix(aMatrix, Module1.handEyeTypeOf(aStadiaMode), aRobotIdx);
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool SaveHandEyeMatFromNC(List<double> aMatrix, int aRobotIdx) =>
+            Module1.Calibration().setHandEyeMatrix(aMatrix, THandEyeMatrixTypeRef.eHandEyeMatrix, aRobotIdx);
+
+        public void setSavePointCloudEnable([MarshalAs(UnmanagedType.U1)] bool aEnable, int aRobotIdx) => Module1.Calibration().setSavePointCloud(aEnable, aRobotIdx);
+
+        public void setTcpPos(Point3D aFixtureTcp, [MarshalAs(UnmanagedType.U1)] bool aIsHighStadia, int aRobotIdx) => Module1.Calibration().setTcpPos(aFixtureTcp, aIsHighStadia, aRobotIdx);
+
+        public void startPreciseScan(int aRobotIdx) => Module1.Calibration().startPreciseScan(aRobotIdx);
+
+        public void endPreciseScan(int aRobotIdx, [MarshalAs(UnmanagedType.U1)] bool aIsAbnormal) => Module1.Calibration().endPreciseScan(aRobotIdx, aIsAbnormal);
+
+        public List<TAXXBCaliDataRef> getAllCaliData(int aRobotIdx) => Module1.Calibration().getAllCaliData(aRobotIdx);
+
+        public List<TAXBCaliDataRef> getAllCaliDataAXB(int aRobotIdx) => Module1.Calibration().getAllCaliDataAXB(aRobotIdx);
+
+        /// <summary>
+        /// The AX=B hand-eye matrix from the precise-scan records, or an empty list when it fails.
+        /// </summary>
+        public List<double> calcAXBAutoCaliMatrix(float aErrorThreshold, int aRobotIdx) => Module1.Calibration().calcAXBAutoCaliMatrix(aErrorThreshold, aRobotIdx);
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool calcHandEyeMatrix_AXB(List<Point3D> aCameraPos, List<Point6D> aFlangePos, Point6D aMarkFlangePos, int aRobotIdx) =>
+            Module1.calcHandEyeMatrixKnownMark(aCameraPos, aFlangePos, aMarkFlangePos, aRobotIdx);
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool calcHandEyeMatrix_AXB_Diff(List<Point3D> aCameraPos, List<Point6D> aFlangePos, List<Point6D> aMarkTcpPos, int aRobotIdx) =>
+            aMarkTcpPos.Count > 0 && Module1.calcHandEyeMatrixKnownMark(aCameraPos, aFlangePos, aMarkTcpPos[0], aRobotIdx);
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool calcHandEyeMatrix_AXXB(List<Point3D> aCameraPos, List<Point6D> aFlangePos, int aRobotIdx) =>
+            Module1.calcHandEyeMatrixUnknownMark(aCameraPos, aFlangePos, aRobotIdx);
+
+        public Point3D detectCurMarkPos_AXB(Point6D aFlangePos, Point3D aCameraPos, int aRobotIdx) =>
+            Module1.Calibration().markPosition(aFlangePos, aCameraPos, THandEyeMatrixTypeRef.eAXBHandEye, aRobotIdx);
+
+        public Point3D detectCurMarkPos_AXXB(Point6D aFlangePos, Point3D aCameraPos, int aRobotIdx) =>
+            Module1.Calibration().markPosition(aFlangePos, aCameraPos, THandEyeMatrixTypeRef.eHandEyeMatrix, aRobotIdx);
+
+        public TTriangularPyramidResRef detectTriangularPyramidResAXXBRoughScan(int aRobotIdx, Point3D aCameraCenter) =>
+            Module1.detectTriangularPyramid(aRobotIdx, aCameraCenter);
+
+        public void debugCaliDataDetect(string aFileName, Point3D aTopTcpPos) => Module1.debugCaliDataDetect(aFileName, aTopTcpPos);
 
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {

@@ -102,6 +102,158 @@ public class TPointCloudRef : IDisposable {
             ((IDisposable)mDataSetResRef).Dispose();
     }
 
+    public void loadCloudDetectLanguageRef(ManageCpp.LanguageTypeRef aLanguage) => Module1.CloudSystem().language = aLanguage;
+    public string getCurrentTime(int aFormat) => Module1.getCurTime(aFormat);
+
+    public void loadCloud(string aFileName, int aRobotIdx) => Module1.CloudSystem().loadCloud(aFileName, aRobotIdx);
+    public void loadCamOriPos(string aFileName, int aRobotIdx) => Module1.CloudSystem().loadCamOriPos(aFileName, aRobotIdx);
+    public void showSceneCloud(int aRobotIdx) => Module1.CloudSystem().showSceneCloud(aRobotIdx);
+    public void loadAndShowPointCloud(string aFileName, int aRobotIdx) => Module1.CloudSystem().loadAndShow(aFileName, aRobotIdx);
+    public void loadCloudAndShow(string aFileName, int aRobotIdx) => Module1.CloudSystem().loadAndShow(aFileName, aRobotIdx);
+    public void closePointCloudPopWindow() => Module1.CloudSystem().closePopWindows();
+    public void loadLocalMeshModel(string aFileName, [MarshalAs(UnmanagedType.U1)] bool aIsCScript, int aRobotIdx) => Module1.CloudSystem().loadModel(aFileName, aRobotIdx);
+    public void loadCadBufAllData(string aFileName, long aWeldId, int aRobotIdx) => Module1.CloudSystem().loadCadBuf(aFileName, aWeldId, aRobotIdx);
+    public string renameFileToPCD(string aFileName, int aRobotIdx) => Module1.CloudSystem().renameFileToPCD(aFileName);
+    public string transformOBJAndSave(string aFileName, TWeldModelParaRef aWeldPara, int aRobotIdx) => Module1.CloudSystem().transformOBJAndSave(aFileName, aWeldPara);
+    public void turnPointCloudBinaryToASCII(string aFileName) => Module1.CloudSystem().turnBinaryToAscii(aFileName);
+
+    public void startDetect(TWeldModelParaRef aParam, int aRobotIdx) => Module1.CloudSystem().startDetect(aParam, aParam.cloudType, aRobotIdx);
+    public void startDetect(TRegistDetectParamRef aParam, int aRobotIdx) => Module1.CloudSystem().startDetect(aParam, TCloudType.eRegistDetect, aRobotIdx);
+    public void startDetect(TRunWayDetectParam aParam, int aRobotIdx) => Module1.CloudSystem().startDetect(aParam, TCloudType.eCloudRunWay, aRobotIdx);
+    public void startDetect(TCylinder2PlaneDetectParamRef aParam, int aRobotIdx) => Module1.CloudSystem().startDetect(aParam, TCloudType.eCylinder2Plane, aRobotIdx);
+    public void startDetect(TIntersectingCylindersParamRef aParam, int aRobotIdx) => Module1.CloudSystem().startDetect(aParam, TCloudType.e2Cylinder, aRobotIdx);
+    public void startDetect(TArbitraryCurvesParamRef aParam, int aRobotIdx) =>
+        Module1.CloudSystem().startDetect(aParam, aParam.mModelType >= 0 ? (TCloudType)aParam.mModelType : TCloudType.eArbitraryCurves, aRobotIdx);
+    public void startDetect(TButtWeldCloudParamRef aParam, int aRobotIdx) => Module1.CloudSystem().startDetect(aParam, TCloudType.eButtWeld, aRobotIdx);
+    public void detectCurCloud(int aRobotIdx) => Module1.CloudSystem().detectCurCloud(aRobotIdx);
+    public TCloudType getCurDetectType(int aRobotIdx) => Module1.CloudSystem().getCurDetectType(aRobotIdx);
+    public TCloudDetectRes_3Plane getWeldSeam_3Plane(int aRobotIdx) => Module1.CloudSystem().result<TCloudDetectRes_3Plane>(aRobotIdx);
+    public TCloudDetectRes_2Plane getWeldSeam_2Plane(int aRobotIdx) => Module1.CloudSystem().result<TCloudDetectRes_2Plane>(aRobotIdx);
+    public TCloudDetectRes_stepPlane getWeldSeam_stepPlane(int aRobotIdx) => Module1.CloudSystem().result<TCloudDetectRes_stepPlane>(aRobotIdx);
+    public TRunWayDetectRes_Csharp getWeldSeam_Runway(int aRobotIdx) => Module1.CloudSystem().result<TRunWayDetectRes_Csharp>(aRobotIdx);
+    public TCylinder2PlaneDetectResRef getWeldSeam_Cylinder2Plane(int aRobotIdx) => Module1.CloudSystem().result<TCylinder2PlaneDetectResRef>(aRobotIdx);
+    public TIntersectingCylindersResRef getWeldSeam_2Cylinder(int aRobotIdx) => Module1.CloudSystem().result<TIntersectingCylindersResRef>(aRobotIdx);
+    public TCloudDetectRes_ArbitraryCurvesRef getWeldSeam_ArbitraryCurves(int aRobotIdx) => Module1.CloudSystem().curvesResult(aRobotIdx);
+    public TButtWeldCloudDetectResRef getWeldSeam_ButtCloudWeld(int aRobotIdx) => Module1.CloudSystem().buttResult(aRobotIdx);
+    public TRegistDetectRes getWeldSeam_regist(int aRobotIdx) => Module1.CloudSystem().result<TRegistDetectRes>(aRobotIdx);
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool breakLoopAfterDetectCache([MarshalAs(UnmanagedType.U1)] bool aIsBreak, int aRobotIdx) => Module1.CloudSystem().breakLoopAfterDetectCache(aIsBreak, aRobotIdx);
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool detectBoxColumnGroove(System.Collections.Generic.List<System.Collections.Generic.List<ManageCpp.Point3D>> aZData, System.Collections.Generic.List<ManageCpp.Point3D> aHeadVec, int aRobotIdx, int aCamIdx) =>
+        Module1.CloudSystem().detectBoxColumnGroove(aZData, aHeadVec);
+
+    public void initialDataSet(string aCsvFileName) => Module1.CloudSystem().initialDataSet(aCsvFileName);
+    public void analyseDataSetSingleResult(string aCloudFileName) => Module1.CloudSystem().analyseDataSetSingleResult(aCloudFileName);
+    public void closeDataSet() => Module1.CloudSystem().closeDataSet();
+    public void detectCloud_dataSet2Plane(int aPlanId) => Module1.CloudSystem().detectDataSet2Plane(aPlanId, mDataSetResRef);
+
+    public void beginCollectCloud(ManageCpp.TScanPointCloudRef aParam, int aRobotIdx) => Module1.CloudSystem().beginCollectCloud(aParam, aRobotIdx);
+    public void pauseCollectCloud(int aRobotIdx) => Module1.CloudSystem().pauseCollect(aRobotIdx);
+    public void continueCollectCloud(int aRobotIdx) => Module1.CloudSystem().continueCollect(aRobotIdx);
+    public void stopCollectCloud(int aRobotIdx, [MarshalAs(UnmanagedType.U1)] bool aNeedCreatePc, [MarshalAs(UnmanagedType.U1)] bool aIsDbg) =>
+        Module1.CloudSystem().stopCollectCloud(aRobotIdx, aNeedCreatePc, aIsDbg);
+    public int current_collect_cnt(int aRobotIdx) => Module1.CloudSystem().collectCount(aRobotIdx);
+    public double get_line_distance(int aRobotIdx) => Module1.CloudSystem().getLineDistance(aRobotIdx);
+    public void getPauseScanLineIdx(TWeldModelParaRef aWeldPara, int aRobotIdx) => Module1.CloudSystem().getPauseScanLineIdx(aWeldPara, aRobotIdx);
+    public string getFileName_save_cloud(int aRobotIdx) => Module1.CloudSystem().getFileName_save_cloud(aRobotIdx);
+    public string getCurPointCloudDir(int aRobotIdx) => Module1.CloudSystem().getCurPointCloudDir(aRobotIdx);
+    public TScanGrooveRef getScanGrooveRes(int aRobotIdx) => Module1.CloudSystem().getScanGrooveRes(aRobotIdx);
+    public ManageCpp.Point3D getCurCamDeviceOriPos(int aRobotIdx) => Module1.CloudSystem().getCurCamDeviceOriPos(aRobotIdx);
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool isHaveHikCam() => Module1.CloudSystem().isHaveHikCam();
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool isHaveSSZNCam() => Module1.CloudSystem().isHaveSSZNCam();
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool isSetOnJ1() => Module1.CloudSystem().isSetOnJ1();
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool connectHikCam() => Module1.CloudSystem().connect(true);
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool disConnectHikCam() => Module1.CloudSystem().disconnect(true);
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool isHikConnected(int aCamIdx) => Module1.CloudSystem().isConnected(true);
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool isHikScaning(int aCamIdx) => Module1.CloudSystem().isScanning(true);
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool startHikScan(int aCamIdx) => Module1.CloudSystem().startScan(true);
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool endHikScan(int aCamIdx) => Module1.CloudSystem().endScan(true);
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool pauseHikScan([MarshalAs(UnmanagedType.U1)] bool aIsPause) => Module1.CloudSystem().pauseScan(true, aIsPause);
+    public void startCaptureImgs(int aCamIdx) => Module1.CloudSystem().setCapture(true);
+    public void stopCaptureImgs(int aCamIdx) => Module1.CloudSystem().setCapture(false);
+    public Bitmap getCurCaptureImg(int aCamIdx) => Module1.CloudSystem().getCurCaptureImg();
+    public Bitmap getCurDetectResImg() => Module1.CloudSystem().getCurDetectResImg();
+    public int getCamAbsExposureTime(int aCamIdx) => Module1.CloudSystem().getHik(c => c.exposure);
+    public void setCamAbsExposureTime(int aCamIdx, int aValue) => Module1.CloudSystem().setHik(c => c.exposure = aValue);
+    public int getCamGain(int aCamIdx) => Module1.CloudSystem().getHik(c => c.gain);
+    public void setCamGain(int aCamIdx, int aValue) => Module1.CloudSystem().setHik(c => c.gain = aValue);
+    public int getCamFrame(int aCamIdx) => Module1.CloudSystem().getHik(c => c.frame);
+    public void setCamFrame(int aCamIdx, int aValue) => Module1.CloudSystem().setHik(c => c.frame = aValue);
+    public int getCamActualFrame(int aCamIdx) => Module1.CloudSystem().getCamActualFrame();
+    public int getCamImgWidth(int aCamIdx) => Module1.CloudSystem().getHik(c => c.width);
+    public void setCamImgWidth(int aCamIdx, int aValue) => Module1.CloudSystem().setHik(c => c.width = aValue);
+    public int getCamImgHeight(int aCamIdx) => Module1.CloudSystem().getHik(c => c.height);
+    public void setCamImgHeight(int aCamIdx, int aValue) => Module1.CloudSystem().setHik(c => c.height = aValue);
+    public int getCamImgOffsetX(int aCamIdx) => Module1.CloudSystem().getHik(c => c.offsetX);
+    public void setCamImgOffsetX(int aCamIdx, int aValue) => Module1.CloudSystem().setHik(c => c.offsetX = aValue);
+    public int getCamImgOffsetY(int aCamIdx) => Module1.CloudSystem().getHik(c => c.offsetY);
+    public void setCamImgOffsetY(int aCamIdx, int aValue) => Module1.CloudSystem().setHik(c => c.offsetY = aValue);
+    public ManageCpp.THikImageModeRef getCamDataType(int aCamIdx) => Module1.CloudSystem().getHikDataType();
+    public void setCamDataType2D(int aCamIdx) => Module1.CloudSystem().setHik(c => c.dataType = ManageCpp.THikImageModeRef.ImageModeMono10);
+    public void setCamDataType3D(int aCamIdx) => Module1.CloudSystem().setHik(c => c.dataType = ManageCpp.THikImageModeRef.ImageMode3D);
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool setHikLaserLineDownSample(int aCamIdx, int aValue) => Module1.CloudSystem().setHikChecked(c => c.downSample = aValue);
+    public void setHikTimeStampCom(int aCamIdx, int aValue) => Module1.CloudSystem().setHik(c => c.timeStampCom = aValue);
+    public void setHikMidFilePath(int aCamIdx, string aPath) => Module1.CloudSystem().setMidPath(true, aPath);
+    public string getHikPointCloudBaseDir(int aCamIdx) => Module1.CloudSystem().baseDir(true);
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool setHikHandEyeMatrix(System.Collections.Generic.List<double> aMatrix, int aCamIdx) => Module1.CloudSystem().setHandEye(true, aMatrix);
+    public void getHikHandEyeMatrix(System.Collections.Generic.List<double> aMatrix, int aCamIdx) => Module1.CloudSystem().getHandEye(true, aMatrix);
+    unsafe public void addHikCalibPt(double* aX, double* aY, double* aZ) => Module1.writePoint(Module1.CloudSystem().calibPoint(true), aX, aY, aZ);
+    [return: MarshalAs(UnmanagedType.U1)]
+    unsafe public bool getHikCalibPtWcs(double* aX, double* aY, double* aZ) => Module1.writePoint(Module1.CloudSystem().calibPointWcs(true), aX, aY, aZ);
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool connectSSZNCam() => Module1.CloudSystem().connect(false);
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool disConnectSSZNCam() => Module1.CloudSystem().disconnect(false);
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool isSSZNConnected() => Module1.CloudSystem().isConnected(false);
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool startScan(int aCamIdx) => Module1.CloudSystem().startScan(false);
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool endScan(int aCamIdx) => Module1.CloudSystem().endScan(false);
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool pauseSSZNScan([MarshalAs(UnmanagedType.U1)] bool aIsPause) => Module1.CloudSystem().pauseScan(false, aIsPause);
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool openLaser() => Module1.CloudSystem().setLaser(true);
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool closeLaser() => Module1.CloudSystem().setLaser(false);
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool setExposureTime(int aValue) => Module1.CloudSystem().setSSZN(c => c.exposure = aValue);
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool setMaxSensitivity(int aValue) => Module1.CloudSystem().setSSZN(c => c.maxSensitivity = aValue);
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool setLightSensitivity(int aValue) => Module1.CloudSystem().setSSZN(c => c.sensitivity = aValue);
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool setSampleCycle(int aValue) => Module1.CloudSystem().setSSZN(c => c.sampleCycle = aValue);
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool setSSZNLaserLineDownSample(int aValue) => Module1.CloudSystem().setSSZN(c => c.downSample = aValue);
+    public void setSSZNMidFilePath(string aPath) => Module1.CloudSystem().setMidPath(false, aPath);
+    public string getSSZNPointCloudBaseDir() => Module1.CloudSystem().baseDir(false);
+    public void updateShowData() => Module1.CloudSystem().updateShowData();
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool setSSZNHandEyeMatrix(System.Collections.Generic.List<double> aMatrix, int aCamIdx) => Module1.CloudSystem().setHandEye(false, aMatrix);
+    public void getSSZNHandEyeMatrix(System.Collections.Generic.List<double> aMatrix, int aCamIdx) => Module1.CloudSystem().getHandEye(false, aMatrix);
+    unsafe public void addSSZNCalibPt(double* aX, double* aY, double* aZ) => Module1.writePoint(Module1.CloudSystem().calibPoint(false), aX, aY, aZ);
+    [return: MarshalAs(UnmanagedType.U1)]
+    unsafe public bool getSSZNCalibPtWcs(double* aX, double* aY, double* aZ) => Module1.writePoint(Module1.CloudSystem().calibPointWcs(false), aX, aY, aZ);
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool beginHandEyeCalibScan() => Module1.CloudSystem().beginHandEyeCalibScan();
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool closeHandEyeCalibScan() => Module1.CloudSystem().closeHandEyeCalibScan();
+
     unsafe public void setViewHandle(void* aHandle) {
     }
     public void reSizeCloudView() {
@@ -857,7 +1009,20 @@ public class RoughLocateCli
         mRoughLocateType = RoughLocateTypeCli.e600P;
     }
 
-    public void setRoughLocateType(RoughLocateTypeCli rough_locate_type) { mRoughLocateType = rough_locate_type; }
+    public void setRoughLocateType(RoughLocateTypeCli rough_locate_type) { mRoughLocateType = rough_locate_type; Module1.RoughLocator().type = rough_locate_type; }
+    public void setAlgorithmParams(AlgorithmParams_Cli algorithm_params) => Module1.RoughLocator().setAlgorithmParams(algorithm_params);
+    public void set3DVisualizeWindowEnabled(bool enabled) => Module1.RoughLocator().visualizeWindow = enabled;
+    public void setVisualizeInterResult(bool enabled) => Module1.RoughLocator().visualizeInterResult = enabled;
+    public void setVisualizeCandidatePoses(bool enabled) => Module1.RoughLocator().visualizeCandidatePoses = enabled;
+    public void showCandidateResult(int candidate_idx) => Module1.RoughLocator().shownCandidate = candidate_idx;
+    public void loadModel(string model_path) => Module1.RoughLocator().loadModel(model_path);
+    public void loadSceneCloud(string scene_path) => Module1.RoughLocator().loadSceneCloud(scene_path);
+    public bool adjustRoi(ref TPCLBoxPoseCli box_pose) => Module1.RoughLocator().adjustRoi(box_pose);
+    public void locate(ref RoughLocateStateRef state, ref System.Collections.Generic.List<float> pose) => state = Module1.RoughLocator().locate(pose);
+    public void testOneData(string data_path, ref System.Collections.Generic.List<bool> is_right, ref System.Collections.Generic.List<float> info) =>
+        Module1.RoughLocator().testOneData(data_path, is_right, info);
+    public void annotateOneData(string data_path, ref RoughLocateStateRef state, ref System.Collections.Generic.List<float> info, ref System.Collections.Generic.List<float> struth) =>
+        state = Module1.RoughLocator().annotateOneData(data_path, info, struth);
 };
 public class TRoughLocateCmd
 {
@@ -870,6 +1035,22 @@ public class TRoughLocateCmd
     {
         mRoughLocateType = RoughLocateTypeCli.e600P;
     }
+
+    public bool startRoughLocate_600P(SceneConfig_Common_Cli scene_common, SceneConfig_600P_Cli scene_600P, string model_path, int robot_idx)
+    {
+        mRoughLocateType = RoughLocateTypeCli.e600P;
+        return Module1.RoughLocator().startScan(model_path, robot_idx);
+    }
+    public bool startRoughLocate_LargeLineLaser(SceneConfig_Common_Cli scene_common, SceneConfig_LargeLineLaser_Cli scene_large, string data_path, int robot_idx)
+    {
+        mRoughLocateType = RoughLocateTypeCli.eLargeLineLaser;
+        return Module1.RoughLocator().startScan(data_path, robot_idx);
+    }
+    public bool endRoughLocate(int robot_idx, bool abnormal_stop) => Module1.RoughLocator().endScan(robot_idx, abnormal_stop);
+    public bool match(int robot_idx) => Module1.RoughLocator().match(robot_idx);
+    public void getSceneCloud(int robot_idx, ref string cloud_path) => cloud_path = Module1.RoughLocator().sceneCloud(robot_idx);
+    public void getCurRoughLocateRes(int robot_idx, ref RoughLocateStateRef state, ref System.Collections.Generic.List<TRoughLocatePoseRef> poses) =>
+        state = Module1.RoughLocator().getResult(poses);
 };
 namespace ManageCpp {
     public class TVisionSystem : IDisposable {
@@ -902,6 +1083,76 @@ namespace ManageCpp {
                 a = 0;
             return a != 0;
         }
+
+        public void intCamDevice(TCamType aCamType, int aMaxDeviceNum, [MarshalAs(UnmanagedType.U1)] bool aIsSimulate, int aSimulateIdx, [MarshalAs(UnmanagedType.U1)] bool aIsSoftTrigger) {
+            cameraType = aCamType;
+            Module1.CamDeviceManager().intCamDevice(aCamType, aMaxDeviceNum, aIsSimulate, aSimulateIdx, aIsSoftTrigger);
+            isInitializedSuccess = true;
+        }
+        public void setSortedCamIdx(int[] aRobotIdx2CameraIdx) => Module1.CamDeviceManager().setSortedCamIdx(aRobotIdx2CameraIdx);
+        public void openCamera(int aRobotIdx) { if (isCamDeviceValid(aRobotIdx)) Module1.CamDeviceManager().openCamera(aRobotIdx); }
+        public void closeCamera(int aRobotIdx) => Module1.CamDeviceManager().closeCamera(aRobotIdx);
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool cameraIsOpened(int aRobotIdx) => isCamDeviceValid(aRobotIdx) && Module1.CamDeviceManager().cameraIsOpened(aRobotIdx);
+        public void reConnectCamera(int aRobotIdx) => Module1.CamDeviceManager().reConnectCamera(aRobotIdx);
+        public void setReconnectCameraSlot(ReconnectCameraCallbackRef aSlot, int aRobotIdx) => Module1.CamDeviceManager().setReconnectSlot(aSlot, aRobotIdx);
+        public void clearReconnectCameraSlot(int aRobotIdx) => Module1.CamDeviceManager().setReconnectSlot(null, aRobotIdx);
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool initLoadDeviceParam(int aRobotIdx) => Module1.CamDeviceManager().initLoadDeviceParam(aRobotIdx);
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool initCoordinateTransCtrl(int aRobotIdx) => Module1.CamDeviceManager().initCoordinateTransCtrl(aRobotIdx);
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool isDeviceLoaded() => Module1.CamDeviceManager().isDeviceLoaded();
+        public TDeviceParamsRef getCurDeviceParams(TStadiaMode aStadiaMode, int aRobotIdx) => Module1.CamDeviceManager().getCurDeviceParams(aStadiaMode, aRobotIdx);
+        public TCaliMatStatuRef getCurCaliStatu(int aRobotIdx) => Module1.getCurCaliStatu(aRobotIdx);
+        public void changeStadiaMode(TStadiaMode aStadiaMode, [MarshalAs(UnmanagedType.U1)] bool aIsBakCamera, [MarshalAs(UnmanagedType.U1)] bool aIsBoostFrameRate, int aRobotIdx) =>
+            Module1.CamDeviceManager().changeStadiaMode(aStadiaMode, aIsBakCamera, aIsBoostFrameRate, aRobotIdx);
+        public void setExposureTime(int aExposureTime, int aRobotIdx) => Module1.CamDeviceManager().setExposure(aExposureTime, aRobotIdx);
+        public void setAbsExposureTime(int aExposureTime, int aRobotIdx) => Module1.CamDeviceManager().setExposure(aExposureTime, aRobotIdx);
+        public void setGain(int aGain, int aRobotIdx) => Module1.CamDeviceManager().setGain(aGain, aRobotIdx);
+        public void setGamma(int aGamma, int aRobotIdx) => Module1.CamDeviceManager().setGamma(aGamma, aRobotIdx);
+        public void setBoostFrameRate([MarshalAs(UnmanagedType.U1)] bool aIsBoost, int aRobotIdx) => Module1.CamDeviceManager().setBoostFrameRate(aIsBoost, aRobotIdx);
+        public void setGevSCPD(uint aGevSCPD, int aRobotIdx) => Module1.CamDeviceManager().setGevSCPD(aGevSCPD, aRobotIdx);
+        public void setGevHeartbeatTimeout(uint aTimeout, int aRobotIdx) => Module1.CamDeviceManager().setGevHeartbeatTimeout(aTimeout, aRobotIdx);
+        public void setImgTimeStampOffset(int aOffset, int aRobotIdx) => Module1.CamDeviceManager().setImgTimeStampOffset(aOffset, aRobotIdx);
+        public Size? getImageSize(int aRobotIdx) => Module1.CamDeviceManager().getImageSize(aRobotIdx);
+        public Bitmap GetOneBitMapImage(int aRobotIdx) => Module1.CamDeviceManager().nextFrame(aRobotIdx);
+        public double getCameraFPS(int aRobotIdx) => Module1.CamDeviceManager().getCameraFPS(aRobotIdx);
+        public double getDetectFPS(int aRobotIdx) => Module1.CamDeviceManager().getDetectFPS(aRobotIdx);
+        public double getMeanDetectTime(int aRobotIdx) => Module1.CamDeviceManager().getMeanDetectTime(aRobotIdx);
+        public void setDetectThreadPause([MarshalAs(UnmanagedType.U1)] bool aIsPause, int aRobotIdx) => Module1.CamDeviceManager().setDetectPause(aIsPause, aRobotIdx);
+        public void setDetectRoi(int aX, int aY, int aWidth, int aHeight, int aRobotIdx) => Module1.CamDeviceManager().setDetectRoi(aX, aY, aWidth, aHeight, aRobotIdx);
+        public void setDetectStrategy(TDetectStrategyRef aStrategy, int aRobotIdx) => Module1.CamDeviceManager().setStrategy(aStrategy, aRobotIdx);
+        public void setImgCacheEnable([MarshalAs(UnmanagedType.U1)] bool aEnable, int aCacheSize, int aRobotIdx) => Module1.CamDeviceManager().setImgCacheEnable(aEnable, aCacheSize, aRobotIdx);
+        public TDetectRes searchResFromImgCache(int aRobotIdx) => Module1.CamDeviceManager().searchResFromImgCache(aRobotIdx);
+        public TDetectRes getCurDetectRes(int aRobotIdx, [MarshalAs(UnmanagedType.U1)] bool aNeedNewFrame) => Module1.CamDeviceManager().getCurDetectRes(aRobotIdx, aNeedNewFrame);
+        public TDetectRes getDisplayDetectRes(int aRobotIdx) => Module1.CamDeviceManager().getDisplayDetectRes(aRobotIdx);
+        public TAiSegRes getAiSegRes(int aRobotIdx) => Module1.CamDeviceManager().getAiSegRes(aRobotIdx);
+        public void setNeedDisplayAiSegRes(int aRobotIdx, [MarshalAs(UnmanagedType.U1)] bool aNeed) => Module1.CamDeviceManager().setNeedDisplayAiSeg(aRobotIdx, aNeed);
+        public void setTrackingEnable([MarshalAs(UnmanagedType.U1)] bool aEnable, int aRobotIdx) => Module1.CamDeviceManager().setTracking(aEnable, aRobotIdx);
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool getTrackingEnable(int aRobotIdx) => Module1.CamDeviceManager().getTracking(aRobotIdx);
+        public Point3D Img2Camera(int aImgX, int aImgY, int aRobotIdx) => Module1.CamDeviceManager().img2Camera(aImgX, aImgY, aRobotIdx);
+        public Point6D getRobotTcpPos(int aRobotIdx) => Module1.CamDeviceManager().getRobotPose(aRobotIdx);
+        public Point6D getCurRobotBasePos(int aRobotIdx) => Module1.CamDeviceManager().getRobotPose(aRobotIdx);
+        public Point6D getRobotFlangePos(int aRobotIdx) => Module1.CamDeviceManager().getRobotPose(aRobotIdx);
+        public Point6D getCurRobotMcs(int aRobotIdx) => Module1.CamDeviceManager().getRobotPose(aRobotIdx);
+        public System.Collections.IList getLinePtsShow() => Module1.CloudSystem().getLinePtsShow();
+        [return: MarshalAs(UnmanagedType.U1)]
+        unsafe public bool fitLine3D(System.Collections.Generic.List<Point3D> aPoints, double aThreshold, Point3D* aStartPoint, Point3D* aEndPoint) =>
+            Module1.fitLine3D(aPoints, aThreshold, aStartPoint, aEndPoint);
+        public void setWeldTrackStatus(TShareMMStatus aStatus, int aRobotIdx) => Module1.setWeldTrackStatus(aStatus, aRobotIdx);
+        public void APPaddOrSetParamBool(string aKey, [MarshalAs(UnmanagedType.U1)] bool aValue) => Module1.CamDeviceManager().setParam(aKey, aValue);
+        public void APPaddOrSetParamString(string aKey, string aValue) => Module1.CamDeviceManager().setParam(aKey, aValue);
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool APPgetParamBool(string aKey) => Module1.CamDeviceManager().getParamBool(aKey);
+        public string APPgetParamString(string aKey) => Module1.CamDeviceManager().getParamString(aKey);
+        public string getEvneToBaseSaveDirRef() => Module1.CamDeviceManager().baseSaveDir();
+        public string getCurTime(int aFormat) => Module1.getCurTime(aFormat);
+        public void outPutDebugString(string aMessage) => System.Diagnostics.Debug.WriteLine(aMessage);
+        public void loadLanguageRef(LanguageTypeRef aLanguage) => Module1.CamDeviceManager().language = aLanguage;
+        public void setCurSoftVersion(TSoftVersion aVersion, int aCamNum) { Module1.CamDeviceManager().softVersion = aVersion; Module1.CamDeviceManager().softCamNum = aCamNum; }
+        public void loadModel(int aRobotIdx) => Module1.ModelLibrary().load();
 
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
         }
@@ -967,6 +1218,16 @@ namespace ManageCpp {
             GC.KeepAlive(this);
             return a;
         }
+
+        public System.Collections.Generic.List<string> loadAllModel() => Module1.ModelLibrary().names();
+
+        public TModelEdit getCurrentModel() => Module1.ModelLibrary().model(Module1.ModelLibrary().CurrentModelId);
+
+        public string getCurrentModelName() => Module1.ModelLibrary().model(Module1.ModelLibrary().CurrentModelId).modelName;
+
+        public void modifyAModel(TModelEdit aModelEdit, int aModelId) => Module1.ModelLibrary().modify(aModelEdit, aModelId);
+
+        public TModelEdit generateNewModelEdit(TWeldType aWeldType, TWeldPosType aWeldPosType) => Module1.ModelLibrary().generate(aWeldType, aWeldPosType);
     }
 }
 namespace e {

@@ -355,6 +355,10 @@ namespace ManageCpp {
     public unsafe void setAddNoiseFlag(int aType, [MarshalAs(UnmanagedType.U1)] bool isAdd) => 
         Module1.cdd(Module1.AlgorithmTest(), aType, isAdd);
 
+    public void beginAlgorithmTest(string aImgDir) => Module1.AlgorithmTest().begin(aImgDir);
+
+    public void addingNoiseToImg(string aImgDir) => Module1.AlgorithmTest().addNoise(aImgDir);
+
     public unsafe int getCurrentAddingNoiseImgNumber() {
       int addingNoiseImgNumber = Module1.cdf(Module1.AlgorithmTest());
       GC.KeepAlive((object) this);
@@ -460,6 +464,17 @@ namespace ManageCpp {
 
 namespace ManageCpp {
   public class TAutoExposure {
+    public static TAutoExposureResCSharp doAutoExposureByGlobalMeanAndDichotomy(TGlobalMeanParasCSharp aParas, int aRobotIdx) =>
+        Module1.autoExposureByGlobalMean(aParas, aRobotIdx, true);
+
+    public static TAutoExposureResCSharp doAutoExposureByGlobalMeanAndNonlinear(TGlobalMeanParasCSharp aParas, int aRobotIdx) =>
+        Module1.autoExposureByGlobalMean(aParas, aRobotIdx, false);
+
+    public static TAutoExposureResCSharp doAutoExposureByBrightnessPixelAndDichotomy(TBrightnessPixelParasCSharp aParas, int aRobotIdx) =>
+        Module1.autoExposureByBrightnessPixel(aParas, aRobotIdx, true);
+
+    public static TAutoExposureResCSharp doAutoExposureByBrightnessPixelAndNonlinear(TBrightnessPixelParasCSharp aParas, int aRobotIdx) =>
+        Module1.autoExposureByBrightnessPixel(aParas, aRobotIdx, false);
   }
 }
 
@@ -500,23 +515,23 @@ namespace ManageCpp {
     public double x;
     public double y;
     public double z;
-    public double w;
+    public double d;
 
     public Point4D(double aX, double aY, double aZ, double aD) {
       this.x = aX;
       this.y = aY;
       this.z = aZ;
-      this.w = aD;
+      this.d = aD;
     }
 
     /// <summary>
-    /// Unlike distance, the dot product includes w.
+    /// Unlike distance, the dot product includes d.
     /// </summary>
     public static double dot(Point4D aPt1, Point4D aPt2) => 
-        (double) aPt1.y * (double) aPt2.y + (double) aPt1.x * (double) aPt2.x + (double) aPt1.z * (double) aPt2.z + (double) aPt1.w * (double) aPt2.w;
+        (double) aPt1.y * (double) aPt2.y + (double) aPt1.x * (double) aPt2.x + (double) aPt1.z * (double) aPt2.z + (double) aPt1.d * (double) aPt2.d;
 
     /// <summary>
-    /// Only x, y and z are used; w plays no part in the distance.
+    /// Only x, y and z are used; d plays no part in the distance.
     /// </summary>
     public static double distance(Point4D pt1, Point4D pt2) => 
         Math.Sqrt(Math.Pow(pt1.y - pt2.y, 2.0) + Math.Pow(pt1.x - pt2.x, 2.0) + 
@@ -618,19 +633,19 @@ namespace ManageCpp {
       this.colA.x = aRowA.x;
       this.colA.y = aRowB.x;
       this.colA.z = aRowC.x;
-      this.colA.w = aRowD.x;
+      this.colA.d = aRowD.x;
       this.colB.x = aRowA.y;
       this.colB.y = aRowB.y;
       this.colB.z = aRowC.y;
-      this.colB.w = aRowD.y;
+      this.colB.d = aRowD.y;
       this.colC.x = aRowA.z;
       this.colC.y = aRowB.z;
       this.colC.z = aRowC.z;
-      this.colC.w = aRowD.z;
-      this.colD.x = aRowA.w;
-      this.colD.y = aRowB.w;
-      this.colD.z = aRowC.w;
-      this.colD.w = aRowD.w;
+      this.colC.d = aRowD.z;
+      this.colD.x = aRowA.d;
+      this.colD.y = aRowB.d;
+      this.colD.z = aRowC.d;
+      this.colD.d = aRowD.d;
     }
 
     /// <summary>
@@ -642,7 +657,7 @@ namespace ManageCpp {
       point4D1.x = Point4D.dot(aPt, aMatrix.rowA);
       point4D1.y = Point4D.dot(aPt, aMatrix.rowB);
       point4D1.z = Point4D.dot(aPt, aMatrix.rowC);
-      point4D1.w = Point4D.dot(aPt, aMatrix.rowD);
+      point4D1.d = Point4D.dot(aPt, aMatrix.rowD);
       return point4D1;
     }
   }

@@ -26,6 +26,8 @@ namespace ManageCpp.Native
         const int DefaultHeight = 1024;
         /// <summary>Grey value a column's brightest pixel must exceed to count as stripe.</summary>
         const int StripeThreshold = 60;
+        /// <summary>How far the stripe must stand above its column's mean grey value.</summary>
+        const int StripeContrast = 40;
 
         internal class Camera
         {
@@ -330,6 +332,13 @@ namespace ManageCpp.Native
             using (var g = Graphics.FromImage(bmp))
             {
                 g.Clear(Color.FromArgb(plate, plate, plate));
+                // The seam groove under ambient light, faint beside the laser.
+                int groove = clampGrey(plate * 2.2);
+                using (var pen = new Pen(Color.FromArgb(groove, groove, groove), Math.Max(2, w / 300f)))
+                {
+                    float seamX = stripeProfile(idx, w, h)[2].X;
+                    g.DrawLine(pen, seamX, 0, seamX, h - 1);
+                }
                 if (stripe > plate)
                     using (var pen = new Pen(Color.FromArgb(stripe, stripe, stripe), Math.Max(3, h / 200f)))
                         g.DrawLines(pen, stripeProfile(idx, w, h));
@@ -471,16 +480,19 @@ namespace ManageCpp.Native
                 for (int x = area.Left; x < area.Right; x += 2)
                 {
                     int best = -1, bestY = 0;
+                    long sum = 0;
                     for (int y = area.Top; y < area.Bottom; y++)
                     {
                         int v = scan0[y * data.Stride + x * 3 + 1];
+                        sum += v;
                         if (v > best)
                         {
                             best = v;
                             bestY = y;
                         }
                     }
-                    if (best <= StripeThreshold)
+                    // The stripe stands out of its column; a column lit evenly holds none.
+                    if (best <= StripeThreshold || best - sum / Math.Max(1, area.Height) <= StripeContrast)
                         continue;
                     // Centre of the bright run around the peak.
                     int top = bestY, bottom = bestY;

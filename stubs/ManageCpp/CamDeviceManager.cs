@@ -477,11 +477,12 @@ namespace ManageCpp.Native
             try
             {
                 byte* scan0 = (byte*)data.Scan0;
-                for (int x = area.Left; x < area.Right; x += 2)
+                for (int x = area.Left; x < area.Right; x += 4)
                 {
                     int best = -1, bestY = 0;
                     long sum = 0;
-                    for (int y = area.Top; y < area.Bottom; y++)
+                    // Every second row finds the peak; the run around it is then followed row by row.
+                    for (int y = area.Top; y < area.Bottom; y += 2)
                     {
                         int v = scan0[y * data.Stride + x * 3 + 1];
                         sum += v;
@@ -492,7 +493,7 @@ namespace ManageCpp.Native
                         }
                     }
                     // The stripe stands out of its column; a column lit evenly holds none.
-                    if (best <= StripeThreshold || best - sum / Math.Max(1, area.Height) <= StripeContrast)
+                    if (best <= StripeThreshold || best - sum / Math.Max(1, (area.Height + 1) / 2) <= StripeContrast)
                         continue;
                     // Centre of the bright run around the peak.
                     int top = bestY, bottom = bestY;
@@ -513,6 +514,7 @@ namespace ManageCpp.Native
         {
             var result = new List<KeyValuePair<PointF, double>>();
             const int span = 10;
+            int last = -span;
             for (int i = span; i + span < points.Count; i++)
             {
                 double a1 = Math.Atan2(points[i].Y - points[i - span].Y, points[i].X - points[i - span].X);
@@ -520,13 +522,15 @@ namespace ManageCpp.Native
                 double turn = Math.Abs(a2 - a1) * 180 / Math.PI;
                 if (turn <= 10)
                     continue;
-                if (result.Count > 0 && Math.Abs(result[result.Count - 1].Key.X - points[i].X) < span * 2)
+                if (result.Count > 0 && i - last < span)
                 {
                     if (turn > result[result.Count - 1].Value)
                         result[result.Count - 1] = new KeyValuePair<PointF, double>(points[i], turn);
+                    last = i;
                     continue;
                 }
                 result.Add(new KeyValuePair<PointF, double>(points[i], turn));
+                last = i;
             }
             return result;
         }

@@ -3,7 +3,8 @@
 // scan runs (saved as .pcd under the base folder), the 3-D line-scan camera (a Hik camera on this
 // stand-in machine; the SSZN profiler's calls keep their own state), the weld-seam detections
 // and the dataset runs. The detections take the seam the given CAD parameters describe and move
-// each point onto the nearest point of the loaded cloud; a registration aligns the model's centroid
+// each point onto the nearest point of the loaded cloud within 10 mm; a registration aligns the
+// model's centroid
 // with the cloud's.
 using System;
 using System.Collections;
@@ -227,6 +228,9 @@ namespace ManageCpp.Native
 
         // ---- detection ------------------------------------------------------------------------
 
+        /// <summary>How far a CAD point may move onto the cloud (mm).</summary>
+        const double SnapRadius = 10;
+
         static Point3D snap(List<Point3D> cloud, Point3D p)
         {
             if (cloud.Count == 0)
@@ -242,7 +246,7 @@ namespace ManageCpp.Native
                     best = c;
                 }
             }
-            return best;
+            return bestDist <= SnapRadius * SnapRadius ? best : p;
         }
 
         static Point3D unit(Point3D v)

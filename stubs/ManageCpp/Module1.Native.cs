@@ -186,47 +186,57 @@ internal unsafe partial class Module1 {
         AutoExposure.byBrightnessPixel(paras, robotIdx, bisection);
 
     /// <summary>
-    /// Fits a 3-D line through the points (centroid and main direction by power iteration),
-    /// drops points farther than the threshold and fits again; the ends are the extreme
-    /// projections. False with fewer than two points left.
+    /// Fits a 3-D line: of up to 300 point pairs, the line through the pair with the most points
+    /// within the threshold is kept, then refitted through those points (centroid and main
+    /// direction by power iteration); the ends are the extreme projections. False with fewer than
+    /// two points on the line.
     /// </summary>
     internal static bool fitLine3D(List<Point3D> points, double threshold, Point3D* start, Point3D* end) {
-        List<Point3D> pts = points.ToList();
-        for (int pass = 0; pass < 2; pass++) {
-            if (pts.Count < 2)
-                return false;
-            var c = new Point3D(pts.Average(p => p.x), pts.Average(p => p.y), pts.Average(p => p.z));
-            double[,] cov = new double[3, 3];
-            foreach (var p in pts) {
-                double[] d = { p.x - c.x, p.y - c.y, p.z - c.z };
-                for (int i = 0; i < 3; i++)
-                    for (int j = 0; j < 3; j++)
-                        cov[i, j] += d[i] * d[j];
-            }
-            double[] v = { 1, 1, 1 };
-            for (int it = 0; it < 50; it++) {
-                double[] w = new double[3];
-                for (int i = 0; i < 3; i++)
-                    for (int j = 0; j < 3; j++)
-                        w[i] += cov[i, j] * v[j];
-                double n = Math.Sqrt(w[0] * w[0] + w[1] * w[1] + w[2] * w[2]);
-                if (n < 1e-12)
-                    return false;
-                v = new[] { w[0] / n, w[1] / n, w[2] / n };
-            }
-            Func<Point3D, double> along = p => (p.x - c.x) * v[0] + (p.y - c.y) * v[1] + (p.z - c.z) * v[2];
-            Func<Point3D, double> off = p => {
-                double t = along(p);
-                return Point3D.distance(p, new Point3D(c.x + t * v[0], c.y + t * v[1], c.z + t * v[2]));
-            };
-            if (pass == 0) {
-                pts = pts.Where(p => off(p) <= threshold).ToList();
+        if (points.Count < 2)
+            return false;
+        Func<Point3D, Point3D, Point3D, double> offLine = (p, a, b) => {
+            double[] d = { b.x - a.x, b.y - a.y, b.z - a.z };
+            double n = Math.Sqrt(d[0] * d[0] + d[1] * d[1] + d[2] * d[2]);
+            if (n < 1e-12)
+                return Point3D.distance(p, a);
+            double t = ((p.x - a.x) * d[0] + (p.y - a.y) * d[1] + (p.z - a.z) * d[2]) / n;
+            return Point3D.distance(p, new Point3D(a.x + t * d[0] / n, a.y + t * d[1] / n, a.z + t * d[2] / n));
+        };
+        var random = new Random(0);
+        List<Point3D> inliers = null;
+        for (int k = 0; k < 300; k++) {
+            Point3D a = points[random.Next(points.Count)], b = points[random.Next(points.Count)];
+            if (Point3D.distance(a, b) < 1e-9)
                 continue;
-            }
-            double tMin = pts.Min(along), tMax = pts.Max(along);
-            *start = new Point3D(c.x + tMin * v[0], c.y + tMin * v[1], c.z + tMin * v[2]);
-            *end = new Point3D(c.x + tMax * v[0], c.y + tMax * v[1], c.z + tMax * v[2]);
+            var near = points.Where(p => offLine(p, a, b) <= threshold).ToList();
+            if (inliers == null || near.Count > inliers.Count)
+                inliers = near;
         }
+        if (inliers == null || inliers.Count < 2)
+            return false;
+        var c = new Point3D(inliers.Average(p => p.x), inliers.Average(p => p.y), inliers.Average(p => p.z));
+        double[,] cov = new double[3, 3];
+        foreach (var p in inliers) {
+            double[] d = { p.x - c.x, p.y - c.y, p.z - c.z };
+            for (int i = 0; i < 3; i++)
+                for (int j = 0; j < 3; j++)
+                    cov[i, j] += d[i] * d[j];
+        }
+        double[] v = { 1, 0.5, 0.25 };
+        for (int it = 0; it < 100; it++) {
+            double[] w = new double[3];
+            for (int i = 0; i < 3; i++)
+                for (int j = 0; j < 3; j++)
+                    w[i] += cov[i, j] * v[j];
+            double n = Math.Sqrt(w[0] * w[0] + w[1] * w[1] + w[2] * w[2]);
+            if (n < 1e-12)
+                return false;
+            v = new[] { w[0] / n, w[1] / n, w[2] / n };
+        }
+        Func<Point3D, double> along = p => (p.x - c.x) * v[0] + (p.y - c.y) * v[1] + (p.z - c.z) * v[2];
+        double tMin = inliers.Min(along), tMax = inliers.Max(along);
+        *start = new Point3D(c.x + tMin * v[0], c.y + tMin * v[1], c.z + tMin * v[2]);
+        *end = new Point3D(c.x + tMax * v[0], c.y + tMax * v[1], c.z + tMax * v[2]);
         return true;
     }
 

@@ -213,7 +213,11 @@ namespace ManageCpp.Native
             }
         }
 
-        public void setExposure(int exposure, int idx) { lock (cameras) cam(idx).exposure = exposure < 0 ? 2000 : exposure; }
+        /// <summary>Exposure in µs; the camera keeps its value when given none above 0.</summary>
+        public void setExposure(int exposureUs, int idx) { lock (cameras) if (exposureUs > 0) cam(idx).exposure = exposureUs; }
+
+        /// <summary>Exposure in steps of 100 µs; -1 hands it to the camera's own auto exposure (2000 µs on this plate).</summary>
+        public void setExposureTime(int exposure, int idx) => setExposure(exposure < 0 ? 2000 : exposure * 100, idx);
         public void setGain(int gain, int idx) { lock (cameras) cam(idx).gain = gain; }
         public void setGamma(int gamma, int idx) { lock (cameras) cam(idx).gamma = gamma; }
         public void setBoostFrameRate(bool boost, int idx) { lock (cameras) cam(idx).boostFrameRate = boost; }
@@ -325,7 +329,7 @@ namespace ManageCpp.Native
             {
                 w = c.width; h = c.height; exposure = c.exposure; gain = c.gain; gamma = c.gamma;
             }
-            double expose = Math.Min(4.0, exposure / 2000.0) * Math.Pow(10, gain / 20.0);
+            double expose = Math.Min(4.0, exposure / 2000.0) * (1 + Math.Max(0, gain) / 20.0);
             int plate = clampGrey(18 * expose);
             int stripe = clampGrey(255 * LaserBox.Instance.laserPower(idx) * expose * (25.0 / Math.Max(1, gamma)));
             var bmp = new Bitmap(w, h, PixelFormat.Format24bppRgb);

@@ -2,9 +2,11 @@
 // behind TLaserSystemRef): it lists its ports, opens and closes a port per device, switches the
 // laser, keeps PWM, duty cycle, frequency, link latency and the device-info strings
 // "Type/SN/Dx/Dy/Dz/Wx/Wy/Wz/Cam2LaserDis/MidZ/MinZ/MaxZ/MidView/MinView/MaxView/" (normal and
-// high range) that the sensor head stores, and reports its sensor status.
+// high range) that the sensor head stores (kept in sensorHead<n>.txt under the base folder), and
+// reports its sensor status.
 using System;
 using System.Collections.Generic;
+using System.IO;
 
 namespace ManageCpp.Native
 {
@@ -44,8 +46,14 @@ namespace ManageCpp.Native
                 devices[i] = new Device();
                 devices[i].info[0] = string.Format(DefaultInfo, i + 1);
                 devices[i].info[1] = string.Format(DefaultInfo, i + 1);
+                string[] stored = File.Exists(infoFile(i)) ? File.ReadAllLines(infoFile(i)) : new string[0];
+                if (stored.Length == 2)
+                    devices[i].info = stored;
             }
         }
+
+        /// <summary>The sensor head's memory: its normal and high info lines, under the base folder.</summary>
+        static string infoFile(int idx) => Path.Combine(CamDeviceManager.Instance.baseSaveDir(), $"sensorHead{idx}.txt");
 
         Device device(int idx) => idx >= 0 && idx < Capacity ? devices[idx] : null;
 
@@ -172,7 +180,7 @@ namespace ManageCpp.Native
                 return device(idx) == null ? "" : devices[idx].info[isHighStadia ? 1 : 0];
         }
 
-        /// <summary>Writes the info string; it needs the type and serial number and 13 numbers.</summary>
+        /// <summary>Writes the info string into the sensor head; it needs the type and serial number and 13 numbers.</summary>
         public bool setDeviceInfo(string info, bool isHighStadia, int idx)
         {
             string[] fields = (info ?? "").Split('/');
@@ -183,9 +191,10 @@ namespace ManageCpp.Native
                     return false;
             lock (sync)
             {
-                if (!isOpen(idx))
+                if (device(idx) == null)
                     return false;
                 devices[idx].info[isHighStadia ? 1 : 0] = info;
+                File.WriteAllLines(infoFile(idx), devices[idx].info);
                 return true;
             }
         }

@@ -1107,7 +1107,7 @@ namespace ManageCpp {
         public TCaliMatStatuRef getCurCaliStatu(int aRobotIdx) => Module1.getCurCaliStatu(aRobotIdx);
         public void changeStadiaMode(TStadiaMode aStadiaMode, [MarshalAs(UnmanagedType.U1)] bool aIsBakCamera, [MarshalAs(UnmanagedType.U1)] bool aIsBoostFrameRate, int aRobotIdx) =>
             Module1.CamDeviceManager().changeStadiaMode(aStadiaMode, aIsBakCamera, aIsBoostFrameRate, aRobotIdx);
-        public void setExposureTime(int aExposureTime, int aRobotIdx) => Module1.CamDeviceManager().setExposure(aExposureTime, aRobotIdx);
+        public void setExposureTime(int aExposureTime, int aRobotIdx) => Module1.CamDeviceManager().setExposureTime(aExposureTime, aRobotIdx);
         public void setAbsExposureTime(int aExposureTime, int aRobotIdx) => Module1.CamDeviceManager().setExposure(aExposureTime, aRobotIdx);
         public void setGain(int aGain, int aRobotIdx) => Module1.CamDeviceManager().setGain(aGain, aRobotIdx);
         public void setGamma(int aGamma, int aRobotIdx) => Module1.CamDeviceManager().setGamma(aGamma, aRobotIdx);

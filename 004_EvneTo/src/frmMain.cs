@@ -1256,9 +1256,12 @@ namespace EvneTo
             if (missFiles.ToString() == "")
                 return;
 
-            // The box is shown on a pool thread so the UI thread is not blocked while it waits.
+            // The box is shown from the UI thread's message loop once the constructor has
+            // returned; its modal loop keeps the main window's messages going while it waits
+            // (Mono's X11 driver deadlocks when a second thread runs a message loop).
             // The single Yes/No answer applies to every missing driver.
-            var result = await Task.Run(() => MessageBox.Show($"{missFiles}\n是否启动下载", "提示：", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation));
+            await Task.Yield();
+            var result = MessageBox.Show($"{missFiles}\n是否启动下载", "提示：", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
 
             if (!hikDriverOk && result == DialogResult.Yes)
             {

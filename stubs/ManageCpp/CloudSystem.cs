@@ -43,6 +43,7 @@ namespace ManageCpp.Native
             public string savedCloudBase = "";
             public string savedCloudDir = "";
             public TScanGrooveRef grooveRes;
+            public bool breakAfterCache;
         }
 
         internal class LineScanCamera
@@ -437,7 +438,8 @@ namespace ManageCpp.Native
             return r;
         }
 
-        public bool breakLoopAfterDetectCache(bool isBreak, int idx) => isBreak;
+        /// <summary>Whether a detection on cached lines ends the device's detection loop.</summary>
+        public void breakLoopAfterDetectCache(bool isBreak, int idx) { var d = dev(idx); lock (d) d.breakAfterCache = isBreak; }
 
         /// <summary>Box-column groove rows: every row needs points and a head direction.</summary>
         public bool detectBoxColumnGroove(List<List<Point3D>> zData, List<Point3D> headVec)

@@ -136,8 +136,7 @@ public class TPointCloudRef : IDisposable {
     public TCloudDetectRes_ArbitraryCurvesRef getWeldSeam_ArbitraryCurves(int aRobotIdx) => Module1.CloudSystem().curvesResult(aRobotIdx);
     public TButtWeldCloudDetectResRef getWeldSeam_ButtCloudWeld(int aRobotIdx) => Module1.CloudSystem().buttResult(aRobotIdx);
     public TRegistDetectRes getWeldSeam_regist(int aRobotIdx) => Module1.CloudSystem().result<TRegistDetectRes>(aRobotIdx);
-    [return: MarshalAs(UnmanagedType.U1)]
-    public bool breakLoopAfterDetectCache([MarshalAs(UnmanagedType.U1)] bool aIsBreak, int aRobotIdx) => Module1.CloudSystem().breakLoopAfterDetectCache(aIsBreak, aRobotIdx);
+    public void breakLoopAfterDetectCache([MarshalAs(UnmanagedType.U1)] bool aIsBreak, int aRobotIdx) => Module1.CloudSystem().breakLoopAfterDetectCache(aIsBreak, aRobotIdx);
     [return: MarshalAs(UnmanagedType.U1)]
     public bool detectBoxColumnGroove(System.Collections.Generic.List<System.Collections.Generic.List<ManageCpp.Point3D>> aZData, System.Collections.Generic.List<ManageCpp.Point3D> aHeadVec, int aRobotIdx, int aCamIdx) =>
         Module1.CloudSystem().detectBoxColumnGroove(aZData, aHeadVec);

@@ -173,6 +173,7 @@ namespace EvneTo
             else
             {
                 runningConfig.currentDetectStrategy = TDetectStrategyRef.DETECT_NONE;
+                redMsg.Add("Result", true);
             }
             VisionSystem.setDetectStrategy(runningConfig.currentDetectStrategy, aRobotIdx);
             replyCmd(aSocket, redMsg);
@@ -258,7 +259,7 @@ namespace EvneTo
         private void doCmd_EnableLaser(System.Net.Sockets.Socket aSocket, JObject aJsonCmd, bool aEnableWork, int aRobotIdx)
         {
             JObject redMsg = new JObject {
-                { "Cmd", 4 },
+                { "Cmd", aEnableWork ? CMD_open_laser : CMD_close_laser },
                 { "Id", int.Parse(aJsonCmd["Id"].ToString()) },
                 { "Result", true }
             };

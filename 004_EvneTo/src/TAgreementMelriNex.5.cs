@@ -37,7 +37,7 @@ namespace EvneTo
                 if (geomInfoArray.ContainsKey("CircleR"))
                     param.circleR_cad = float.Parse(((JValue)geomInfoArray["CircleR"]).ToString());
                 else
-                    return;
+                { replyCmd(aSocket, result); return; }
             }
 
             param.mNeedShow = false;
@@ -477,7 +477,7 @@ namespace EvneTo
                 if (geomInfoArray.ContainsKey("CircleR"))
                     param.circleR_cad = float.Parse(((JValue)geomInfoArray["CircleR"]).ToString());
                 else
-                    return;
+                { replyCmd(aSocket, result); return; }
             }
             else
             {
@@ -564,7 +564,7 @@ namespace EvneTo
 
         void doCmd_readMachineParam(Socket aSocket, JObject aJsonCmd, int aRobotIdx)
         {
-            JObject result = new JObject { { "Cmd", CMD_appAddOrSetParamBool }, { "Id", (int.Parse(((JValue)aJsonCmd["Id"]).ToString())) } };
+            JObject result = new JObject { { "Cmd", CMD_readMachineParam }, { "Id", (int.Parse(((JValue)aJsonCmd["Id"]).ToString())) } };
 
             bool highStadiaMode = false;
             if (aJsonCmd.ContainsKey("HighStadiaMode")) highStadiaMode = bool.Parse(((JValue)aJsonCmd["HighStadiaMode"]).ToString());

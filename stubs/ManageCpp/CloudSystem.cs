@@ -681,8 +681,9 @@ namespace ManageCpp.Native
             lock (this)
             {
                 var c = camOf(isHik);
-                if (!c.connected)
-                    return false;
+                // A scan opens the camera itself when nothing holds it (the host's scan command
+                // starts from a closed camera); a camera opened by the panel is used as it is.
+                c.connected = true;
                 c.scanLines.Clear();
                 c.scanning = true;
                 c.paused = false;

@@ -109,8 +109,8 @@ namespace EvneTo
                     ManageCpp.TLaserSystemRef.closePort(ii);
                 }
                 ManageCpp.TLaserSystemRef.openDeviceLaser(aComPort,
-                                                          (int)Common.userConfig.laserDutyCycle[aRobotIdx],
                                                           (int)Common.userConfig.laserFrequency[aRobotIdx],
+                                                          (int)Common.userConfig.laserDutyCycle[aRobotIdx],
                                                           aRobotIdx);
                 // This runs on a thread-pool thread. BtnOk_Click copies the value into the
                 // configuration only when OK is pressed.

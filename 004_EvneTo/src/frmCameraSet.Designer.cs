@@ -200,7 +200,6 @@ namespace EvneTo
             this.sbxExposureTime.Name = "sbxExposureTime";
             this.sbxExposureTime.Size = new System.Drawing.Size(73, 21);
             this.sbxExposureTime.TabIndex = 7;
-            this.sbxExposureTime.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.sbxExposureTime.ValueChanged += new System.EventHandler(this.sbxExploreTime_ValueChanged);
             // 
             // lblGamma
@@ -228,7 +227,6 @@ namespace EvneTo
             this.sbxGamma.Name = "sbxGamma";
             this.sbxGamma.Size = new System.Drawing.Size(73, 21);
             this.sbxGamma.TabIndex = 10;
-            this.sbxGamma.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.sbxGamma.ValueChanged += new System.EventHandler(this.sbxGamma_ValueChanged);
             // 
             // lblGain
@@ -263,7 +261,6 @@ namespace EvneTo
             this.sbxGain.Name = "sbxGain";
             this.sbxGain.Size = new System.Drawing.Size(73, 21);
             this.sbxGain.TabIndex = 13;
-            this.sbxGain.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.sbxGain.ValueChanged += new System.EventHandler(this.sbxGain_ValueChanged);
             // 
             // btnCalcBestExposureTime
@@ -362,7 +359,6 @@ namespace EvneTo
             this.dsbxTarget.Name = "dsbxTarget";
             this.dsbxTarget.Size = new System.Drawing.Size(149, 21);
             this.dsbxTarget.TabIndex = 21;
-            this.dsbxTarget.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             // 
             // lblTolerance
             // 
@@ -390,7 +386,6 @@ namespace EvneTo
             this.dsbxTolerance.Name = "dsbxTolerance";
             this.dsbxTolerance.Size = new System.Drawing.Size(149, 21);
             this.dsbxTolerance.TabIndex = 23;
-            this.dsbxTolerance.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             // 
             // lblThreshold
             // 
@@ -417,7 +412,6 @@ namespace EvneTo
             this.sbxThreshold.Name = "sbxThreshold";
             this.sbxThreshold.Size = new System.Drawing.Size(149, 21);
             this.sbxThreshold.TabIndex = 25;
-            this.sbxThreshold.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             // 
             // btnSave
             // 

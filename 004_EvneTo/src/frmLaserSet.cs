@@ -139,7 +139,7 @@ namespace EvneTo
         /// <summary>
         /// 线激光延时设置标志位
         /// </summary>
-        private bool mLatencySeted = false;
+        private readonly bool[] mLatencySeted = new bool[Common.userConfig.maxDeviceNum];
         public frmLaserSet(int aCamDeviceNum)
         {
             InitializeComponent();
@@ -149,7 +149,7 @@ namespace EvneTo
             updateFinished += finishedUpdate;
             // May fail while the port is not open yet; checkeLinkLatencyStatus retries on every
             // status tick until it returns true.
-            mLatencySeted = ManageCpp.TLaserSystemRef.setLinkLatency(10000, mCurRobotIdx);
+            mLatencySeted[mCurRobotIdx] = ManageCpp.TLaserSystemRef.setLinkLatency(10000, mCurRobotIdx);
         }
 
         /// <summary>
@@ -499,9 +499,9 @@ namespace EvneTo
         /// <param name="aRobotIdx"></param>
         private void checkeLinkLatencyStatus(int aRobotIdx)
         {
-            if (mLatencySeted == false && ManageCpp.TLaserSystemRef.isPortOn(aRobotIdx))
+            if (mLatencySeted[aRobotIdx] == false && ManageCpp.TLaserSystemRef.isPortOn(aRobotIdx))
             {
-                mLatencySeted = ManageCpp.TLaserSystemRef.setLinkLatency(10000, mCurRobotIdx);
+                mLatencySeted[aRobotIdx] = ManageCpp.TLaserSystemRef.setLinkLatency(10000, aRobotIdx);
             }
         }
 

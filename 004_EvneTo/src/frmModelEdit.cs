@@ -509,6 +509,9 @@ namespace EvneTo
                 default:
                     break;
             }
+            // The type groups wait on this control, whose right anchor shrinks them with it (to
+            // nothing under Mono); in the editor they keep the width initFrm gives them.
+            foreach (Control aGroup in flpEdit.Controls) if (aGroup is GroupBox) aGroup.Width = 200;
             flpEdit.Controls.Add(grpSaveAndExit);
         }
 
@@ -894,7 +897,7 @@ namespace EvneTo
             this.labelMinContrastVal.Location = new System.Drawing.Point(11, 29);
             this.labelMinContrastVal.Margin = new System.Windows.Forms.Padding(8, 13, 3, 0);
             this.labelMinContrastVal.Name = "labelMinContrastVal";
-            this.labelMinContrastVal.Size = new System.Drawing.Size(77, 12);
+            this.labelMinContrastVal.Size = new System.Drawing.Size(77, 16);
             this.labelMinContrastVal.TabIndex = 34;
             this.labelMinContrastVal.Text = "最小对比度";
             // 
@@ -932,7 +935,7 @@ namespace EvneTo
             this.label2.Location = new System.Drawing.Point(11, 56);
             this.label2.Margin = new System.Windows.Forms.Padding(8, 8, 3, 0);
             this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(77, 12);
+            this.label2.Size = new System.Drawing.Size(77, 16);
             this.label2.TabIndex = 35;
             this.label2.Text = "最小线长";
             // 
@@ -953,7 +956,7 @@ namespace EvneTo
             this.label3.Location = new System.Drawing.Point(11, 83);
             this.label3.Margin = new System.Windows.Forms.Padding(8, 8, 3, 0);
             this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(77, 12);
+            this.label3.Size = new System.Drawing.Size(77, 16);
             this.label3.TabIndex = 36;
             this.label3.Text = "截断值";
             // 
@@ -970,7 +973,7 @@ namespace EvneTo
             this.label4.Location = new System.Drawing.Point(11, 110);
             this.label4.Margin = new System.Windows.Forms.Padding(8, 8, 3, 0);
             this.label4.Name = "label4";
-            this.label4.Size = new System.Drawing.Size(77, 12);
+            this.label4.Size = new System.Drawing.Size(77, 16);
             this.label4.TabIndex = 37;
             this.label4.Text = "拟合比例";
             // 
@@ -987,7 +990,7 @@ namespace EvneTo
             this.label5.Location = new System.Drawing.Point(11, 137);
             this.label5.Margin = new System.Windows.Forms.Padding(8, 8, 3, 0);
             this.label5.Name = "label5";
-            this.label5.Size = new System.Drawing.Size(77, 12);
+            this.label5.Size = new System.Drawing.Size(77, 16);
             this.label5.TabIndex = 38;
             this.label5.Text = "最大缺失点数";
             // 
@@ -1003,7 +1006,7 @@ namespace EvneTo
             this.label6.Location = new System.Drawing.Point(11, 164);
             this.label6.Margin = new System.Windows.Forms.Padding(8, 8, 3, 0);
             this.label6.Name = "label6";
-            this.label6.Size = new System.Drawing.Size(77, 12);
+            this.label6.Size = new System.Drawing.Size(77, 16);
             this.label6.TabIndex = 39;
             this.label6.Text = "最小阶高";
             // 
@@ -1020,7 +1023,7 @@ namespace EvneTo
             this.label7.Location = new System.Drawing.Point(11, 191);
             this.label7.Margin = new System.Windows.Forms.Padding(8, 8, 3, 0);
             this.label7.Name = "label7";
-            this.label7.Size = new System.Drawing.Size(77, 12);
+            this.label7.Size = new System.Drawing.Size(77, 16);
             this.label7.TabIndex = 40;
             this.label7.Text = "最小阶宽";
             // 
@@ -1037,7 +1040,7 @@ namespace EvneTo
             this.label8.Location = new System.Drawing.Point(11, 218);
             this.label8.Margin = new System.Windows.Forms.Padding(8, 8, 3, 0);
             this.label8.Name = "label8";
-            this.label8.Size = new System.Drawing.Size(77, 12);
+            this.label8.Size = new System.Drawing.Size(77, 16);
             this.label8.TabIndex = 41;
             this.label8.Text = "最大线宽";
             // 

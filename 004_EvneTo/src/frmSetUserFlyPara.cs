@@ -87,7 +87,7 @@ namespace EvneTo
 
         private void InitializeComponent()
         {
-            mContentArranger = new TableLayoutPanel() { Dock = DockStyle.Fill, ColumnCount = 2, AutoScroll = true, Name = "mContentArranger" };
+            mContentArranger = new TableLayoutPanel() { Dock = DockStyle.Top, AutoSize = true, ColumnCount = 2, Name = "mContentArranger" };
             mContentArranger.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 60));
             mContentArranger.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 40));
             ckbModelAnalyse = addCheck("ckbModelAnalyse", "模型分析");

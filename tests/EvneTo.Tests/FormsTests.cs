@@ -1,0 +1,274 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ManageCpp;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace EvneTo.Tests
+{
+    /// <summary>
+    /// The pages and windows of EvneTo, each created as frmMain or the Debug page creates it, driven
+    /// through its own handlers on the stand-ins, for two robots.
+    /// </summary>
+    public class FormsTests
+    {
+        private TFrmType? mShownFrm;
+
+        public FormsTests()
+        {
+            Common.initUserConfig(2, "");
+            Common.frmChange = aFrm => mShownFrm = aFrm;
+            for (int i = 0; i < 2; i++)
+            {
+                Common.userConfig.cameraConfig[i].cameraType = TCamType.eMER;
+                Common.userConfig.comPortName[i] = "COM" + (i + 1);
+                TLaserSystemRef.closeDeviceLaser(i);
+                TLaserSystemRef.closePort(i);
+            }
+            for (int i = 0; i < 2; i++)
+                TLaserSystemRef.openPort(Common.userConfig.comPortName[i], i);
+        }
+
+        private static object call(object aObj, string aMethod, params object[] aArgs) =>
+            aObj.GetType().GetMethod(aMethod, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(aObj, aArgs);
+
+        private static T field<T>(object aObj, string aField) =>
+            (T)aObj.GetType().GetField(aField, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(aObj);
+
+        /// <summary>Shows a page in a window the size of the operator panel, as frmMain docks it.</summary>
+        private static Form host(Control aPage)
+        {
+            var lForm = new Form { Width = 240, Height = 800 };
+            aPage.Dock = DockStyle.Fill;
+            lForm.Controls.Add(aPage);
+            lForm.Show();
+            Application.DoEvents();
+            return lForm;
+        }
+
+        private static bool until(Func<bool> aCondition)
+        {
+            for (var lWatch = Stopwatch.StartNew(); lWatch.ElapsedMilliseconds < 10000; System.Threading.Thread.Sleep(20))
+            {
+                Application.DoEvents();
+                if (aCondition())
+                    return true;
+            }
+            return aCondition();
+        }
+
+        private static TConfig savedConfig() => TConfig.loadFromFile(Common.VisionSystem.getEvneToBaseSaveDirRef());
+
+        [Fact]
+        public void ModelEditAppliesEditsLiveCancelPutsTheTemplateBackAndSaveKeepsIt()
+        {
+            Common.modelLibrary.setCurrentModel(3);
+            TModelEdit lOld = Common.modelLibrary.getCurrentModel();
+            var lEdit = new frmModelEdit();
+            using (host(lEdit))
+            {
+                lEdit.showFrm();
+                field<NumericUpDown>(lEdit, "numMinContrastVal").Value = (decimal)lOld.mMinBoundaryContrastVal + 5;
+                call(lEdit, "dataChange", null, EventArgs.Empty);
+                Assert.Equal(lOld.mMinBoundaryContrastVal + 5, Common.modelLibrary.getCurrentModel().mMinBoundaryContrastVal);
+
+                call(lEdit, "btnReturn_Click", null, EventArgs.Empty);
+                Assert.Equal(lOld, Common.modelLibrary.getCurrentModel());
+                Assert.Equal(TFrmType.eModelSet, mShownFrm);
+
+                lEdit.showFrm();
+                field<NumericUpDown>(lEdit, "numMinContrastVal").Value = (decimal)lOld.mMinBoundaryContrastVal + 7;
+                call(lEdit, "btnSave_Click", null, EventArgs.Empty);
+                TModelEdit lSaved = Common.modelLibrary.getCurrentModel();
+                Assert.Equal(lOld.mMinBoundaryContrastVal + 7, lSaved.mMinBoundaryContrastVal);
+                Assert.StartsWith("模板3--", lSaved.modelName);
+            }
+        }
+
+        [Fact]
+        public void ModelSetRowChoosesTheCurrentTemplate()
+        {
+            var lSet = new frmModelSet();
+            using (host(lSet))
+            {
+                Assert.Equal(10, field<ListBox>(lSet, "listBoxModels").Items.Count);
+                field<ListBox>(lSet, "listBoxModels").SelectedIndex = 4;
+                Assert.Equal(5, Common.userConfig.currentModeId);
+                Assert.Equal(5, Common.modelLibrary.getCurrentModelId());
+            }
+        }
+
+        [Fact]
+        public void CameraSetCancelKeepsTheSavedValuesAndSaveWritesThemForTheChosenRobot()
+        {
+            Common.userConfig.cameraConfig[1].exposureTime = 30;
+            var lPage = new frmCameraSet(2);
+            using (host(lPage))
+            {
+                lPage.showFrm();
+                field<ComboBox>(lPage, "cbxRobotIdx").SelectedIndex = 1;
+                field<NumericUpDown>(lPage, "sbxExposureTime").Value = 55;
+                call(lPage, "btnCancel_Click", null, EventArgs.Empty);
+                Assert.Equal(30, Common.userConfig.cameraConfig[1].exposureTime);
+                Assert.Equal(TFrmType.eModelSet, mShownFrm);
+
+                lPage.showFrm();
+                field<ComboBox>(lPage, "cbxRobotIdx").SelectedIndex = 1;
+                field<NumericUpDown>(lPage, "sbxGain").Value = 7;
+                call(lPage, "btnSave_Click", null, EventArgs.Empty);
+                Assert.Equal(7, Common.userConfig.cameraConfig[1].gain);
+                Assert.Equal(0, Common.userConfig.cameraConfig[0].gain);
+                Assert.Equal(7, savedConfig().cameraConfig[1].gain);
+            }
+        }
+
+        [Fact]
+        public void LaserSetSwitchesTheChosenRobotsLaserSetsItsDutyCycleAndCancelRestoresIt()
+        {
+            Common.userConfig.laserDutyCycle[1] = 60;
+            var lPage = new frmLaserSet(2);
+            using (host(lPage))
+            {
+                lPage.showFrm();
+                field<ComboBox>(lPage, "cbxRobotIdx").SelectedIndex = 1;
+                call(lPage, "btnOpenOrCloseLaser_Click", null, EventArgs.Empty);
+                Assert.True(TLaserSystemRef.isLaserOn(1));
+                Assert.False(TLaserSystemRef.isLaserOn(0));
+
+                // The box warms by a tenth of the duty cycle while the laser is on.
+                field<NumericUpDown>(lPage, "dsbxDutyCycle").Value = 40;
+                Assert.True(until(() => TLaserSystemRef.getDeviceSensorStatus(1).temperatureSensorVal == 25 + 4));
+
+                call(lPage, "btnCancel_Click", null, EventArgs.Empty);
+                Assert.False(TLaserSystemRef.isLaserOn(1));
+                Assert.Equal(60, Common.userConfig.laserDutyCycle[1]);
+            }
+        }
+
+        [Fact]
+        public void LaserStatusTickSetsTheLinkLatencyOfEveryRobot()
+        {
+            var lBox = typeof(TLaserSystemRef).Assembly.GetType("ManageCpp.Native.LaserBox").GetField("Instance").GetValue(null);
+            var lDevices = field<Array>(lBox, "devices");
+            for (int i = 0; i < 2; i++)
+                TLaserSystemRef.setLinkLatency(0, i);
+            var lPage = new frmLaserSet(2);
+
+            call(lPage, "onUpdateStatusElapsed", null, null);
+
+            for (int i = 0; i < 2; i++)
+                Assert.Equal(10000, field<int>(lDevices.GetValue(i), "linkLatency"));
+        }
+
+        [Fact]
+        public void BindingPortChangeOpensTheLaserWithItsSettingsAndOkSavesPortsAndSwappedCameras()
+        {
+            Common.userConfig.laserFrequency[1] = 10000;
+            Common.userConfig.laserDutyCycle[1] = 40;
+            // frmMain builds the laser page first; it owns the status timer the binding window pauses.
+            new frmLaserSet(2);
+            var lFrm = new frmBindingSet(2);
+            lFrm.showFrm();
+            var lBoxes = field<TableLayoutPanel>(lFrm, "mRobotBindingBoxArranger").Controls;
+
+            var lPorts = field<ComboBox>(lBoxes[1], "cbxPort");
+            lPorts.SelectedIndex = lPorts.Items.IndexOf("COM3");
+            Assert.True(until(() => field<string[]>(lFrm, "mCurComPort")[1] == "COM3"));
+            Assert.True(TLaserSystemRef.isLaserOn(1));
+            Assert.Equal(25 + 4, TLaserSystemRef.getDeviceSensorStatus(1).temperatureSensorVal);
+
+            lBoxes[0].GetType().GetProperty("cameraIdx").SetValue(lBoxes[0], 1);
+            Assert.Equal(0, lBoxes[1].GetType().GetProperty("cameraIdx").GetValue(lBoxes[1]));
+
+            call(lFrm, "BtnOk_Click", null, EventArgs.Empty);
+            Assert.Equal(new[] { "COM1", "COM3" }, savedConfig().comPortName);
+            Assert.Equal(new[] { 1, 0 }, savedConfig().robotIdx2CameraIdx);
+            Assert.True(lFrm.IsDisposed);
+            Assert.False(TLaserSystemRef.isLaserOn(1));
+        }
+
+        [Fact]
+        public void DebugPageShowsTheExpertButtonsOnlyInExpertMode()
+        {
+            var lPage = new frmDebug();
+            using (host(lPage))
+            {
+                Common.userConfig.authority = TAuthority.eUserMode;
+                lPage.showFrm();
+                Assert.False(field<Button>(lPage, "btnTestTcp").Visible);
+                Assert.False(field<Button>(lPage, "btnBinding").Visible);
+                Assert.True(field<Button>(lPage, "btnReconnectCamera").Visible);
+
+                Common.userConfig.authority = TAuthority.eExpertMode;
+                lPage.showFrm();
+                Assert.True(field<Button>(lPage, "btnTestTcp").Visible);
+                Assert.True(field<Button>(lPage, "btnBinding").Visible);
+            }
+        }
+
+        [Fact]
+        public void HelpShowsEachRobotsDevice()
+        {
+            Common.runningConfig.sensorStatus.dataIsValid = true;
+            using (var lHelp = (Form)Activator.CreateInstance(typeof(frmMain).Assembly.GetType("EvneTo.frmHelp"), 2))
+            {
+                var lIds = lHelp.Controls.Find("lbCamID", true).Select(aLabel => aLabel.Text).ToList();
+                Assert.Equal(2, lIds.Count);
+                for (int i = 0; i < 2; i++)
+                    Assert.EndsWith(TLaserSystemRef.getDeviceInfo(false, i).Split('/')[1], lIds[i]);
+            }
+        }
+
+        [Fact]
+        public void ThirdCameraConnectsKeepsTheRoiOnTheSensorAndWritesItToTheCamera()
+        {
+            var lFrm = new FrmThridCamControl();
+            lFrm.Show();
+            try
+            {
+                call(lFrm, "btnHikConnect_Click", null, EventArgs.Empty);
+                Assert.True(until(() => field<bool>(lFrm, "mHikCamConnected")));
+
+                var lWidth = field<NumericUpDown>(lFrm, "nudROIWidth");
+                var lOffsetX = field<NumericUpDown>(lFrm, "nudROIOffsetX");
+                var lHeight = field<NumericUpDown>(lFrm, "nudROIHeight");
+                var lOffsetY = field<NumericUpDown>(lFrm, "nudROIOffsetY");
+                lWidth.Value = 1600;
+                lOffsetX.Value = 512;
+                Assert.Equal(1920 - 512, lWidth.Value);
+                Assert.Equal(1920 - 512, lWidth.Maximum);
+                lHeight.Value = 1400;
+                lOffsetY.Value = 100;
+                Assert.Equal(1456 - 100, lHeight.Value);
+
+                call(lFrm, "btnSetHikParam_Click", null, EventArgs.Empty);
+                Assert.Equal(1408, Common.PointCloudRef.getCamImgWidth(0));
+                Assert.Equal(512, Common.PointCloudRef.getCamImgOffsetX(0));
+                Assert.Equal(1408, Common.userConfig.mHikInitialCamImgWidth);
+            }
+            finally
+            {
+                call(lFrm, "btnHikDistConnect_Click", null, EventArgs.Empty);
+                lFrm.Dispose();
+            }
+        }
+
+        [Fact]
+        public void TcpTesterGetsTheReplyOfTheProgramsOwnServer()
+        {
+            using (new EvneToApp())
+            {
+                var lTester = new frmTestTcpCmd();
+                Assert.True(lTester.connectServer());
+                var lReply = (JObject)call(lTester, "sendCmd", new JObject { ["Cmd"] = frmTestTcpCmd.CMD_GetCurRoughLocateRes, ["Id"] = 123, ["robotIdx"] = 0 });
+                Assert.Equal(frmTestTcpCmd.CMD_GetCurRoughLocateRes, (int)lReply["Cmd"]);
+                Assert.Equal(123, (int)lReply["Id"]);
+                Assert.NotNull(lReply["Result"]);
+            }
+        }
+    }
+}

@@ -1,0 +1,280 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading.Tasks;
+using ManageCpp;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace EvneTo.Tests
+{
+    [CollectionDefinition("EvneTo app")]
+    public class EvneToAppCollection : ICollectionFixture<EvneToApp>
+    {
+    }
+
+    /// <summary>
+    /// The NC host's TCP protocol on 127.0.0.1:5020, one test per command family, each through a real
+    /// socket to the running program.
+    /// </summary>
+    [Collection("EvneTo app")]
+    public class ProtocolTests
+    {
+        private static readonly double[] Identity = { 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1 };
+
+        private static JObject Cmd(int aCmd, int aId, object aFields = null)
+        {
+            JObject lMessage = aFields == null ? new JObject() : JObject.FromObject(aFields);
+            lMessage["Cmd"] = aCmd;
+            lMessage["Id"] = aId;
+            return lMessage;
+        }
+
+        private static object MachineParams(int aRobotIdx, string aSn, double aDx) => new
+        {
+            robotIdx = aRobotIdx, DeviceType = "BCW500", SN = aSn, Dx = aDx, Dy = 2, Dz = 3, Wx = 4, Wy = 5, Wz = 6,
+            Cam2LaserDis = 7, MidZ = 150, MinZ = 100, MaxZ = 200, MidView = 60, MinView = 40, MaxView = 80
+        };
+
+        [Fact]
+        public void TrackingAndLaserCommandsAnswerUnderTheirOwnCmd()
+        {
+            using (var lLink = new HostLink())
+            {
+                // Two messages in one write reach the server in one read and are both answered.
+                lLink.Send(Cmd(4, 1), Cmd(16, 2, new { DutyCycle = 150 }));
+                Assert.Equal(4, (int)lLink.Reply(1)["Cmd"]);
+                Assert.True((bool)lLink.Reply(2)["Result"]);
+
+                JObject lClose = lLink.Ask(Cmd(5, 3));
+                Assert.Equal(5, (int)lClose["Cmd"]);
+                Assert.True((bool)lClose["Result"]);
+                Assert.True((bool)lLink.Ask(Cmd(9, 4))["Result"]);
+
+                Assert.True((bool)lLink.Ask(Cmd(1, 5, new { EnableCache = false, CacheSize = 0, NeedTrack = true }))["Result"]);
+                Assert.Equal(3, (int)lLink.Ask(Cmd(3, 6))["Cmd"]);
+                // Without the cache the stop answers with its Result all the same.
+                JObject lStop = lLink.Ask(Cmd(2, 7));
+                Assert.True((bool)lStop["Result"]);
+
+                Assert.True((bool)lLink.Ask(Cmd(7, 8, new { MenuBar = true, ControlPanel = true, LogForm = true }))["Result"]);
+            }
+        }
+
+        [Fact]
+        public void MachineAndModelCommandsKeepTheirRobotAndClampItsIndex()
+        {
+            using (var lLink = new HostLink())
+            {
+                Assert.True((bool)lLink.Ask(Cmd(13, 1, MachineParams(0, "SN-ROBOT1", 1.5)))["Result"]);
+                // robotIdx 7 with two robots is the last robot.
+                Assert.True((bool)lLink.Ask(Cmd(13, 2, MachineParams(7, "SN-ROBOT2", 2.5)))["Result"]);
+
+                JObject lFirst = lLink.Ask(Cmd(24, 3, new { robotIdx = 0 }));
+                Assert.Equal(24, (int)lFirst["Cmd"]);
+                Assert.True((bool)lFirst["Result"]);
+                Assert.Equal("SN-ROBOT1", (string)lFirst["SN"]);
+                Assert.Equal(1.5, (double)lFirst["Dx"]);
+                Assert.Equal(80, (double)lFirst["MaxView"]);
+                Assert.Equal("SN-ROBOT2", (string)lLink.Ask(Cmd(24, 4, new { robotIdx = 1 }))["SN"]);
+
+                Assert.True((bool)lLink.Ask(Cmd(22, 5, new { Key = "tcpBoolParam", Value = true }))["Result"]);
+                Assert.False((bool)lLink.Ask(Cmd(15, 6, new { ModelId = 11 }))["Result"]);
+                Assert.True((bool)lLink.Ask(Cmd(15, 7, new { ModelId = 3 }))["Result"]);
+                Assert.Equal(181, (int)lLink.Ask(Cmd(181, 8))["Cmd"]);
+
+                JObject lFit = lLink.Ask(Cmd(23, 9, new { ThresVal = 0.5, DataCnt = 3, X0 = 0, Y0 = 0, Z0 = 0, X1 = 1, Y1 = 2, Z1 = 3, X2 = 2, Y2 = 4, Z2 = 6 }));
+                Assert.True((bool)lFit["Result"]);
+                Assert.Equal(6, Math.Abs((double)lFit["EndZ"] - (double)lFit["StartZ"]), 3);
+            }
+        }
+
+        [Fact]
+        public void ImageAndCameraCommandsAnswer()
+        {
+            using (var lLink = new HostLink())
+            {
+                Assert.True((bool)lLink.Ask(Cmd(10, 1, new { X = 11, Y = 12, Width = 300, Height = 200 }))["Result"]);
+                JObject lSize = lLink.Ask(Cmd(14, 2));
+                Assert.True((bool)lSize["Result"]);
+                Assert.True((int)lSize["Width"] > 0 && (int)lSize["Height"] > 0);
+
+                Assert.True((bool)lLink.Ask(Cmd(421, 3, new { IlluminationLevel = 1 }))["Result"]);
+                Assert.False((bool)lLink.Ask(Cmd(421, 4))["Result"]);
+                Assert.False((bool)lLink.Ask(Cmd(42, 5))["Result"]);
+                Assert.True((bool)lLink.Ask(Cmd(42, 6, new { CameraGamma = 30 }))["Result"]);
+                Assert.True((bool)lLink.Ask(Cmd(48, 7, new { GevSCPD = 100 }))["Result"]);
+                Assert.True((bool)lLink.Ask(Cmd(39, 8, new { NeedReturn = true }))["Result"]);
+
+                foreach (int lCmd in new[] { 11, 111, 17, 171, 172, 18 })
+                    Assert.Equal(lCmd, (int)lLink.Ask(Cmd(lCmd, 10 + lCmd))["Cmd"]);
+            }
+        }
+
+        [Fact]
+        public void PointCloudCommandsAnswerEveryDetectBranch()
+        {
+            using (var lLink = new HostLink())
+            {
+                Assert.True((bool)lLink.Ask(Cmd(19, 1))["Result"]);
+                Assert.True((bool)lLink.Ask(Cmd(46, 2))["Result"]);
+                Assert.True((bool)lLink.Ask(Cmd(47, 3))["Result"]);
+                Assert.True((bool)lLink.Ask(Cmd(20, 4))["Result"]);
+
+                // Every CloudType branch answers; the Cylinder2Plane (3) and runway (2) branches
+                // answer false when only CircleR is missing, and unknown types (8, 12) false.
+                var lGeom = new { GeomInfo = new { SidePlaneVec = new[] { 0, 0, 1 }, BottomPlaneVec = new[] { 0, 0, 1 }, IntersectionPoint = new[] { 0, 0, 0 }, SideWeldLineEndPos = new[] { 1, 0, 0 }, BottomWeldLineEndPos = new[] { 0, 1, 0 }, CircleCenter = new[] { 0, 0, 0 } } };
+                for (int lType = 0; lType <= 12; lType++)
+                {
+                    JObject lMessage = Cmd(21, 100 + lType, lGeom);
+                    lMessage["CloudType"] = lType;
+                    lMessage["ScanType"] = 0;
+                    lMessage["HoleType"] = 0;
+                    JObject lReply = lLink.Ask(lMessage);
+                    Assert.Equal(21, (int)lReply["Cmd"]);
+                    if (lType == 2 || lType == 3 || lType == 8 || lType == 12)
+                        Assert.False((bool)lReply["Result"], $"CloudType {lType}");
+                }
+
+                // A three-plane detection with its hints starts, and 211 answers with its result.
+                JObject lDetect = Cmd(21, 5, new
+                {
+                    CloudType = 0, ScanType = 0, HoleType = 0,
+                    StartPos = new[] { 0, 0, 0 }, StartPosReal = new[] { 0, 0, 0 },
+                    EndPos1 = new[] { 100, 0, 0 }, EndPos2 = new[] { 0, 100, 0 }, EndPos3 = new[] { 0, 0, 100 },
+                    NormalVec1 = new[] { 1, 0, 0 }, NormalVec2 = new[] { 0, 1, 0 }, NormalVec3 = new[] { 0, 0, 1 }
+                });
+                JObject lStarted = lLink.Ask(lDetect);
+                Assert.True((bool)lStarted["Result"]);
+                Assert.Equal(0, (int)lStarted["CloudType"]);
+                Assert.Equal(0, (int)lLink.Ask(Cmd(211, 6), 30000)["CloudType"]);
+
+                // A handler that throws (CloudType missing) leaves the request unanswered; the link
+                // still serves the next one.
+                lLink.Send(Cmd(21, 7));
+                Assert.Null(lLink.TryReply(7, 1500));
+                Assert.Equal(56, (int)lLink.Ask(Cmd(56, 8))["Cmd"]);
+
+                Assert.True((bool)lLink.Ask(Cmd(631, 9, new { ScanSpeed = 100 }))["Result"]);
+                Assert.True((bool)lLink.Ask(Cmd(632, 10))["Result"]);
+            }
+        }
+
+        [Fact]
+        public void CalibrationCommandsKeepTheHandEyeMatrixAndTimeStampOffset()
+        {
+            using (var lLink = new HostLink())
+            {
+                double[] lMatrix = { 0, -1, 0, 10, 1, 0, 0, 20, 0, 0, 1, 30, 0, 0, 0, 1 };
+                Assert.True((bool)lLink.Ask(Cmd(38, 1, new { robotIdx = 1, StadiaMode = (int)TStadiaMode.ms_normal, HandEyeMatrix = lMatrix }))["Result"]);
+                JObject lRead = lLink.Ask(Cmd(40, 2, new { robotIdx = 1, StadiaMode = (int)TStadiaMode.ms_normal }));
+                Assert.Equal(lMatrix, lRead["HandEyeMatrix"].Select(v => (double)v).ToArray());
+                Assert.False((bool)lLink.Ask(Cmd(38, 3, new { HandEyeMatrix = new[] { 1.0 } }))["Result"]);
+
+                Assert.True((bool)lLink.Ask(Cmd(25, 4, new { FX = 1, FY = 2, FZ = 3 }))["Result"]);
+                Assert.True((bool)lLink.Ask(Cmd(26, 5))["Result"]);
+                Assert.True((bool)lLink.Ask(Cmd(27, 6))["Result"]);
+                foreach (int lCmd in new[] { 28, 281, 34, 35, 36, 37, 41, 57, 58, 59 })
+                    Assert.Equal(lCmd, (int)lLink.Ask(Cmd(lCmd, 10 + lCmd), 30000)["Cmd"]);
+
+                Assert.False((bool)lLink.Ask(Cmd(49, 100, new { X = 0 }))["Result"]);
+                Assert.True((bool)lLink.Ask(Cmd(49, 101, new { X = 0, Y = 0, Z = 0, DirectionX = 1, DirectionY = 0, DirectionZ = 0 }))["Result"]);
+                foreach (int lCmd in new[] { 50, 51, 501, 511, 52, 541 })
+                    Assert.Equal(lCmd, (int)lLink.Ask(Cmd(lCmd, 100 + lCmd))["Cmd"]);
+                Assert.True((bool)lLink.Ask(Cmd(53, 102, new { CorrectionResult = 7, robotIdx = 1 }))["Result"]);
+                Assert.Equal(7, (int)lLink.Ask(Cmd(54, 103, new { robotIdx = 1 }))["CorrectionResult"]);
+            }
+        }
+
+        [Fact]
+        public void FeatureScanRoughLocateThirdCameraAndDeviceTestAnswer()
+        {
+            using (var lLink = new HostLink())
+            {
+                Assert.False((bool)lLink.Ask(Cmd(29, 1))["Result"]);
+                Assert.True((bool)lLink.Ask(Cmd(30, 2), 30000)["Result"]);
+                Assert.Equal(31, (int)lLink.Ask(Cmd(31, 3), 30000)["Cmd"]);
+                Assert.Equal(33, (int)lLink.Ask(Cmd(33, 4, new { TopPt = new[] { 0, 0, 0 } }))["Cmd"]);
+
+                Assert.False((bool)lLink.Ask(Cmd(43, 5))["Result"]);
+                Assert.Equal(45, (int)lLink.Ask(Cmd(45, 6))["Cmd"]);
+                Assert.NotNull(lLink.Ask(Cmd(44, 7))["ErrorCode"]);
+                Assert.False((bool)lLink.Ask(Cmd(601, 8))["Result"]);
+                Assert.Equal(602, (int)lLink.Ask(Cmd(602, 9))["Cmd"]);
+                Assert.Equal(62, (int)lLink.Ask(Cmd(62, 10))["Cmd"]);
+
+                Assert.True((bool)lLink.Ask(Cmd(60, 11))["Result"]);
+                Assert.True((bool)lLink.Ask(Cmd(616, 12, new { IsPause = true }))["Result"]);
+                Assert.True((bool)lLink.Ask(Cmd(616, 13, new { IsPause = false }))["Result"]);
+                Assert.True((bool)lLink.Ask(Cmd(61, 14))["Result"]);
+                Assert.True((bool)lLink.Ask(Cmd(612, 15, new { HandEyeMatrix = Identity }))["Result"]);
+                Assert.Equal(Identity, lLink.Ask(Cmd(613, 16))["HandEyeMatrix"].Select(v => (double)v).ToArray());
+                foreach (int lCmd in new[] { 611, 615 })
+                    Assert.Equal(lCmd, (int)lLink.Ask(Cmd(lCmd, lCmd))["Cmd"]);
+                Assert.True((bool)lLink.Ask(Cmd(614, 17, new { IsOpen = true }))["Result"]);
+                Assert.True((bool)lLink.Ask(Cmd(614, 18, new { IsOpen = false }))["Result"]);
+
+                Assert.True((bool)lLink.Ask(Cmd(998, 19, new { ReadType = "devi" }))["Result"]);
+                Assert.False((bool)lLink.Ask(Cmd(998, 20, new { ReadType = "other" }))["Result"]);
+
+                // An unknown Cmd gets no reply.
+                lLink.Send(Cmd(12345, 21));
+                Assert.Null(lLink.TryReply(21, 1500));
+            }
+        }
+
+        [Fact]
+        public void HostPostsCarryTheVisionFieldAndVisionMode()
+        {
+            var lListener = new HttpListener();
+            lListener.Prefixes.Add("http://localhost:5060/");
+            lListener.Start();
+            try
+            {
+                using (var lLink = new HostLink())
+                {
+                    lLink.Ask(Cmd(13, 1, MachineParams(1, "SN-FIELD", 4.25)));
+                    Task<HttpListenerContext> lPost = lListener.GetContextAsync();
+                    lLink.Send(Cmd(38, 2, new { robotIdx = 1, StadiaMode = (int)TStadiaMode.ms_normal, HandEyeMatrix = Identity }));
+                    Assert.True(lPost.Wait(15000), "no post to the host");
+                    HttpListenerContext lContext = lPost.Result;
+                    string lBody;
+                    using (var lReader = new StreamReader(lContext.Request.InputStream, Encoding.UTF8))
+                        lBody = lReader.ReadToEnd();
+                    byte[] lAnswer = Encoding.UTF8.GetBytes("{\"jsonrpc\":\"2.0\",\"id\":0,\"result\":true}");
+                    lContext.Response.OutputStream.Write(lAnswer, 0, lAnswer.Length);
+                    lContext.Response.Close();
+
+                    Assert.Equal("/fsNc", lContext.Request.Url.AbsolutePath);
+                    JObject lRpc = JObject.Parse(lBody);
+                    Assert.Equal("2.0", (string)lRpc["jsonrpc"]);
+                    // Two robots: the field goes out per arm, here the second.
+                    Assert.Equal("SetVisionFieldArm2", (string)lRpc["method"]);
+                    // 12 laser-plane corner values, the valid flag, 15 mechanical values (Dx first).
+                    JArray lParams = (JArray)lRpc["params"];
+                    Assert.Equal(28, lParams.Count);
+                    Assert.True((bool)lParams[12]);
+                    Assert.Equal(4.25, (double)lParams[13]);
+                    Assert.True((bool)lLink.Reply(2)["Result"]);
+
+                    // A switch of the view range tells the host the new vision mode.
+                    lPost = lListener.GetContextAsync();
+                    lLink.Send(Cmd(41, 3, new { StadiaMode = (int)TStadiaMode.ms_box }));
+                    Assert.True(lPost.Wait(30000), "no post to the host");
+                    using (var lReader = new StreamReader(lPost.Result.Request.InputStream, Encoding.UTF8))
+                        lRpc = JObject.Parse(lReader.ReadToEnd());
+                    lPost.Result.Response.Close();
+                    Assert.Equal("UpdateVisionMode", (string)lRpc["method"]);
+                    Assert.Equal("[0,\"LowStadia\"]", lRpc["params"].ToString(Newtonsoft.Json.Formatting.None));
+                    Assert.True((bool)lLink.Reply(3, 30000)["Result"]);
+                }
+            }
+            finally
+            {
+                lListener.Close();
+            }
+        }
+    }
+}

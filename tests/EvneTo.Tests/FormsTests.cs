@@ -258,6 +258,41 @@ namespace EvneTo.Tests
         }
 
         [Fact]
+        public void HandEyeCaliCollectsOnePointPerPressWithTheLaserOn()
+        {
+            Common.VisionSystem.intCamDevice(TCamType.eMER, 2, false, 0, false);
+            var lPage = new frmHandEyeCali(2);
+            using (host(lPage))
+            {
+                lPage.showFrm();
+                Assert.True(TLaserSystemRef.isLaserOn(0));
+                Assert.Equal(0, Common.modelLibrary.getCurrentModelId());
+                int lBefore = field<ListView>(lPage, "listViewProbot").Items.Count;
+
+                call(lPage, "btnHandEyeLaser_Click", null, EventArgs.Empty);
+
+                Assert.Equal(lBefore + 1, field<ListView>(lPage, "listViewProbot").Items.Count);
+                // Reloaded from the calibration system, as picking the robot again does.
+                call(lPage, "loadConfig");
+                Assert.Equal(lBefore + 1, field<ListView>(lPage, "listViewProbot").Items.Count);
+                call(lPage, "btnReturn_Click", null, EventArgs.Empty);
+                Assert.False(TLaserSystemRef.isLaserOn(0));
+            }
+        }
+
+        [Fact]
+        public void VisionViewKeepsThePickedDetectRegionInTheConfig()
+        {
+            var lView = new frmVisionView(1);
+            using (host(lView))
+            {
+                call(lView, "addDetRegion", new System.Drawing.Rectangle(10, 20, 300, 40));
+                Assert.Equal(new System.Drawing.Rectangle(10, 20, 300, 40), savedConfig().cameraConfig[1].imgDetectROI);
+                Assert.True(field<CheckBox>(lView, "ckbDetectRegion").Enabled);
+            }
+        }
+
+        [Fact]
         public void TcpTesterGetsTheReplyOfTheProgramsOwnServer()
         {
             using (new EvneToApp())

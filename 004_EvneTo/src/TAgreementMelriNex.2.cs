@@ -71,6 +71,12 @@ namespace EvneTo
                 //更新深视相机操作状态
                 ShareMemory[0].setSSZNCamStatus(true);
             }
+            else
+            {
+                TLogView.log(TLogLevel.ERROR, "当前未配置大线扫相机！");
+                replyCmd(aSocket, redMsg);
+                return;
+            }
 
             redMsg["Result"] = true;
 

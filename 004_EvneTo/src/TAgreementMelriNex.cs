@@ -457,11 +457,17 @@ namespace EvneTo
             string anotherPathName = "PointCloudReconstruction";
             // The Hik camera is checked before the SSZN camera, so Hik wins when both are
             // configured. The file path is set before the connection checks, so it stays set even
-            // if the command then fails.
+            // if the command then fails. The connection and frame-rate checks below are the Hik
+            // camera's; the SSZN camera needs only its path.
             if (Common.PointCloudRef.isHaveHikCam())
                Common.PointCloudRef.setHikMidFilePath(0, anotherPathName);
             else if (Common.PointCloudRef.isHaveSSZNCam())
+            {
                Common.PointCloudRef.setSSZNMidFilePath(anotherPathName);
+               jsonReturn["Result"] = true;
+               replyCmd(aSocket, jsonReturn);
+               return;
+            }
             else
             {
                 valreVo.TLogView.log(TLogLevel.ERROR, "当前未配置大线扫相机！");
@@ -869,6 +875,12 @@ namespace EvneTo
                     return;
                 }
             }
+            else
+            {
+                valreVo.TLogView.log(TLogLevel.ERROR, "当前未配置大线扫相机！");
+                replyCmd(aSocket, jsonReturn);
+                return;
+            }
             jsonReturn["Result"] = true;
             replyCmd(aSocket, jsonReturn);
         }
@@ -1021,6 +1033,12 @@ namespace EvneTo
                 }
                 Common.PointCloudRef.disConnectSSZNCam();
                 Common.ShareMemory[0].setSSZNCamStatus(false);
+            }
+            else
+            {
+                valreVo.TLogView.log(TLogLevel.ERROR, "当前未配置大线扫相机！");
+                replyCmd(aSocket, jsonReturn);
+                return;
             }
             jsonReturn["Result"] = true;
             replyCmd(aSocket, jsonReturn);

@@ -1,7 +1,7 @@
 // Stand-in for the native point-cloud system of the vision core behind TPointCloudRef: scene and
 // model clouds read from .pcd/.obj files, clouds collected from the seam tracker's stripe while a
-// scan runs (saved as .pcd under the base folder), the 3-D line-scan camera (a Hik camera on this
-// stand-in machine; the SSZN profiler's calls keep their own state), the weld-seam detections
+// scan runs (saved as .pcd under the base folder), the 3-D line-scan camera (the one named in
+// lineScanCamera.txt in the base folder, Hik, SSZN or None; Hik when the file is missing), the weld-seam detections
 // and the dataset runs. The detections take the seam the given CAD parameters describe and move
 // each point onto the nearest point of the loaded cloud within 10 mm; a registration aligns the
 // model's centroid
@@ -653,13 +653,29 @@ namespace ManageCpp.Native
 
         // ---- 3-D line-scan cameras -------------------------------------------------------------
 
-        public bool isHaveHikCam() => true;
-        public bool isHaveSSZNCam() => false;
+        string fittedCamera;
+
+        /// <summary>The line-scan camera fitted to this machine, read once from the base folder.</summary>
+        string fitted()
+        {
+            lock (this)
+            {
+                if (fittedCamera == null)
+                {
+                    string file = Path.Combine(CamDeviceManager.Instance.baseSaveDir(), "lineScanCamera.txt");
+                    fittedCamera = File.Exists(file) ? File.ReadAllText(file).Trim() : "Hik";
+                }
+                return fittedCamera;
+            }
+        }
+
+        public bool isHaveHikCam() => fitted() == "Hik";
+        public bool isHaveSSZNCam() => fitted() == "SSZN";
         public bool isSetOnJ1() => false;
 
         LineScanCamera camOf(bool isHik) => isHik ? hik : sszn;
 
-        public bool connect(bool isHik) { lock (this) return camOf(isHik).connected = true; }
+        public bool connect(bool isHik) { lock (this) return camOf(isHik).connected = (isHik ? isHaveHikCam() : isHaveSSZNCam()); }
 
         public bool disconnect(bool isHik)
         {
@@ -683,7 +699,8 @@ namespace ManageCpp.Native
                 var c = camOf(isHik);
                 // A scan opens the camera itself when nothing holds it (the host's scan command
                 // starts from a closed camera); a camera opened by the panel is used as it is.
-                c.connected = true;
+                if (!connect(isHik))
+                    return false;
                 c.scanLines.Clear();
                 c.scanning = true;
                 c.paused = false;

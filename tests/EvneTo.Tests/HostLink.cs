@@ -26,9 +26,12 @@ namespace EvneTo.Tests
         {
         }
 
-        internal EvneToApp(int aDeviceNum)
+        /// <param name="aLineScanCamera">The line-scan camera the stand-in vision core has fitted (Hik, SSZN or None); null keeps its default.</param>
+        internal EvneToApp(int aDeviceNum, string aLineScanCamera = null)
         {
-            Directory.CreateDirectory(Home);
+            Directory.CreateDirectory(Path.Combine(Home, "EvneTo"));
+            if (aLineScanCamera != null)
+                File.WriteAllText(Path.Combine(Home, "EvneTo", "lineScanCamera.txt"), aLineScanCamera);
             string lExe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EvneTo.exe");
             var lInfo = new ProcessStartInfo("mono", $"\"{lExe}\" --max-device-num {aDeviceNum}") { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true };
             lInfo.EnvironmentVariables["HOME"] = Home;
@@ -39,15 +42,20 @@ namespace EvneTo.Tests
             Process.BeginOutputReadLine();
             Process.BeginErrorReadLine();
 
-            // The server is this process's when the point-cloud folder it names lies in this home.
+            // The server is this process's when the machine parameters it reads, written back
+            // unchanged, land in the sensor-head file under this home.
             for (var lWatch = Stopwatch.StartNew(); lWatch.Elapsed < TimeSpan.FromSeconds(60) && !Process.HasExited; Thread.Sleep(200))
             {
                 try
                 {
                     using (var lLink = new HostLink())
                     {
-                        JObject lReply = lLink.Ask(new JObject { ["Cmd"] = 632, ["Id"] = 1 });
-                        Assert.True(((string)lReply["FilePath"] ?? "").StartsWith(Home), "port 5020 is held by another process");
+                        JObject lParams = lLink.Ask(new JObject { ["Cmd"] = 24, ["Id"] = 1 });
+                        lParams["Cmd"] = 13;
+                        lParams["Id"] = 2;
+                        lParams["Cam2LaserDis"] = lParams["CamToLaserDis"];
+                        lLink.Ask(lParams);
+                        Assert.True(Directory.GetFiles(Path.Combine(Home, "EvneTo"), "sensorHead0*").Length > 0, "port 5020 is held by another process");
                         return;
                     }
                 }

@@ -314,7 +314,8 @@ namespace valreVo
           lSaveFileDialog.Filter = "富文本格式(*.rtf)|*.rtf";
           if (DialogResult.OK == lSaveFileDialog.ShowDialog())
           {
-            System.IO.File.WriteAllText(lSaveFileDialog.FileName, _mRtb.Rtf);
+            // The panel's own RTF: Mono's RichTextBox writes non-ASCII text back as invalid \'xxxx escapes and drops the colours.
+            System.IO.File.WriteAllText(lSaveFileDialog.FileName, _mMsgCaches.getRtfFormatContents(_mCurLogColorTheme));
           }
         }
       };

@@ -64,6 +64,8 @@ namespace EvneTo
         private class TReceiveThread {
             private Socket mSocket;
             private readonly TAgreementMelriNex agreementMelriNex = new TAgreementMelriNex();
+            // Keeps the bytes of a character that a read splits until the next read completes it.
+            private readonly Decoder mDecoder = Encoding.UTF8.GetDecoder();
             public async void start(Socket aSocket)
             {
                 mSocket = aSocket;
@@ -86,7 +88,8 @@ namespace EvneTo
                         // The 12th consecutive empty read ends this connection and drops any
                         // partial command.
                         int effective = mSocket.Receive(buffer, SocketFlags.None);
-                        string str = Encoding.UTF8.GetString(buffer, 0, effective);
+                        char[] chars = new char[buffer.Length];
+                        string str = new string(chars, 0, mDecoder.GetChars(buffer, 0, effective, chars, 0));
 
                         if (index > 10)
                         {

@@ -80,6 +80,15 @@ namespace EvneTo.Tests
                 Assert.Equal(80, (double)lFirst["MaxView"]);
                 Assert.Equal("SN-ROBOT2", (string)lLink.Ask(Cmd(24, 4, new { robotIdx = 1 }))["SN"]);
 
+                // A message longer than one 1024-byte read, with a Chinese character across the
+                // read boundary, keeps its text.
+                var lLong = new JObject { ["Pad"] = "" };
+                lLong.Merge(Cmd(13, 10, MachineParams(0, "焊缝传感器", 1.5)));
+                while (Encoding.UTF8.GetByteCount(lLong.ToString().Substring(0, lLong.ToString().IndexOf('焊'))) < 1023)
+                    lLong["Pad"] = (string)lLong["Pad"] + "x";
+                Assert.True((bool)lLink.Ask(lLong)["Result"]);
+                Assert.Equal("焊缝传感器", (string)lLink.Ask(Cmd(24, 11))["SN"]);
+
                 Assert.True((bool)lLink.Ask(Cmd(22, 5, new { Key = "tcpBoolParam", Value = true }))["Result"]);
                 Assert.False((bool)lLink.Ask(Cmd(15, 6, new { ModelId = 11 }))["Result"]);
                 Assert.True((bool)lLink.Ask(Cmd(15, 7, new { ModelId = 3 }))["Result"]);

@@ -880,7 +880,8 @@ namespace ManageCpp.Native
             return Matrix.From(m).apply(cam.Value);
         }
 
-        public bool beginHandEyeCalibScan() { lock (this) { if (!(hik.connected || sszn.connected)) return false; calibScanning = true; return true; } }
+        /// <summary>Starts the profiler's calibration stream, connecting the fitted profiler afresh as the caller expects.</summary>
+        public bool beginHandEyeCalibScan() { lock (this) { if (!sszn.connected) sszn.connected = isHaveSSZNCam(); if (!(hik.connected || sszn.connected)) return false; calibScanning = true; return true; } }
         public bool closeHandEyeCalibScan() { lock (this) { bool was = calibScanning; calibScanning = false; return was; } }
     }
 }

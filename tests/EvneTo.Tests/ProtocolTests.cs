@@ -164,6 +164,9 @@ namespace EvneTo.Tests
                 // still serves the next one.
                 lLink.Send(Cmd(21, 7));
                 Assert.Null(lLink.TryReply(7, 1500));
+                // Showing a cloud (55) is not answered either.
+                lLink.Send(Cmd(55, 11, new { FileName = Path.Combine(Path.GetTempPath(), "no-such-cloud.pcd") }));
+                Assert.Null(lLink.TryReply(11, 1500));
                 Assert.Equal(56, (int)lLink.Ask(Cmd(56, 8))["Cmd"]);
 
                 Assert.True((bool)lLink.Ask(Cmd(631, 9, new { ScanSpeed = 100 }))["Result"]);

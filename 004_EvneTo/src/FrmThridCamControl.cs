@@ -77,6 +77,8 @@ namespace EvneTo
             // gains focus, the status timer is re-enabled and the camera type and position are
             // re-read.
             this.Activated += new System.EventHandler(this.FrmThridCamControl_Shown);
+            // Activation needs a window manager; without one (Xvfb) the first show still reads the camera.
+            this.Shown += new System.EventHandler(this.FrmThridCamControl_Shown);
         }
         private void FrmThridCamControl_Shown(object sender, EventArgs e)
         {
@@ -176,6 +178,8 @@ namespace EvneTo
                 Common.PointCloudRef.disConnectSSZNCam();
                 Common.ShareMemory[0].setSSZNCamStatus(false);
                 if (!Common.mainFrmRef.thirdCamShowWinIsNull()) Common.setSSShow?.Invoke(false);
+                // Dropped, so the task below connects afresh.
+                mSSCamConnected = false;
             }
             Task.Run(() =>
             {

@@ -293,6 +293,57 @@ namespace EvneTo.Tests
         }
 
         [Fact]
+        public void PointCloudCollectionScansWithTheLaserOnAndSavesTheCloud()
+        {
+            var lFrm = new frmGetPointCloudPara();
+            try
+            {
+                call(lFrm, "btnStartScan_Click", null, EventArgs.Empty);
+                Assert.True(TLaserSystemRef.isLaserOn(0));
+                System.Threading.Thread.Sleep(300);
+
+                call(lFrm, "btnStopScan_Click", null, EventArgs.Empty);
+                Assert.False(TLaserSystemRef.isLaserOn(0));
+                Assert.True(File.Exists(Path.Combine(Common.PointCloudRef.getCurPointCloudDir(0), "cloud.pcd")));
+            }
+            finally
+            {
+                lFrm.Dispose();
+            }
+        }
+
+        [Fact]
+        public void GrooveAndButtWeldPagesSaveTheirValuesAndGrooveResetsThem()
+        {
+            Common.userConfig.mMaxFeatureMissingDis = 5;
+            using (var lGroove = new frmGroove())
+            {
+                lGroove.showFrm();
+                field<NumericUpDown>(lGroove, "numMaxMissLen").Value = 120;
+                field<CheckBox>(lGroove, "chkThicknessCut").Checked = true;
+                call(lGroove, "btnSave_Click", null, EventArgs.Empty);
+                Assert.Equal(120, Common.userConfig.mMaxFeatureMissingDis);
+                Assert.True(Common.userConfig.mForceThicknessCut);
+            }
+            using (var lGroove = new frmGroove())
+            {
+                lGroove.showFrm();
+                call(lGroove, "btnReset_Click", null, EventArgs.Empty);
+                Assert.Equal(5, Common.userConfig.mMaxFeatureMissingDis);
+                Assert.False(field<CheckBox>(lGroove, "chkThicknessCut").Checked);
+            }
+
+            var lButt = new frmButtCloudWeldParam();
+            using (host(lButt))
+            {
+                lButt.showFrm();
+                field<NumericUpDown>(lButt, "numMaxAgBias").Value = 12;
+                call(lButt, "btnSaveParam_Click", null, EventArgs.Empty);
+                Assert.Equal(12, Common.userConfig.mMaxAgBias2CadWeld);
+            }
+        }
+
+        [Fact]
         public void TcpTesterGetsTheReplyOfTheProgramsOwnServer()
         {
             using (new EvneToApp())

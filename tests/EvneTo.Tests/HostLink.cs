@@ -76,6 +76,13 @@ namespace EvneTo.Tests
                 Process.Kill();
             Process.WaitForExit(10000);
             Process.Dispose();
+            try
+            {
+                Directory.Delete(Home, true);
+            }
+            catch (IOException)
+            {
+            }
         }
     }
 

@@ -343,7 +343,7 @@ namespace EvneTo
                 return;
             }
 
-            List<string> allData = getAllDatasInDir(Path.GetDirectoryName(mDatasetRootDirForMaking));
+            List<string> allData = getAllDatasInDir(mDatasetRootDirForMaking);
 
             int count = 0;
             foreach (string data in allData)

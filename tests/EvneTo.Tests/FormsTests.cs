@@ -343,6 +343,69 @@ namespace EvneTo.Tests
             }
         }
 
+        /// <summary>One rough-location sample: model (.buf), scene cloud, camera positions and parameters.</summary>
+        private static string roughLocateSample(string aDir, string aName)
+        {
+            Directory.CreateDirectory(aDir);
+            var lPoints = Enumerable.Range(0, 200).Select(i => $"{i % 20} {i / 20} {(i % 7) * 0.5}").ToList();
+            string lPcd = $"# .PCD v0.7\nVERSION 0.7\nFIELDS x y z\nSIZE 4 4 4\nTYPE F F F\nCOUNT 1 1 1\nWIDTH {lPoints.Count}\nHEIGHT 1\nVIEWPOINT 0 0 0 1 0 0 0\nPOINTS {lPoints.Count}\nDATA ascii\n" + string.Join("\n", lPoints) + "\n";
+            string lBase = Path.Combine(aDir, aName);
+            foreach (string lSuffix in new[] { ".buf", ".pcd", "-camOriPos.pcd" })
+                File.WriteAllText(lBase + lSuffix, lPcd);
+            File.WriteAllText(lBase + ".txt", "{}");
+            return lBase;
+        }
+
+        [Fact]
+        public void RoughLocateAnnotationRecordsTheChosenStateOfEachSample()
+        {
+            string lRoot = Path.Combine(Path.GetTempPath(), "evneto-rl-" + Guid.NewGuid().ToString("N"));
+            string lSample = roughLocateSample(lRoot, "s1");
+            var lFrm = new frmRoughLocateBatchTest();
+            lFrm.GetType().GetField("mDatasetRootDirForMaking", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(lFrm, lRoot);
+            // The operator's choice in the annotation window: the sample is a match failure.
+            var lOperator = new Timer { Interval = 100 };
+            lOperator.Tick += (aSender, aArgs) =>
+            {
+                var lDlg = Application.OpenForms.OfType<frmAnnotationSelection>().FirstOrDefault(aForm => aForm.Visible);
+                if (lDlg == null)
+                    return;
+                lOperator.Stop();
+                field<RadioButton>(lDlg, "rdoFail").Checked = true;
+                call(lDlg, "btnRecordResult_Click", null, EventArgs.Empty);
+            };
+            lOperator.Start();
+            try
+            {
+                call(lFrm, "btnMakeAnnotation_Click", null, EventArgs.Empty);
+                Assert.True(until(() => File.Exists(Path.Combine(lRoot, "MatchFail", "s1.buf"))));
+                Assert.False(File.Exists(lSample + ".pcd"));
+            }
+            finally
+            {
+                lOperator.Dispose();
+                lFrm.Dispose();
+                Directory.Delete(lRoot, true);
+            }
+        }
+
+        [Fact]
+        public void RoughLocateEmptyGtFilesStayInTheChosenDataset()
+        {
+            string lRoot = Path.Combine(Path.GetTempPath(), "evneto-rl-" + Guid.NewGuid().ToString("N"));
+            string lChosen = roughLocateSample(Path.Combine(lRoot, "chosen"), "s1");
+            string lSibling = roughLocateSample(Path.Combine(lRoot, "sibling"), "s2");
+            var lFrm = new frmRoughLocateBatchTest();
+            lFrm.GetType().GetField("mDatasetRootDirForMaking", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(lFrm, Path.Combine(lRoot, "chosen"));
+
+            call(lFrm, "btnCreateEmptyGtFiles_Click", null, EventArgs.Empty);
+
+            Assert.True(File.Exists(lChosen + "-gt.txt"));
+            Assert.False(File.Exists(lSibling + "-gt.txt"));
+            lFrm.Dispose();
+            Directory.Delete(lRoot, true);
+        }
+
         [Fact]
         public void TcpTesterGetsTheReplyOfTheProgramsOwnServer()
         {

@@ -544,8 +544,8 @@ namespace EvneTo
 
         private void btnSaveModel_Click(object sender, EventArgs e)
         {
-            // Rejects an empty folder path or a stop index outside 0 to modelList.Count.
-            if (makeModelSumFile == "" || modelStopIdx < 0 || modelStopIdx > modelList.Count())
+            // Rejects a missing or empty folder path or a stop index outside 0 to modelList.Count.
+            if (string.IsNullOrEmpty(makeModelSumFile) || modelStopIdx < 0 || modelStopIdx > modelList.Count())
             {
                 TLogView.log(TLogLevel.eWarn, "保存的模板参数非法");
                 return;

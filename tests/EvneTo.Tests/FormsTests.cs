@@ -407,6 +407,23 @@ namespace EvneTo.Tests
         }
 
         [Fact]
+        public void AlgorithmTestSavesTheLabelFileInTheChosenFolderOnly()
+        {
+            var lPage = new frmAlgorithmTest();
+            call(lPage, "btnSaveModel_Click", null, EventArgs.Empty);
+            Assert.False(File.Exists("/lab.json"));
+
+            string lDir = Path.Combine(Path.GetTempPath(), "evneto-lab-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(lDir);
+            lPage.GetType().GetField("makeModelSumFile", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(lPage, lDir);
+            call(lPage, "btnSaveModel_Click", null, EventArgs.Empty);
+            JObject lLab = JObject.Parse(File.ReadAllText(Path.Combine(lDir, "lab.json")));
+            Assert.Equal(lDir, (string)lLab["filesDir"]);
+            Assert.Equal(0, (int)lLab["endIdx"]);
+            Directory.Delete(lDir, true);
+        }
+
+        [Fact]
         public void TcpTesterGetsTheReplyOfTheProgramsOwnServer()
         {
             using (new EvneToApp())

@@ -424,6 +424,28 @@ namespace EvneTo.Tests
         }
 
         [Fact]
+        public void AutoHandEyeKeepsItsPointListAndDataAlignedOnDelete()
+        {
+            Common.VisionSystem.intCamDevice(TCamType.eMER, 2, false, 0, false);
+            using (var lFrm = new frmAutoHandEyeCali())
+            {
+                var lRows = field<ListBox>(lFrm, "listBoxData");
+                var lData = field<System.Collections.IList>(lFrm, "caliDataList");
+                call(lFrm, "btnAdd_Click", null, EventArgs.Empty);
+                call(lFrm, "btnAdd_Click", null, EventArgs.Empty);
+                Assert.Equal(2, lRows.Items.Count);
+
+                lRows.SelectedIndex = 0;
+                call(lFrm, "btnDelete_Click", null, EventArgs.Empty);
+                Assert.Equal(1, lRows.Items.Count);
+                Assert.Equal(1, lData.Count);
+
+                call(lFrm, "btnClear_Click", null, EventArgs.Empty);
+                Assert.Equal(0, lRows.Items.Count + lData.Count);
+            }
+        }
+
+        [Fact]
         public void TcpTesterGetsTheReplyOfTheProgramsOwnServer()
         {
             using (new EvneToApp())

@@ -446,6 +446,25 @@ namespace EvneTo.Tests
         }
 
         [Fact]
+        public void RoughLocateDebugLocatesTheModelInTheSceneAndPrintsThePose()
+        {
+            string lRoot = Path.Combine(Path.GetTempPath(), "evneto-rl-" + Guid.NewGuid().ToString("N"));
+            string lSample = roughLocateSample(lRoot, "s1");
+            using (var lFrm = new frmRoughLocateDebug())
+            {
+                // What the model and scene file dialogs of the window load.
+                Common.RoughLocate.loadModel(lSample + ".buf");
+                Common.RoughLocate.loadSceneCloud(lSample + ".pcd");
+
+                call(lFrm, "btnLocate_Click", null, EventArgs.Empty);
+                string lText = field<TextBox>(lFrm, "tbxLocateResult").Text;
+                Assert.StartsWith("eSucceed: ", lText);
+                Assert.EndsWith("0 0 0 1", lText);
+            }
+            Directory.Delete(lRoot, true);
+        }
+
+        [Fact]
         public void TcpTesterGetsTheReplyOfTheProgramsOwnServer()
         {
             using (new EvneToApp())

@@ -465,6 +465,41 @@ namespace EvneTo.Tests
         }
 
         [Fact]
+        public void FlyDatasetRunsTheAlgorithmAndFilesACloudJudgedRight()
+        {
+            string lRoot = Path.Combine(Path.GetTempPath(), "evneto-fly-" + Guid.NewGuid().ToString("N"));
+            string lCloud = roughLocateSample(lRoot, "c1");
+            File.Copy(lCloud + ".pcd", lCloud + "-camOriPos.pcd", true);
+            File.WriteAllText(lCloud + ".txt", "{\"cloudType\": 0}");
+            using (var lFrm = new frmTestFlyDataSet())
+            {
+                // The folder the "open data set" file dialog picks.
+                lFrm.GetType().GetField("mDataSetRootPath", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(lFrm, lRoot + "\\");
+
+                call(lFrm, "btnRunFullAlgo_Click", null, EventArgs.Empty);
+                Assert.Single(Directory.GetFiles(Path.Combine(lRoot, "统计结果"), "*.csv"));
+
+                // The operator's verdict in the judging window: the detection is right.
+                var lOperator = new Timer { Interval = 100 };
+                lOperator.Tick += (aSender, aArgs) =>
+                {
+                    var lDlg = Application.OpenForms.OfType<frmAffirm>().FirstOrDefault(aForm => aForm.Visible);
+                    if (lDlg == null)
+                        return;
+                    lOperator.Stop();
+                    call(lDlg, "btnResRight_Click", null, EventArgs.Empty);
+                };
+                lOperator.Start();
+                call(lFrm, "btnPcdData_Click", null, EventArgs.Empty);
+                lOperator.Dispose();
+
+                string lGt = File.ReadAllText(Path.Combine(lRoot, "3plane", "c1-gt.txt"));
+                Assert.True((bool)JObject.Parse(lGt.Trim('\uFEFF', ' ', '\r', '\n'))["need_success"]);
+            }
+            Directory.Delete(lRoot, true);
+        }
+
+        [Fact]
         public void TcpTesterGetsTheReplyOfTheProgramsOwnServer()
         {
             using (new EvneToApp())

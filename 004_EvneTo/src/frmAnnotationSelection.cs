@@ -155,10 +155,11 @@ namespace EvneTo
                 // spaces.
                 sw.WriteLine(mRoughLocateState);
                 string lRoughLocatePoseStr = "";
-                for (int i = 0; i < mRoughLocatePose.Count(); i++)
+                // With no candidate pose (a sample that did not locate) the pose line stays empty.
+                for (int i = 0; i < (mRoughLocatePose?.Count() ?? 0); i++)
                     lRoughLocatePoseStr = lRoughLocatePoseStr + mRoughLocatePose[i].ToString() + " ";
                 // This drops the trailing space left by the loop.
-                lRoughLocatePoseStr = lRoughLocatePoseStr.Remove(lRoughLocatePoseStr.LastIndexOf(" "), 1);
+                lRoughLocatePoseStr = lRoughLocatePoseStr.TrimEnd(' ');
                 sw.WriteLine(lRoughLocatePoseStr);
                 sw.Close();
             }

@@ -500,6 +500,19 @@ namespace EvneTo.Tests
         }
 
         [Fact]
+        public void AnnotationOfASampleWithoutCandidatePosesKeepsItsState()
+        {
+            string lRoot = Path.Combine(Path.GetTempPath(), "evneto-rl-" + Guid.NewGuid().ToString("N"));
+            string lSample = roughLocateSample(lRoot, "e1");
+            using (var lDlg = new frmAnnotationSelection(lRoot, lSample + ".buf", "eInvalidData", new System.Collections.Generic.List<float>()))
+            {
+                call(lDlg, "btnRecordResult_Click", null, EventArgs.Empty);
+                Assert.Equal("eSucceed", File.ReadAllLines(lSample + "-gt.txt")[0]);
+            }
+            Directory.Delete(lRoot, true);
+        }
+
+        [Fact]
         public void TcpTesterGetsTheReplyOfTheProgramsOwnServer()
         {
             using (new EvneToApp())

@@ -75,6 +75,10 @@ namespace EvneTo.Tests
                 field<NumericUpDown>(lEdit, "numMinContrastVal").Value = (decimal)lOld.mMinBoundaryContrastVal + 5;
                 call(lEdit, "dataChange", null, EventArgs.Empty);
                 Assert.Equal(lOld.mMinBoundaryContrastVal + 5, Common.modelLibrary.getCurrentModel().mMinBoundaryContrastVal);
+                // Another weld type makes a new template with that type's defaults.
+                field<ComboBox>(lEdit, "cbModelType").SelectedIndex = 0;
+                Assert.Equal(TWeldType.eButt, Common.modelLibrary.getCurrentModel().modelType);
+                Assert.Equal("模板3--对接--中", Common.modelLibrary.getCurrentModelName());
 
                 call(lEdit, "btnReturn_Click", null, EventArgs.Empty);
                 Assert.Equal(lOld, Common.modelLibrary.getCurrentModel());

@@ -5,14 +5,14 @@ using System.Windows.Forms;
 namespace EvneTo
 {
     /// <summary>
-    /// 设置页：the settings in config2.json that no other page edits (authority, image saving).
+    /// 设置页：the settings in config2.json that no other page edits (image saving). The authority
+    /// comes from config2.json alone and is not edited here.
     /// 保存 applies them and writes config2.json; 返回主界面 goes back to the model page.
     /// </summary>
     public class frmAdvancedSet : UserControl
     {
         private readonly int mMaxDeviceNum;
         private TableLayoutPanel mContentArranger;
-        private ComboBox cbxAuthority;
         private CheckBox ckbSaveImgScene;
         private CheckBox ckbSaveImgFly;
         private Button btnSave;
@@ -29,19 +29,16 @@ namespace EvneTo
         public void showFrm()
         {
             Common.closeMelriNexWindow += btnReturn_Click;
-            // Items follow the TAuthority order, so the index is the enum value.
-            cbxAuthority.SelectedIndex = (int)Common.userConfig.authority;
             ckbSaveImgScene.Checked = Common.userConfig.saveImgScene;
             ckbSaveImgFly.Checked = Common.userConfig.saveImgFly;
         }
 
         private void btnSave_Click(object sender, EventArgs e)
         {
-            Common.userConfig.authority = (TAuthority)cbxAuthority.SelectedIndex;
             Common.userConfig.saveImgScene = ckbSaveImgScene.Checked;
             Common.userConfig.saveImgFly = ckbSaveImgFly.Checked;
             TConfig.saveToFile(Common.userConfig, Common.VisionSystem.getEvneToBaseSaveDirRef());
-            valreVo.TLogView.log(valreVo.TLogLevel.eInfo, LanguageHelper.LoadStringLang("设置已保存") + $"：{Common.userConfig.authority}");
+            valreVo.TLogView.log(valreVo.TLogLevel.eInfo, LanguageHelper.LoadStringLang("设置已保存"));
         }
 
         private void btnReturn_Click(object sender, EventArgs e)
@@ -52,18 +49,14 @@ namespace EvneTo
 
         private void InitializeComponent()
         {
-            mContentArranger = new TableLayoutPanel() { Dock = DockStyle.Top, ColumnCount = 2, RowCount = 3, Height = 96, Name = "mContentArranger" };
+            mContentArranger = new TableLayoutPanel() { Dock = DockStyle.Top, ColumnCount = 2, RowCount = 2, Height = 64, Name = "mContentArranger" };
             mContentArranger.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 40));
             mContentArranger.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 60));
-            cbxAuthority = new ComboBox() { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList, Name = "cbxAuthority" };
-            cbxAuthority.Items.AddRange(new object[] { "用户模式", "生产模式", "专家模式" });
             ckbSaveImgScene = new CheckBox() { Dock = DockStyle.Fill, Text = "保存跟踪图像", Name = "ckbSaveImgScene" };
             ckbSaveImgFly = new CheckBox() { Dock = DockStyle.Fill, Text = "保存飞行扫描图像", Name = "ckbSaveImgFly" };
-            mContentArranger.Controls.Add(new Label() { Text = "权限", Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleLeft, Name = "lbAuthority" }, 0, 0);
-            mContentArranger.Controls.Add(cbxAuthority, 1, 0);
-            mContentArranger.Controls.Add(ckbSaveImgScene, 0, 1);
+            mContentArranger.Controls.Add(ckbSaveImgScene, 0, 0);
             mContentArranger.SetColumnSpan(ckbSaveImgScene, 2);
-            mContentArranger.Controls.Add(ckbSaveImgFly, 0, 2);
+            mContentArranger.Controls.Add(ckbSaveImgFly, 0, 1);
             mContentArranger.SetColumnSpan(ckbSaveImgFly, 2);
 
             btnSave = new Button() { Dock = DockStyle.Bottom, Height = 33, Text = "保存", Name = "btnSave" };

@@ -215,12 +215,12 @@ namespace ManageCpp.Native
                 return d.handEye.TryGetValue(d.active, out Matrix m) ? m : Matrix.Identity();
         }
 
-        /// <summary>The matrix kept for that viewing range, or an empty list when none is.</summary>
+        /// <summary>The matrix in force for that viewing range: the one kept, identity until one is set.</summary>
         public List<double> getHandEyeMatrix(TStadiaMode mode, int idx)
         {
             Device d = dev(idx);
             lock (d)
-                return d.handEye.TryGetValue(typeOf(mode), out Matrix m) ? m.toList() : new List<double>();
+                return (d.handEye.TryGetValue(typeOf(mode), out Matrix m) ? m : Matrix.Identity()).toList();
         }
 
         public bool setHandEyeMatrix(IList<double> values, THandEyeMatrixTypeRef type, int idx)

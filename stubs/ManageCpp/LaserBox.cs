@@ -155,11 +155,12 @@ namespace ManageCpp.Native
             }
         }
 
-        /// <summary>Laser power seen by the camera, 0..1: the duty cycle while the laser is on.</summary>
+        /// <summary>Laser power seen by the camera, 0..1: the duty cycle while the laser is on, pulsed
+        /// (PWM enabled) or steady alike.</summary>
         public double laserPower(int idx)
         {
             lock (sync)
-                return isOpen(idx) && devices[idx].laserOn && devices[idx].pwmEnable ? devices[idx].dutyCycle / 100.0 : 0;
+                return isOpen(idx) && devices[idx].laserOn ? devices[idx].dutyCycle / 100.0 : 0;
         }
 
         public bool setLinkLatency(int latency, int idx)

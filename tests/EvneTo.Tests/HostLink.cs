@@ -16,7 +16,7 @@ namespace EvneTo.Tests
     /// base folder, config2.json and log start empty. It serves the host's TCP protocol on
     /// 127.0.0.1:5020 as long as it runs.
     /// </summary>
-    public sealed class EvneToApp : IDisposable
+    public class EvneToApp : IDisposable
     {
         public readonly string Home = Path.Combine(Path.GetTempPath(), "evneto-tcp-" + Guid.NewGuid().ToString("N"));
         public readonly Process Process;
@@ -83,6 +83,14 @@ namespace EvneTo.Tests
             catch (IOException)
             {
             }
+        }
+    }
+
+    /// <summary>EvneTo.exe started with one robot, whose laser port (COM1) the program binds itself.</summary>
+    public class OneRobotApp : EvneToApp
+    {
+        public OneRobotApp() : base(1)
+        {
         }
     }
 

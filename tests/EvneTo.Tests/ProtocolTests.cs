@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using ManageCpp;
 using Newtonsoft.Json.Linq;
@@ -15,6 +16,40 @@ namespace EvneTo.Tests
     {
     }
 
+    [CollectionDefinition("EvneTo app, one robot")]
+    public class OneRobotAppCollection : ICollectionFixture<OneRobotApp>
+    {
+    }
+
+    /// <summary>The host's jobs that need the laser's stripe: the one robot's port is bound at start.</summary>
+    [Collection("EvneTo app, one robot")]
+    public class TrackingTests
+    {
+        [Fact]
+        public void TrackingAnswersTheSeamTheCameraSeesMovedByTheHandEyeMatrix()
+        {
+            using (var lLink = new HostLink())
+            {
+                double[] lMatrix = { 1, 0, 0, 10, 0, 1, 0, 20, 0, 0, 1, 30, 0, 0, 0, 1 };
+                Assert.True((bool)lLink.Ask(ProtocolTests.Cmd(38, 1, new { StadiaMode = (int)TStadiaMode.ms_normal, HandEyeMatrix = lMatrix }))["Result"]);
+                Assert.True((bool)lLink.Ask(ProtocolTests.Cmd(1, 2, new { EnableCache = false, CacheSize = 0, NeedTrack = true }))["Result"]);
+                // The host asks again while the auto exposure started with tracking settles.
+                JObject lCamera = null, lWeld = null;
+                for (int lId = 10; lId < 60 && !(lWeld != null && (bool)lWeld["Result"] && (bool)lCamera["Result"]); lId += 2, Thread.Sleep(200))
+                {
+                    lLink.Send(ProtocolTests.Cmd(17, lId), ProtocolTests.Cmd(3, lId + 1));
+                    lCamera = lLink.Reply(lId);
+                    lWeld = lLink.Reply(lId + 1);
+                }
+                Assert.True((bool)lWeld["Result"]);
+                Assert.Equal((double)lCamera["X"] + 10, (double)lWeld["X"], 0.5);
+                Assert.Equal((double)lCamera["Y"] + 20, (double)lWeld["Y"], 0.5);
+                Assert.Equal((double)lCamera["Z"] + 30, (double)lWeld["Z"], 0.5);
+                Assert.True((bool)lLink.Ask(ProtocolTests.Cmd(2, 3))["Result"]);
+            }
+        }
+    }
+
     /// <summary>
     /// The NC host's TCP protocol on 127.0.0.1:5020, one test per command family, each through a real
     /// socket to the running program.
@@ -24,7 +59,7 @@ namespace EvneTo.Tests
     {
         private static readonly double[] Identity = { 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1 };
 
-        private static JObject Cmd(int aCmd, int aId, object aFields = null)
+        internal static JObject Cmd(int aCmd, int aId, object aFields = null)
         {
             JObject lMessage = aFields == null ? new JObject() : JObject.FromObject(aFields);
             lMessage["Cmd"] = aCmd;
@@ -54,7 +89,6 @@ namespace EvneTo.Tests
                 Assert.True((bool)lLink.Ask(Cmd(9, 4))["Result"]);
 
                 Assert.True((bool)lLink.Ask(Cmd(1, 5, new { EnableCache = false, CacheSize = 0, NeedTrack = true }))["Result"]);
-                Assert.Equal(3, (int)lLink.Ask(Cmd(3, 6))["Cmd"]);
                 // Without the cache the stop answers with its Result all the same.
                 JObject lStop = lLink.Ask(Cmd(2, 7));
                 Assert.True((bool)lStop["Result"]);

@@ -123,7 +123,7 @@ public class TPointCloudRef : IDisposable {
     public void startDetect(TCylinder2PlaneDetectParamRef aParam, int aRobotIdx) => Module1.CloudSystem().startDetect(aParam, TCloudType.eCylinder2Plane, aRobotIdx);
     public void startDetect(TIntersectingCylindersParamRef aParam, int aRobotIdx) => Module1.CloudSystem().startDetect(aParam, TCloudType.e2Cylinder, aRobotIdx);
     public void startDetect(TArbitraryCurvesParamRef aParam, int aRobotIdx) =>
-        Module1.CloudSystem().startDetect(aParam, aParam.mModelType >= 0 ? (TCloudType)aParam.mModelType : TCloudType.eArbitraryCurves, aRobotIdx);
+        Module1.CloudSystem().startDetect(aParam, aParam.mModelType == (int)TCloudType.eCutoffCylinder || aParam.mModelType == (int)TCloudType.eFullCylinder ? (TCloudType)aParam.mModelType : TCloudType.eArbitraryCurves, aRobotIdx);
     public void startDetect(TButtWeldCloudParamRef aParam, int aRobotIdx) => Module1.CloudSystem().startDetect(aParam, TCloudType.eButtWeld, aRobotIdx);
     public void detectCurCloud(int aRobotIdx) => Module1.CloudSystem().detectCurCloud(aRobotIdx);
     public TCloudType getCurDetectType(int aRobotIdx) => Module1.CloudSystem().getCurDetectType(aRobotIdx);

@@ -2,10 +2,12 @@
 // model clouds read from .pcd/.obj files, clouds collected from the seam tracker's stripe while a
 // scan runs (saved as .pcd under the base folder), the 3-D line-scan camera (the one named in
 // lineScanCamera.txt in the base folder, Hik, SSZN or None; Hik when the file is missing), the weld-seam detections
-// and the dataset runs. The detections take the seam the given CAD parameters describe and move
-// each point onto the nearest point of the loaded cloud within 10 mm; a registration aligns the
-// model's centroid
-// with the cloud's.
+// and the dataset runs. The detections take the seam the given CAD parameters describe and find
+// it in the cloud collected or loaded: each point is the nearest cloud point within 10 mm, each
+// circle is fitted to the cloud points within 10 mm of the CAD circle, and a detection whose
+// points or circle the cloud does not hold finds nothing; a registration aligns the model's
+// centroid with the cloud's. A groove scan finds the V groove's root in each collected profile
+// along the host's groove and writes the roots as groove.pcd beside the cloud.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -232,22 +234,21 @@ namespace ManageCpp.Native
         /// <summary>How far a CAD point may move onto the cloud (mm).</summary>
         const double SnapRadius = 10;
 
-        static Point3D snap(List<Point3D> cloud, Point3D p)
+        /// <summary>The cloud point nearest to p within SnapRadius; null when the cloud has none there.</summary>
+        static Point3D? snap(List<Point3D> cloud, Point3D p)
         {
-            if (cloud.Count == 0)
-                return p;
-            Point3D best = cloud[0];
-            double bestDist = double.MaxValue;
+            Point3D? best = null;
+            double bestDist = SnapRadius * SnapRadius;
             foreach (var c in cloud)
             {
                 double dist = (c.x - p.x) * (c.x - p.x) + (c.y - p.y) * (c.y - p.y) + (c.z - p.z) * (c.z - p.z);
-                if (dist < bestDist)
+                if (dist <= bestDist)
                 {
                     bestDist = dist;
                     best = c;
                 }
             }
-            return bestDist <= SnapRadius * SnapRadius ? best : p;
+            return best;
         }
 
         static Point3D unit(Point3D v)
@@ -258,6 +259,8 @@ namespace ManageCpp.Native
 
         static bool nonZero(Point3D v) => Math.Abs(v.x) + Math.Abs(v.y) + Math.Abs(v.z) > 1e-12;
         static Point3D sub(Point3D a, Point3D b) => new Point3D(a.x - b.x, a.y - b.y, a.z - b.z);
+        static Point3D add(Point3D a, Point3D b, double f) => new Point3D(a.x + b.x * f, a.y + b.y * f, a.z + b.z * f);
+        static double dot(Point3D a, Point3D b) => a.x * b.x + a.y * b.y + a.z * b.z;
         static Point3D cross(Point3D a, Point3D b) => new Point3D(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 
         static Point3D centroid(List<Point3D> pts) => pts.Count == 0 ? new Point3D() :
@@ -267,6 +270,35 @@ namespace ManageCpp.Native
         {
             Point3D n = unit(normal);
             return new Point4D(n.x, n.y, n.z, -(n.x * onPlane.x + n.y * onPlane.y + n.z * onPlane.z));
+        }
+
+        /// <summary>
+        /// The circle the cloud shows around a CAD circle: the cloud points within SnapRadius of it,
+        /// fitted in its plane by least squares (u² + v² + D u + E v + F = 0). Null with fewer than
+        /// three such points or when they give no circle (all on one line).
+        /// </summary>
+        static (Point3D center, double r)? fitCircle(List<Point3D> cloud, Point3D center, Point3D normal, double r)
+        {
+            Point3D n = unit(normal);
+            Point3D e1 = unit(cross(n, Math.Abs(n.x) < 0.9 ? new Point3D(1, 0, 0) : new Point3D(0, 1, 0)));
+            Point3D e2 = cross(n, e1);
+            var rows = new List<double[]>();
+            var b = new List<double>();
+            foreach (var p in cloud)
+            {
+                Point3D d = sub(p, center);
+                double u = dot(d, e1), v = dot(d, e2), h = dot(d, n);
+                double off = Math.Sqrt(u * u + v * v) - r;
+                if (off * off + h * h > SnapRadius * SnapRadius)
+                    continue;
+                rows.Add(new[] { u, v, 1 });
+                b.Add(-(u * u + v * v));
+            }
+            double[] x = rows.Count < 3 || !nonZero(n) ? null : LeastSquares.Solve(rows, b);
+            if (x == null)
+                return null;
+            double cu = -x[0] / 2, cv = -x[1] / 2;
+            return (add(add(center, e1, cu), e2, cv), Math.Sqrt(Math.Max(0, cu * cu + cv * cv - x[2])));
         }
 
         public void startDetect(object param, TCloudType type, int idx)
@@ -295,61 +327,75 @@ namespace ManageCpp.Native
             switch (param)
             {
                 case TWeldModelParaRef w when w.cloudType == TCloudType.e_cloud_3_plane:
+                {
+                    Point3D? start = snap(cloud, w.startPos), end1 = snap(cloud, w.endPos_1), end2 = snap(cloud, w.endPos_2), end3 = snap(cloud, w.endPos_3);
                     return new TCloudDetectRes_3Plane
                     {
-                        haveRes = nonZero(w.normal_coarsePlane_1) && nonZero(w.normal_coarsePlane_2),
-                        pt_start = snap(cloud, w.startPos),
-                        pt_end_1 = snap(cloud, w.endPos_1),
-                        pt_end_2 = snap(cloud, w.endPos_2),
-                        pt_end_3 = snap(cloud, w.endPos_3),
-                        foundNormalFunc1 = planeFunc(w.normal_coarsePlane_1, w.startPos),
-                        foundNormalFunc2 = planeFunc(w.normal_coarsePlane_2, w.startPos),
+                        haveRes = start != null && end1 != null && end2 != null && end3 != null && nonZero(w.normal_coarsePlane_1) && nonZero(w.normal_coarsePlane_2),
+                        pt_start = start ?? default,
+                        pt_end_1 = end1 ?? default,
+                        pt_end_2 = end2 ?? default,
+                        pt_end_3 = end3 ?? default,
+                        foundNormalFunc1 = planeFunc(w.normal_coarsePlane_1, start ?? w.startPos),
+                        foundNormalFunc2 = planeFunc(w.normal_coarsePlane_2, start ?? w.startPos),
                         foundPlaneNormal1 = unit(w.normal_coarsePlane_1),
                         foundPlaneNormal2 = unit(w.normal_coarsePlane_2)
                     };
+                }
                 case TWeldModelParaRef w when w.cloudType == TCloudType.eStepPlane:
+                {
+                    Point3D? start = snap(cloud, w.startPos), end = snap(cloud, w.endPos_1);
                     return new TCloudDetectRes_stepPlane
                     {
-                        haveRes = nonZero(w.normal_coarsePlane_1),
-                        pt_start = snap(cloud, w.startPos),
-                        pt_end = snap(cloud, w.endPos_1)
+                        haveRes = start != null && end != null && nonZero(w.normal_coarsePlane_1),
+                        pt_start = start ?? default,
+                        pt_end = end ?? default
                     };
+                }
                 case TWeldModelParaRef w:
+                {
+                    Point3D? start = snap(cloud, w.startPos), end = snap(cloud, w.endPos_1);
                     return new TCloudDetectRes_2Plane
                     {
-                        haveRes = nonZero(w.normal_coarsePlane_1) && nonZero(w.normal_coarsePlane_2),
-                        pt_start = snap(cloud, w.startPos),
-                        pt_end = snap(cloud, w.endPos_1),
+                        haveRes = start != null && end != null && nonZero(w.normal_coarsePlane_1) && nonZero(w.normal_coarsePlane_2),
+                        pt_start = start ?? default,
+                        pt_end = end ?? default,
                         foundPlaneNormal1 = unit(w.normal_coarsePlane_1),
                         foundPlaneNormal2 = unit(w.normal_coarsePlane_2)
                     };
+                }
                 case TRunWayDetectParam r:
                 {
-                    Point3D center = snap(cloud, r.circleCenter_cad);
-                    Point3D start = snap(cloud, r.tangentPoint_cad);
+                    var circle = fitCircle(cloud, r.circleCenter_cad, r.bottomPlaneVec_cad, r.circleR_cad);
+                    Point3D? start = snap(cloud, r.tangentPoint_cad);
+                    if (circle == null || start == null)
+                        return new TRunWayDetectRes_Csharp();
                     return new TRunWayDetectRes_Csharp
                     {
-                        isHaveRes = nonZero(r.bottomPlaneVec_cad) && r.circleR_cad > 0,
+                        isHaveRes = true,
                         circlePlaneVec = unit(r.bottomPlaneVec_cad),
-                        circlePos = center,
-                        circleR = r.circleR_cad,
-                        circleStartPoint = start,
-                        lineStartPoint = start,
-                        lineVec = unit(cross(r.bottomPlaneVec_cad, sub(start, center)))
+                        circlePos = circle.Value.center,
+                        circleR = (float)circle.Value.r,
+                        circleStartPoint = start.Value,
+                        lineStartPoint = start.Value,
+                        lineVec = unit(cross(r.bottomPlaneVec_cad, sub(start.Value, circle.Value.center)))
                     };
                 }
                 case TCylinder2PlaneDetectParamRef c:
                 {
-                    Point3D cross0 = snap(cloud, c.intersectionPoint_cad);
+                    var circle = fitCircle(cloud, c.circleCenter_cad, c.bottomPlaneVec_cad, c.circleR_cad);
+                    Point3D? cross0 = snap(cloud, c.intersectionPoint_cad), bottomEnd = snap(cloud, c.BottomWeldLineEndPos_cad), sideEnd = snap(cloud, c.SideWeldLineEndPos_cad);
+                    if (circle == null || cross0 == null || bottomEnd == null || sideEnd == null)
+                        return new TCylinder2PlaneDetectResRef();
                     return new TCylinder2PlaneDetectResRef
                     {
-                        isHaveRes = nonZero(c.bottomPlaneVec_cad) && c.circleR_cad > 0,
+                        isHaveRes = true,
                         circlePlaneVec = unit(c.bottomPlaneVec_cad),
-                        circlePos = snap(cloud, c.circleCenter_cad),
-                        circleR = c.circleR_cad,
-                        intersectionPt = cross0,
-                        bottomLineVec = unit(sub(c.BottomWeldLineEndPos_cad, c.intersectionPoint_cad)),
-                        sideLineVec = unit(sub(c.SideWeldLineEndPos_cad, c.intersectionPoint_cad))
+                        circlePos = circle.Value.center,
+                        circleR = (float)circle.Value.r,
+                        intersectionPt = cross0.Value,
+                        bottomLineVec = unit(sub(bottomEnd.Value, cross0.Value)),
+                        sideLineVec = unit(sub(sideEnd.Value, cross0.Value))
                     };
                 }
                 case TIntersectingCylindersParamRef i:
@@ -368,34 +414,42 @@ namespace ManageCpp.Native
                 }
                 case TArbitraryCurvesParamRef a:
                 {
-                    var pts = new List<Point3D>();
+                    var found = new List<Point3D>();
                     if (a.mControlPts != null)
                         foreach (object o in a.mControlPts)
-                            if (o is Point3D p)
-                                pts.Add(snap(cloud, p));
-                    var res = new TCloudDetectRes_ArbitraryCurvesRef
-                    {
-                        mWeldPtList = pts,
-                        mWeldCrossPtList = new List<Point3D>()
-                    };
+                            if (o is Point3D p && snap(cloud, p) is Point3D q)
+                                found.Add(q);
+                    var res = new TCloudDetectRes_ArbitraryCurvesRef { mWeldPtList = new List<Point9D>(), mWeldCrossPtList = new List<Point9D>() };
+                    // With a radius the seam is a circle (circle mode of the reply), else the
+                    // control points found on the cloud, each with the face normal and the
+                    // direction on to the next point.
                     if (a.circleR > 0)
                     {
-                        res.mCircleCenter = snap(cloud, a.circleCenter);
-                        res.mCircleCenterByGivenR = a.circleCenter;
+                        var circle = fitCircle(cloud, a.circleCenter, a.projectFaceVec, a.circleR);
+                        if (circle != null && found.Count > 0)
+                        {
+                            res.mNormVec = unit(a.projectFaceVec);
+                            res.mCircleCenter = circle.Value.center;
+                            res.mCircleStartPt = found[0];
+                            res.mCircleCenterByGivenR = add(found[0], unit(sub(circle.Value.center, found[0])), a.circleR);
+                        }
+                        return res;
                     }
-                    if (nonZero(a.projectFaceVec))
-                        res.mNormVec = unit(a.projectFaceVec);
-                    if (pts.Count > 0)
-                        res.mCircleStartPt = pts[0];
+                    Point3D n = unit(a.projectFaceVec);
+                    for (int k = 0; k < found.Count; k++)
+                    {
+                        Point3D t = found.Count < 2 ? new Point3D() : k + 1 < found.Count ? unit(sub(found[k + 1], found[k])) : unit(sub(found[k], found[k - 1]));
+                        res.mWeldPtList.Add(new Point9D(found[k].x, found[k].y, found[k].z, n.x, n.y, n.z, t.x, t.y, t.z));
+                    }
                     return res;
                 }
                 case TButtWeldCloudParamRef b:
                 {
-                    var pts = new List<Point3D>();
+                    var pts = new List<Point6D>();
                     if (b.referWeldLine != null)
                         foreach (object o in b.referWeldLine)
-                            if (o is Point3D p)
-                                pts.Add(snap(cloud, p));
+                            if (o is Point6D p && snap(cloud, new Point3D(p.x, p.y, p.z)) is Point3D q)
+                                pts.Add(new Point6D(q.x, q.y, q.z, p.rx, p.ry, p.rz));
                     return new TButtWeldCloudDetectResRef { mWeldLinePtList = pts };
                 }
                 case TRegistDetectParamRef g:
@@ -423,7 +477,7 @@ namespace ManageCpp.Native
         {
             var r = result<TButtWeldCloudDetectResRef>(idx);
             if (r.mWeldLinePtList == null)
-                r.mWeldLinePtList = new List<Point3D>();
+                r.mWeldLinePtList = new List<Point6D>();
             return r;
         }
 
@@ -432,8 +486,8 @@ namespace ManageCpp.Native
             var r = result<TCloudDetectRes_ArbitraryCurvesRef>(idx);
             if (r.mWeldPtList == null)
             {
-                r.mWeldPtList = new List<Point3D>();
-                r.mWeldCrossPtList = new List<Point3D>();
+                r.mWeldPtList = new List<Point9D>();
+                r.mWeldCrossPtList = new List<Point9D>();
             }
             return r;
         }
@@ -590,19 +644,59 @@ namespace ManageCpp.Native
             if (!needCreatePc)
                 return;
             List<Point3D> pts;
+            List<Point3D> roots = null;
             lock (d)
+            {
                 pts = d.lines.SelectMany(l => l).ToList();
+                if (d.scanParam != null && d.scanParam.mIsGrooveScan)
+                    roots = grooveRoots(d.lines, d.scanParam.mGrooveDetectParamRef);
+            }
             string dir = Path.Combine(CamDeviceManager.Instance.baseSaveDir(), "PointCloud", timeText(1) + "-" + idx);
             string baseName = Path.Combine(dir, "cloud");
             writePcd(baseName + ".pcd", pts);
+            if (roots != null)
+                writePcd(Path.Combine(dir, "groove.pcd"), roots);
             lock (d)
             {
                 d.cloud = pts;
                 d.savedCloudDir = dir;
                 d.savedCloudBase = baseName;
-                if (d.scanParam != null && d.scanParam.mIsGrooveScan)
-                    d.grooveRes = new TScanGrooveRef { mIsHaveRes = pts.Count > 0, mResDir = dir };
+                if (roots != null)
+                    d.grooveRes = new TScanGrooveRef { mIsHaveRes = roots.Count > 0, mResDir = dir };
             }
+        }
+
+        /// <summary>How deep below the chord of its profile a groove root must lie (mm).</summary>
+        const double MinGrooveDepth = 1;
+
+        /// <summary>
+        /// The groove root of each collected profile: its point farthest from the chord through the
+        /// profile's ends, kept when it lies MinGrooveDepth deep or more and within SnapRadius of
+        /// the host's groove from its start to its end point.
+        /// </summary>
+        static List<Point3D> grooveRoots(List<List<Point3D>> lines, TGrooveDetectParamRef groove)
+        {
+            var roots = new List<Point3D>();
+            Point3D axis = sub(groove.mEndPt, groove.mStartPt);
+            double len2 = dot(axis, axis);
+            foreach (var line in lines)
+            {
+                if (line.Count < 3)
+                    continue;
+                Point3D chord = unit(sub(line[line.Count - 1], line[0]));
+                Point3D root = line.OrderByDescending(p => lineDistance(p, line[0], chord)).First();
+                double t = len2 < 1e-12 ? 0 : Math.Max(0, Math.Min(1, dot(sub(root, groove.mStartPt), axis) / len2));
+                if (lineDistance(root, line[0], chord) >= MinGrooveDepth && Point3D.distance(root, add(groove.mStartPt, axis, t)) <= SnapRadius)
+                    roots.Add(root);
+            }
+            return roots;
+        }
+
+        /// <summary>Distance of p from the line through o along the unit direction dir.</summary>
+        static double lineDistance(Point3D p, Point3D o, Point3D dir)
+        {
+            Point3D d = sub(p, o);
+            return Math.Sqrt(Math.Max(0, dot(d, d) - dot(d, dir) * dot(d, dir)));
         }
 
         public string getFileName_save_cloud(int idx)

@@ -1,12 +1,15 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using ManageCpp;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static EvneTo.Tests.ProtocolTests;
 
 namespace EvneTo.Tests
 {
@@ -24,7 +27,7 @@ namespace EvneTo.Tests
     {
         private static readonly double[] Identity = { 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1 };
 
-        private static JObject Cmd(int aCmd, int aId, object aFields = null)
+        internal static JObject Cmd(int aCmd, int aId, object aFields = null)
         {
             JObject lMessage = aFields == null ? new JObject() : JObject.FromObject(aFields);
             lMessage["Cmd"] = aCmd;
@@ -132,10 +135,11 @@ namespace EvneTo.Tests
                 Assert.True((bool)lLink.Ask(Cmd(47, 3))["Result"]);
                 Assert.True((bool)lLink.Ask(Cmd(20, 4))["Result"]);
 
-                // Every CloudType branch answers; the Cylinder2Plane (3) and runway (2) branches
-                // answer false when only CircleR is missing, and unknown types (8, 12) false.
+                // Every CloudType branch answers (arbitrary curves, 5, and butt weld, 6, in
+                // CloudScanTests); the Cylinder2Plane (3) and runway (2) branches answer false when
+                // only CircleR is missing, and unknown types (8, 12) false.
                 var lGeom = new { GeomInfo = new { SidePlaneVec = new[] { 0, 0, 1 }, BottomPlaneVec = new[] { 0, 0, 1 }, IntersectionPoint = new[] { 0, 0, 0 }, SideWeldLineEndPos = new[] { 1, 0, 0 }, BottomWeldLineEndPos = new[] { 0, 1, 0 }, CircleCenter = new[] { 0, 0, 0 } } };
-                for (int lType = 0; lType <= 12; lType++)
+                foreach (int lType in new[] { 0, 1, 2, 3, 4, 7, 8, 9, 10, 11, 12 })
                 {
                     JObject lMessage = Cmd(21, 100 + lType, lGeom);
                     lMessage["CloudType"] = lType;
@@ -286,6 +290,90 @@ namespace EvneTo.Tests
             finally
             {
                 lListener.Close();
+            }
+        }
+    }
+
+    /// <summary>
+    /// The host's point-cloud scans through a program of one robot, whose laser box port is bound
+    /// at start, so that the scans see the laser stripe.
+    /// </summary>
+    public class CloudScanTests
+    {
+        /// <summary>The points of an ASCII .pcd the program saved.</summary>
+        private static double[][] ReadPcd(string aFile) => File.ReadAllText(aFile).Split(new[] { "DATA ascii\n" }, StringSplitOptions.None)[1]
+            .Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(l => l.Split(' ').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray()).ToArray();
+
+        private static bool InCloud(double[][] aCloud, JToken aPoint) => aCloud.Any(q => Enumerable.Range(0, 3).All(i => Math.Abs(q[i] - (double)aPoint[i]) < 1e-3));
+
+        [Fact]
+        public void CloudDetectionsTakeTheSeamFromTheCollectedCloud()
+        {
+            using (new EvneToApp(1))
+            using (var lLink = new HostLink())
+            {
+                // Before any collection the butt-weld detection finds nothing.
+                Assert.True((bool)lLink.Ask(Cmd(21, 1, new { CloudType = 6, CadWeldParam = new[] { new { Param = new[] { 0, 0, 150, 0, 0, 0 } } } }))["Result"]);
+                JObject lNone = lLink.Ask(Cmd(211, 2));
+                Assert.Equal(6, (int)lNone["CloudType"]);
+                Assert.False((bool)lNone["Result"]);
+
+                Assert.True((bool)lLink.Ask(Cmd(19, 3))["Result"]);
+                Thread.Sleep(1000);
+                Assert.True((bool)lLink.Ask(Cmd(20, 4, new { PointCloudReconstruction = 1 }))["Result"]);
+                double[][] lCloud = ReadPcd(Path.Combine((string)lLink.Ask(Cmd(56, 5))["CurPointCloudDir"], "cloud.pcd"));
+                double[] lA = lCloud[0], lB = lCloud[lCloud.Length / 2];
+
+                // The weld line's points move onto the cloud within 10 mm, keeping their angles; a
+                // point far from the cloud is not found.
+                var lLine = new[] { new[] { lA[0] + 3, lA[1], lA[2] - 3, 1, 2, 3 }, new[] { lB[0] - 2, lB[1] + 2, lB[2], 4, 5, 6 }, new double[] { 900, 900, 900, 0, 0, 0 } };
+                Assert.True((bool)lLink.Ask(Cmd(21, 6, new { CloudType = 6, CadWeldParam = lLine.Select(aParam => new { Param = aParam }) }))["Result"]);
+                JObject lButt = lLink.Ask(Cmd(211, 7));
+                Assert.True((bool)lButt["Result"]);
+                Assert.Equal(2, (int)lButt["WeldCnt"]);
+                Assert.All(lButt["WeldParam"], aWeld => Assert.True(InCloud(lCloud, aWeld["Param"])));
+                Assert.Equal(new double[] { 4, 5, 6 }, lButt["WeldParam"][1]["Param"].Skip(3).Select(v => (double)v));
+
+                // The curve's points: each found on the cloud, with the face normal and the
+                // direction on to the next point.
+                var lCurve = new { CloudType = 5, GeomInfo = new { ProjectFaceVec = new[] { 0, 1, 0 }, ModelType = 0, ControlPnts = new[] { new[] { lA[0] + 1, lA[1], lA[2] + 1 }, new[] { lB[0], lB[1] + 2, lB[2] } } } };
+                Assert.True((bool)lLink.Ask(Cmd(21, 8, lCurve))["Result"]);
+                JObject lCurves = lLink.Ask(Cmd(211, 9));
+                Assert.Equal(5, (int)lCurves["CloudType"]);
+                Assert.True((bool)lCurves["Result"]);
+                Assert.Equal(2, lCurves["ScanPos"].Count());
+                Assert.All(lCurves["ScanPos"], aPoint => Assert.True(InCloud(lCloud, aPoint)));
+                Assert.Equal(new double[] { 0, 1, 0 }, lCurves["ScanPos"][0].Skip(3).Take(3).Select(v => (double)v));
+            }
+        }
+
+        [Fact]
+        public void GrooveScanFindsTheGrooveRootsAlongTheHostsGroove()
+        {
+            using (new EvneToApp(1))
+            using (var lLink = new HostLink())
+            {
+                // A scan along the host's groove from start to end point, at aZ mm from the sensor.
+                JObject Scan(int aId, int aZ)
+                {
+                    var lAux = new { FlangeLocEuler = new { loc = new[] { 0, 0, 0 }, euler = new[] { 0, 0, 0 } }, SectionPnts = new[] { new[] { -10, 0, 0 }, new[] { -1, 0, -8 }, new[] { 1, 0, -8 }, new[] { 10, 0, 0 } }, startPnt = new[] { -60, 0, aZ }, endPnt = new[] { 60, 0, aZ } };
+                    Assert.True((bool)lLink.Ask(Cmd(29, aId, new { WeldType = 1, GrooveAuxPnt = lAux }), 60000)["Result"]);
+                    Thread.Sleep(1000);
+                    Assert.True((bool)lLink.Ask(Cmd(30, aId + 1), 60000)["Result"]);
+                    return lLink.Ask(Cmd(31, aId + 2), 60000);
+                }
+
+                // The simulated V groove's root lies 138 mm from the sensor, across the view: each
+                // profile's root is a cloud point at the V's tip, the cloud's least z.
+                JObject lRes = Scan(1, 138);
+                Assert.True((bool)lRes["Result"]);
+                double[][] lCloud = ReadPcd(Path.Combine((string)lRes["ResDir"], "cloud.pcd"));
+                double[][] lRoots = ReadPcd(Path.Combine((string)lRes["ResDir"], "groove.pcd"));
+                Assert.NotEmpty(lRoots);
+                Assert.All(lRoots, aRoot => Assert.True(InCloud(lCloud, new JArray(aRoot)) && Math.Abs(aRoot[2] - lCloud.Min(q => q[2])) < 1));
+
+                // Along a groove the cloud does not show, nothing is found.
+                Assert.False((bool)Scan(10, 300)["Result"]);
             }
         }
     }

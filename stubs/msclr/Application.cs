@@ -4,11 +4,13 @@
 // the active command and the parameters set for it (read back by GetCmdData/GetAppData), the
 // data given to commands run by ExecuteCmd (read back by ExecuteGetCmd), transactions with their
 // undo/redo lists, the log, the UI callback connected by InitCallBackConnect, robot, display and
-// NC flags, and, while recording, it writes each command given and what it returned to the
-// test recorder (TestResultManager).
+// NC flags, the nozzle, the simulation run, and, while recording, it writes each command given
+// and what it returned to the test recorder (TestResultManager). Loading a context, a workpiece
+// or PartEditor's result file fills the document (Document).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -56,6 +58,10 @@ internal unsafe struct Application
     private static readonly double[] s_real_tcp = new double[6];
     private static int s_simu_max;
     private static int s_simu_index;
+    private static bool s_simu_running;
+    // The nozzle last set by changeNozzle; all sizes zero until then.
+    private static JToken s_nozzle = JObject.Parse(
+        "{\"front_diameter\":0.0,\"front_length\":0.0,\"cone_length\":0.0,\"back_diameter\":0.0,\"back_length\":0.0,\"pipe_radius\":0.0}");
     private static string s_cur_bench_uuid;
     // Display and collision switches, by name.
     private static readonly Dictionary<string, string> s_display = new Dictionary<string, string>();
@@ -190,6 +196,7 @@ internal unsafe struct Application
             s_active_cmd_mode = 0;
             s_cmd_params.Clear();
             Record("BeginCommand " + a_name);
+            ClearWorkpieces(a_name);
         }
     }
 
@@ -201,6 +208,19 @@ internal unsafe struct Application
             s_active_cmd_mode = a_mode;
             s_cmd_params.Clear();
             Record("BeginCommand " + a_name + " " + a_mode);
+            ClearWorkpieces(a_name);
+        }
+    }
+
+    /// <summary>
+    /// Opening a workpiece begins with the ClearWorkpiece command, which empties the scene of
+    /// workpieces.
+    /// </summary>
+    private static void ClearWorkpieces(string a_name)
+    {
+        if (a_name == "ClearWorkpiece")
+        {
+            Document.GetGLobleDoc()->ClearWorkpieces();
         }
     }
 
@@ -218,7 +238,80 @@ internal unsafe struct Application
             {
                 s_active_cmd = null;
             }
+            Perform(a_key, a_value);
         }
+    }
+
+    /// <summary>
+    /// The parameters whose effect the stand-in keeps: the loads (a context file that is read ends
+    /// the IO command as loaded; a missing one leaves it running, which tells the UI it failed),
+    /// the nozzle, the weld-extraction settings of the configuration, and the simulation run.
+    /// </summary>
+    private static void Perform(string a_key, string a_value)
+    {
+        Document* doc = Document.GetGLobleDoc();
+        switch (a_key)
+        {
+            case "loadContext":
+                if (doc->LoadContext((string)JObject.Parse(a_value)["path"]))
+                {
+                    s_active_cmd = null;
+                }
+                break;
+            case "loadWorkpiece":
+                doc->LoadWorkpiece((string)JObject.Parse(a_value)["path"]);
+                break;
+            case "checkFileLoad":
+                LoadEditResult(doc);
+                break;
+            case "changeNozzle":
+                s_nozzle = JObject.Parse(a_value)["nozzle"];
+                break;
+            case "ChangeAlgoSelection":
+            case "ChangeAlgoTol":
+                // The type given becomes the current one; a tolerance given is that type's.
+                JObject algo = JObject.Parse(a_value);
+                ConfigRef config = CADParamConfig.GetGlobalInstance()->GetConfig();
+                config.m_weld_extract_param.m_weld_extract_type = (int)algo["weld_extract_type"];
+                if (algo["weld_extract_tol"] != null)
+                {
+                    config.m_weld_extract_param.SetCurrentTol((double)algo["weld_extract_tol"]);
+                }
+                CADParamConfig.GetGlobalInstance()->SetConfig(config);
+                break;
+            case "start":
+                s_simu_index = 0;
+                s_simu_running = true;
+                break;
+            case "continue":
+                s_simu_running = true;
+                break;
+            case "pause":
+            case "stop":
+            case "exit":
+                s_simu_running = false;
+                break;
+        }
+    }
+
+    /// <summary>
+    /// PartEditor's import/open writes its result file (IsImport or IsOpen, and the workpieces the
+    /// edit kept) where the part-editing kernel keeps it. An open replaces the scene's workpieces,
+    /// an import adds to them; without a result file (the edit was cancelled) nothing is loaded.
+    /// </summary>
+    private static void LoadEditResult(Document* a_doc)
+    {
+        string path = Path.Combine(Path.GetTempPath(), "PartEditor", s_temporary_mode ? "edit_result_temporary.json" : "edit_result.json");
+        if (!File.Exists(path))
+        {
+            return;
+        }
+        JObject result = JObject.Parse(File.ReadAllText(path));
+        if ((bool?)result["IsOpen"] == true)
+        {
+            a_doc->ClearWorkpieces();
+        }
+        a_doc->AddWorkpieces(((JArray)result["workpieces"]).Count);
     }
 
     public void SetCmdParam(string a_key, int a_value)
@@ -238,7 +331,7 @@ internal unsafe struct Application
             string value;
             if (!s_cmd_params.TryGetValue(a_key, out value))
             {
-                value = "";
+                value = Answer(a_key);
             }
             Record("GetCmdData " + a_key + " -> " + value);
             return value;
@@ -291,7 +384,62 @@ internal unsafe struct Application
             return AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\');
         }
         string value;
-        return s_cmd_params.TryGetValue(a_key, out value) ? value : "";
+        return s_cmd_params.TryGetValue(a_key, out value) ? value : Answer(a_key);
+    }
+
+    /// <summary>
+    /// The answer to a key no parameter was set under, in the form DigitalTwin parses: worked out
+    /// from what the stand-in keeps, else the kernel's "nothing" in that form. The stand-in scene
+    /// has no geometry, so it finds no welds, edges, faces or lug bosses on the loaded items,
+    /// plans no path and computes no calibration, collision or CAM result.
+    /// </summary>
+    private static string Answer(string a_key)
+    {
+        switch (a_key)
+        {
+            case "getNozzleParam":
+                return new JObject { ["nozzle"] = s_nozzle }.ToString();
+            case "weld_config_info":
+                WeldExtractParamRef extract = CADParamConfig.GetGlobalInstance()->GetConfig().m_weld_extract_param;
+                return new JObject { ["weld_extract_type"] = extract.m_weld_extract_type, ["weld_extract_tol"] = extract.GetCurrentTol() }.ToString();
+            case "getCurBenchIndex":
+                // No NC moves the positioners, so none is off zero and needs a reset.
+                return new JObject { ["CurBenchIndex"] = Document.GetGLobleDoc()->SelectedBenchIndex(), ["reset"] = false }.ToString();
+            case "SelectedLugBossItemIndex":
+                // The first of the rows last picked in the lug-boss list.
+                string rows;
+                JArray picked = s_cmd_params.TryGetValue("SelectedLugBoss", out rows) ? JArray.Parse(rows) : new JArray();
+                return picked.Count > 0 ? ToText(picked[0]) : "-1";
+            case "GetLastFailedWeld":
+                return "-1";
+            case "MousePressPosition":       // on nothing
+            case "SearchParamUIControlType": // the universal search controls
+            case "GetWeldTechId":            // no tech chosen; ids count from 1
+                return "0";
+            case "getRemapValid":
+                // No path was planned, so none is out of date.
+                return "{\"remapValid\":true}";
+            case "allWeldLength":
+                return "{\"weldLength\":0.0}";
+            case "weldUIControlData":
+                return "{\"is_whole_circle\":false,\"is_continuous_curve\":0,\"continuous_curve_checked\":false,\"is_butt_joint_weld\":false,\"weld_type\":0}";
+            case "getFacePairData":
+                return "{\"face_valid_flag\":false,\"have_face1\":false,\"have_face2\":false}";
+            case "GetWeldTechTable":
+                return "{\"TechInfoList\":[]}";
+            case "MultiParam":
+                return "{\"WeldName\":\"\",\"RemapValid\":false,\"GrooveParam\":{\"Gap\":0.0,\"Angle\":0.0,\"Height\":0.0,\"TruncatedEdge\":0.0,\"GrooveType\":0},\"MultiPathParam\":[]}";
+            case "getCamCurveSucc":
+                return "{\"succ\":false}";
+            case "ResultJson":
+            case "resultJson":
+            case "getSelfCollisionResult":
+            case "workpieceTrsf":
+            case "GetLineFieldIsObscuredResult":
+                return "{\"result\":false}";
+            default:
+                return "";
+        }
     }
 
     private static string ArrayItem(string a_json, int a_index)
@@ -427,11 +575,25 @@ internal unsafe struct Application
     }
 
     /// <summary>
-    /// No path has been planned, so a simulation has no steps and raises no events.
+    /// While a run plays ("start"/"continue" until "pause"/"stop"/"exit") each call moves one step
+    /// towards Max, then reports the end (State -1) once. "" when no run plays.
     /// </summary>
     public string SimuEvent()
     {
-        return "";
+        lock (s_lock)
+        {
+            if (!s_simu_running)
+            {
+                return "";
+            }
+            if (s_simu_index < s_simu_max)
+            {
+                s_simu_index++;
+                return new JObject { ["State"] = 0, ["Index"] = s_simu_index }.ToString(Formatting.None);
+            }
+            s_simu_running = false;
+            return new JObject { ["State"] = -1, ["Index"] = s_simu_index }.ToString(Formatting.None);
+        }
     }
 
     public string GetSimuData()

@@ -1,9 +1,15 @@
 // Stand-in for the twin kernel's OpenCascade 3-D view (C++ class CADView, reached through
 // Application::GetCadView). Nothing is rendered: it keeps the window it was given, the camera
-// (scale, pan, rotation), the view orientation and default view, and the mouse position; the
-// stand-in scene has no shapes, so a pick clears the selection.
+// (scale, pan, rotation), the view orientation and default view, and the mouse position. The
+// document's loaded items lie in a row as squares, item i covering x in [i*Pitch, i*Pitch+1]
+// and y in [0, 1], seen through the camera; a pick selects what lies under it.
 internal unsafe struct CADView
 {
+    private const double Pitch = 1.5;
+    // Pixels per unit at scale 1, and the screen point of the origin (screen y grows downward).
+    private const double Unit = 100;
+    private const double OriginX = 20;
+    private const double OriginY = 120;
     private int m_unused;
     private static CADView* s_instance;
     private static readonly object s_lock = new object();
@@ -107,20 +113,56 @@ internal unsafe struct CADView
         }
     }
 
+    /// <summary>
+    /// A left or right press (buttons 0 and 2) selects the item under the point alone; the middle
+    /// button only moves.
+    /// </summary>
     public void MousePress(int a_button, int a_x, int a_y)
     {
         MoveTo(a_x, a_y);
+        if (a_button != 1)
+        {
+            SelectWhere(b => a_x >= b[0] && a_x <= b[2] && a_y >= b[1] && a_y <= b[3]);
+        }
     }
 
     /// <summary>
-    /// The stand-in scene holds no pickable shape, so a pick in any area selects nothing.
+    /// Selects the items lying wholly inside the area.
     /// </summary>
     public void Select(int a_x1, int a_y1, int a_x2, int a_y2)
     {
+        SelectWhere(b => b[0] >= a_x1 && b[2] <= a_x2 && b[1] >= a_y1 && b[3] <= a_y2);
+    }
+
+    /// <summary>
+    /// A selection left empty by a pick is cleared as ClearSelected does, which tells the UI.
+    /// </summary>
+    private static void SelectWhere(System.Func<double[], bool> a_hit)
+    {
         Selection* selection = Selection.GetInstance();
-        if (!selection->IsEmpty())
+        bool had = !selection->IsEmpty();
+        Document.GetGLobleDoc()->Select(i => a_hit(ScreenBox(i)));
+        if (had && selection->IsEmpty())
         {
             selection->ClearSelected();
+        }
+    }
+
+    /// <summary>
+    /// Left, top, right, bottom on screen of item a_index. A rotation turns the row about the
+    /// view's axes, 0.01 rad per pixel the mouse moved, foreshortening it.
+    /// </summary>
+    private static double[] ScreenBox(int a_index)
+    {
+        lock (s_lock)
+        {
+            double cos_x = System.Math.Cos(s_rot_y * 0.01);
+            double cos_y = System.Math.Cos(s_rot_x * 0.01);
+            double x1 = OriginX + (a_index * Pitch * Unit * cos_x + s_pan_x) * s_scale;
+            double x2 = OriginX + ((a_index * Pitch + 1) * Unit * cos_x + s_pan_x) * s_scale;
+            double y1 = OriginY - s_pan_y * s_scale;
+            double y2 = OriginY - (Unit * cos_y + s_pan_y) * s_scale;
+            return new[] { System.Math.Min(x1, x2), System.Math.Min(y1, y2), System.Math.Max(x1, x2), System.Math.Max(y1, y2) };
         }
     }
 
@@ -130,7 +172,7 @@ internal unsafe struct CADView
     }
 
     /// <summary>
-    /// Adds what the last rectangle picked to the selection; the stand-in scene gives nothing.
+    /// Adds what the last rectangle picked to the selection; RectSelect has already selected it.
     /// </summary>
     public void MouseMultSelect()
     {

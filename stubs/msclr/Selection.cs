@@ -1,15 +1,11 @@
 // Stand-in for the twin kernel's selection set (C++ class returned by
-// Application::GetSelection). The stand-in scene holds no pickable shapes, so what is selected
-// is what was last put here; clearing it tells the UI through the connected callback.
+// Application::GetSelection). What is selected is kept on the document's loaded items, where a
+// pick in the view puts it; clearing it tells the UI through the connected callback.
 internal unsafe struct Selection
 {
     private int m_unused;
     private static Selection* s_instance;
     private static readonly object s_lock = new object();
-    // -1: nothing selected; otherwise the pick tag type of the selected object.
-    private static int s_select_type = -1;
-    private static int s_workpiece_type = -1;
-    private static bool s_workbench_selected;
 
     public static Selection* GetInstance()
     {
@@ -24,54 +20,40 @@ internal unsafe struct Selection
         }
     }
 
+    /// <summary>
+    /// The pick type of the selected item; -1: nothing selected.
+    /// </summary>
     public int GetSelectType()
     {
-        lock (s_lock)
-        {
-            return s_select_type;
-        }
+        return Document.GetGLobleDoc()->SelectedTag();
     }
 
+    /// <summary>
+    /// The stand-in tells no kinds of workpiece apart: a selected workpiece is of type 0.
+    /// </summary>
     public int GetSelectedWorkpieceType()
     {
-        lock (s_lock)
-        {
-            return s_workpiece_type;
-        }
+        return IsWorkpieceSelected() ? 0 : -1;
     }
 
     public bool IsWorkpieceSelected()
     {
-        lock (s_lock)
-        {
-            return s_workpiece_type != -1;
-        }
+        return Document.GetGLobleDoc()->IsSelected(Document.TagWorkpiece);
     }
 
     public bool IsWorkbenchSelected()
     {
-        lock (s_lock)
-        {
-            return s_workbench_selected;
-        }
+        return Document.GetGLobleDoc()->IsSelected(Document.TagBench);
     }
 
     public bool IsEmpty()
     {
-        lock (s_lock)
-        {
-            return s_select_type == -1 && s_workpiece_type == -1 && !s_workbench_selected;
-        }
+        return GetSelectType() == -1;
     }
 
     public void ClearSelected()
     {
-        lock (s_lock)
-        {
-            s_select_type = -1;
-            s_workpiece_type = -1;
-            s_workbench_selected = false;
-        }
+        Document.GetGLobleDoc()->Select(i => false);
         Application.GetInstance()->CallBack("{\"cmd\":\"clearSelected\"}");
     }
 }

@@ -1,0 +1,134 @@
+using System;
+using System.IO;
+using DigitalTwin;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace DigitalTwin.Tests
+{
+    /// <summary>
+    /// DigitalTwin's jobs through the kernel calls its WPF code makes (OCCViewer, MainWindow and the
+    /// forms don't load under Mono): loading a context, workpieces and PartEditor's result, picks in
+    /// the view, and the answers the code parses.
+    /// </summary>
+    [Collection("twin kernel")]
+    public class TwinKernelJobTests
+    {
+        private static string NewFile(string name, string text)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "twin-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, name), text);
+            return Path.Combine(dir, name);
+        }
+
+        /// <summary>
+        /// As OCCViewer.DoImportModel loads a context; true when CheckContextException finds the IO
+        /// command ended, i.e. loaded.
+        /// </summary>
+        private static bool LoadContext(string path)
+        {
+            Proxyer.Proxy.ZoomAllView();
+            Proxyer.Proxy.BeginCommand("IOCommand");
+            Proxyer.Proxy.SetCmdParam("loadContext", new JObject { ["path"] = path }.ToString());
+            return Proxyer.Proxy.GetAppData("GetCurCmdName") != "IOCommand";
+        }
+
+        private static void LoadWorkpiece(string path)
+        {
+            Proxyer.Proxy.BeginCommand("IOCommand");
+            Proxyer.Proxy.SetCmdParam("loadWorkpiece", new JObject { ["path"] = path }.ToString());
+        }
+
+        /// <summary>
+        /// A press at the middle of the loaded item at a_index of the view's row.
+        /// </summary>
+        private static void Press(MouseButton button, int index)
+        {
+            Proxyer.Proxy.MousePress((int)button, 70 + index * 150, 70);
+        }
+
+        [Fact]
+        public void ContextThatIsReadEndsItsCommandAndAMissingOneFailsLeavingTheScene()
+        {
+            string context = NewFile("layout.json", "{\"benchs\":[{\"name\":\"A\"},{\"name\":\"B\"}]}");
+
+            Assert.True(LoadContext(context));
+            Assert.False(LoadContext(context + ".missing"));
+            Assert.Equal("", Proxyer.Proxy.GetCmdData("Exception"));
+            Proxyer.Proxy.SetCmdParam("cancel");
+
+            Press(MouseButton.kButtonLeft, 1);
+            Assert.True(Proxyer.Proxy.IsWorkbenchSelected());
+        }
+
+        [Fact]
+        public void PickSelectsTheLoadedItemUnderIt()
+        {
+            LoadContext(NewFile("layout.json", "{\"benchs\":[{},{}]}"));
+            LoadWorkpiece(NewFile("part.stp", "#1=MANIFOLD_SOLID_BREP('',#2);\n#3=MANIFOLD_SOLID_BREP('',#4);\n"));
+
+            Press(MouseButton.kButtonLeft, 3);
+            Assert.Equal((int)TagType.kTagWorkpiece, Proxyer.Proxy.GetSelectType());
+            Assert.True(Proxyer.Proxy.IsWorkpieceSelected());
+            Assert.False(Proxyer.Proxy.IsWorkbenchSelected());
+
+            Press(MouseButton.kButtonRight, 1);
+            JObject bench = JObject.Parse(Proxyer.Proxy.GetAppData("getCurBenchIndex"));
+            Assert.Equal((int)TagType.kTagBench, Proxyer.Proxy.GetSelectType());
+            Assert.Equal(1, (int)bench["CurBenchIndex"]);
+            Assert.False((bool)bench["reset"]);
+
+            Press(MouseButton.kButtonLeft, 4);
+            Assert.Equal(-1, Proxyer.Proxy.GetSelectType());
+        }
+
+        [Fact]
+        public void PartEditorsOpenResultReplacesTheWorkpiecesThroughCheckFileLoad()
+        {
+            LoadContext(NewFile("layout.json", "{\"benchs\":[{}]}"));
+            LoadWorkpiece(NewFile("old.igs", ""));
+            string result = Path.Combine(Path.GetTempPath(), "PartEditor", "edit_result.json");
+            Directory.CreateDirectory(Path.GetDirectoryName(result));
+            File.WriteAllText(result, new JObject { ["path"] = result, ["IsOpen"] = true, ["workpieces"] = new JArray("a", "b") }.ToString());
+            try
+            {
+                Proxyer.Proxy.BeginCommand(EditWorkpieceInitiator.EditWorkpieceCmdName);
+                Proxyer.Proxy.SetCmdParam("checkFileLoad");
+            }
+            finally
+            {
+                File.Delete(result);
+            }
+
+            Press(MouseButton.kButtonLeft, 2);
+            Assert.True(Proxyer.Proxy.IsWorkpieceSelected());
+            Press(MouseButton.kButtonLeft, 3);
+            Assert.Equal(-1, Proxyer.Proxy.GetSelectType());
+        }
+
+        [Fact]
+        public void AnswersComeFromWhatWasSetElseNothingInTheFormTheCallerParses()
+        {
+            var nozzle = new JObject { ["front_diameter"] = 14.0, ["front_length"] = 20.0, ["cone_length"] = 5.0, ["back_diameter"] = 18.0, ["back_length"] = 30.0, ["pipe_radius"] = 6.0 };
+            Proxyer.Proxy.BeginCommand("generateNozzleCmd");
+            Proxyer.Proxy.SetCmdParam("changeNozzle", new JObject { ["isMarkRemap"] = true, ["nozzle"] = nozzle }.ToString());
+            Proxyer.Proxy.BeginCommand("generateNozzleCmd");
+            Assert.Equal(6.0, (double)JObject.Parse(Proxyer.Proxy.GetCmdData("getNozzleParam"))["nozzle"]["pipe_radius"]);
+
+            Proxyer.Proxy.BeginCommand("EditWorkpieceLugBossCmd");
+            Assert.Equal(-1, int.Parse(Proxyer.Proxy.GetCmdData("SelectedLugBossItemIndex")));
+            Proxyer.Proxy.SetCmdParam("SelectedLugBoss", "[2]");
+            Assert.Equal(2, int.Parse(Proxyer.Proxy.GetCmdData("SelectedLugBossItemIndex")));
+
+            Assert.Equal(-1, int.Parse(Proxyer.Proxy.GetAppData("GetLastFailedWeld")));
+            Assert.Empty(JObject.Parse(Proxyer.Proxy.GetCmdData("GetWeldTechTable"))["TechInfoList"]);
+            Assert.False((bool)JObject.Parse(Proxyer.Proxy.GetCmdData("getSelfCollisionResult"))["result"]);
+
+            Proxyer.Proxy.BeginCommand("simulate");
+            Proxyer.Proxy.SetCmdParam("start");
+            Assert.Equal(-1, (int)JObject.Parse(Proxyer.Proxy.SimuEvent())["State"]);
+            Assert.Equal("", Proxyer.Proxy.SimuEvent());
+        }
+    }
+}

@@ -8,8 +8,10 @@ namespace DigitalTwin.Tests
 {
     /// <summary>
     /// The configuration as MainWindow loads it at start and saves it at the end: the file under
-    /// the application root, merged over the defaults, pushed to the kernel and pulled back.
+    /// the application root (its config folder comes with the build), merged over the defaults,
+    /// pushed to the kernel and pulled back.
     /// </summary>
+    [Collection("twin kernel")]
     public class DigitalTwinConfigTests
     {
         private static string ConfigPath =>
@@ -17,7 +19,6 @@ namespace DigitalTwin.Tests
 
         private static JObject WriteLoadSave(JObject userConfigRef)
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(ConfigPath));
             File.WriteAllText(ConfigPath, new JObject { ["userConfigRef"] = userConfigRef }.ToString());
             DigitalTwinConfig.LoadFromFile();
             File.Delete(ConfigPath);
@@ -42,6 +43,27 @@ namespace DigitalTwin.Tests
             Assert.True((bool)saved["m_highsight_calibrate_height"]);
             Assert.Equal((int)EnumWeldExtractType.USE_LASER_POINT_CLOUD,
                 (int)saved["m_weld_extract_param"]["m_weld_extract_type"]);
+        }
+
+        [Fact]
+        public void ExtractionChosenInTheModelProcessFormReadsBackIsSavedAndLoadsBack()
+        {
+            DigitalTwinConfig.LoadFromFile();
+            Proxyer.Proxy.BeginCommand("SwitchAutoWeldAlgoCmd");
+            Proxyer.Proxy.SetCmdParam("ChangeAlgoSelection", new JObject { ["weld_extract_type"] = 1 }.ToString());
+            Proxyer.Proxy.SetCmdParam("ChangeAlgoTol", new JObject { ["weld_extract_type"] = 1, ["weld_extract_tol"] = 2.5 }.ToString());
+            JObject info = JObject.Parse(Proxyer.Proxy.GetCmdData("weld_config_info"));
+            File.Delete(ConfigPath);
+            DigitalTwinConfig.SaveToFile();
+            Proxyer.Proxy.SetCmdParam("ChangeAlgoSelection", new JObject { ["weld_extract_type"] = 2 }.ToString());
+
+            DigitalTwinConfig.LoadFromFile();
+
+            Assert.Equal(1, (int)info["weld_extract_type"]);
+            Assert.Equal(2.5, (double)info["weld_extract_tol"]);
+            WeldExtractParamRef loaded = DigitalTwinConfig.UserConfig.userConfigRef.m_weld_extract_param;
+            Assert.Equal(1, loaded.m_weld_extract_type);
+            Assert.Equal(2.5, loaded.GetCurrentTol());
         }
 
         [Fact]

@@ -1,17 +1,20 @@
 // Stand-in for the native camera device manager of the vision core (area cameras of each seam
 // tracker, the detection thread, the application parameter store and the coordinate transform)
-// behind TVisionSystem. Each camera gives frames of its size: a simulated laser stripe over a V
-// seam on a dark plate, bright as the laser box's duty cycle, the exposure and the gain make it, or
-// for the simulated camera type the picture test<n>.bmp in SimulateCameraPictureDir. Detection
-// reads the stripe from the frame column by column; camera coordinates follow from the device's
-// mechanical parameters in the laser box, and tool/base coordinates from the hand-eye matrix in use
-// and the robot pose.
+// behind TVisionSystem, and the robot controller that reports each robot's pose. Each camera gives
+// frames of its size: a simulated laser stripe over the calibration mark on a dark plate, where the
+// robot's pose and the sensor's mounting put the mark, bright as the laser box's duty cycle, the
+// exposure and the gain make it, or for the simulated camera type the picture test<n>.bmp in
+// SimulateCameraPictureDir. Detection reads the stripe from the frame column by column; camera
+// coordinates follow from the device's mechanical parameters in the laser box, and tool/base
+// coordinates from the hand-eye matrix in use and the robot pose, read from robotPose.txt in the
+// base folder.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 
@@ -60,7 +63,6 @@ namespace ManageCpp.Native
             public ReconnectCameraCallbackRef reconnectSlot;
             public bool deviceParamLoaded;
             public bool coordinateTransReady;
-            public Point6D robotPose;
         }
 
         readonly Camera[] cameras = Enumerable.Range(0, MaxDevices).Select(_ => new Camera()).ToArray();
@@ -140,12 +142,6 @@ namespace ManageCpp.Native
             lock (cameras)
                 if (robotIdx2CameraIdx != null)
                     sortedCamIdx = robotIdx2CameraIdx.ToArray();
-        }
-
-        int physicalIdx(int robotIdx)
-        {
-            lock (cameras)
-                return robotIdx >= 0 && robotIdx < sortedCamIdx.Length ? sortedCamIdx[robotIdx] : robotIdx;
         }
 
         public void openCamera(int idx)
@@ -282,12 +278,6 @@ namespace ManageCpp.Native
 
         // ---- frames -------------------------------------------------------------------------
 
-        /// <summary>
-        /// Seam position of the simulated workpiece: it drifts slowly across the view, so the
-        /// stripe moves as a workpiece passing under the sensor would.
-        /// </summary>
-        double seamPhase(int idx) => clock.ElapsedMilliseconds / 4000.0 + physicalIdx(idx) * 1.3;
-
         /// <summary>One frame of the camera, or null when it is not open.</summary>
         public Bitmap grabFrame(int idx)
         {
@@ -336,35 +326,48 @@ namespace ManageCpp.Native
             using (var g = Graphics.FromImage(bmp))
             {
                 g.Clear(Color.FromArgb(plate, plate, plate));
-                // The seam groove under ambient light, faint beside the laser.
+                PointF[] profile = stripeProfile(idx, w, h);
+                if (profile == null)
+                    return bmp;
+                // The seam under ambient light, faint beside the laser.
                 int groove = clampGrey(plate * 2.2);
                 using (var pen = new Pen(Color.FromArgb(groove, groove, groove), Math.Max(2, w / 300f)))
-                {
-                    float seamX = stripeProfile(idx, w, h)[2].X;
-                    g.DrawLine(pen, seamX, 0, seamX, h - 1);
-                }
+                    g.DrawLine(pen, profile[2].X, 0, profile[2].X, h - 1);
                 if (stripe > plate)
                     using (var pen = new Pen(Color.FromArgb(stripe, stripe, stripe), Math.Max(3, h / 200f)))
-                        g.DrawLines(pen, stripeProfile(idx, w, h));
+                        g.DrawLines(pen, profile);
             }
             return bmp;
         }
 
         static int clampGrey(double v) => (int)Math.Max(0, Math.Min(255, v));
 
-        /// <summary>The stripe over a V seam: two flanks meeting at the seam, deepest at its root.</summary>
+        /// <summary>
+        /// The stripe over the mark, the point nearest the sensor, with two flanks falling away from
+        /// it. The mark is a fixed point of the robot's base frame: where the sensor, with the robot
+        /// at its zero pose, sees the middle of its view, on a seam running across the laser line
+        /// there. The sensor sees the point where its laser plane crosses that seam, through the
+        /// robot's pose and the sensor's mounting; null when that lies outside the view.
+        /// </summary>
         PointF[] stripeProfile(int idx, int w, int h)
         {
-            double seamX = w * (0.5 + 0.25 * Math.Sin(seamPhase(idx)));
-            float baseY = h * 0.4f;
-            float rootY = h * 0.62f;
+            TDeviceParamsRef p = curParams(idx, out TDeviceViewRef fov);
+            Matrix mount = Matrix.FromPose(new Point6D(p.mDx, p.mDy, p.mDz, p.mWx, p.mWy, p.mWz));
+            Matrix toCam = mount.inverseRigid(), toFlange = Matrix.FromPose(getRobotPose(idx)).inverseRigid();
+            Point3D a = toCam.apply(toFlange.apply(mount.apply(new Point3D(0, 0, fov.mBestViewDis))));
+            Point3D b = toCam.apply(toFlange.apply(mount.apply(new Point3D(0, 1, fov.mBestViewDis))));
+            double s = Math.Abs(b.y - a.y) < 1e-9 ? double.NaN : a.y / (a.y - b.y);
+            PointF? root = camera2Img(new Point3D(a.x + s * (b.x - a.x), 0, a.z + s * (b.z - a.z)), idx);
+            if (root == null)
+                return null;
+            float baseY = root.Value.Y - h * 0.22f;
             float halfWidth = w * 0.12f;
             return new[]
             {
                 new PointF(0, baseY),
-                new PointF((float)(seamX - halfWidth), baseY),
-                new PointF((float)seamX, rootY),
-                new PointF((float)(seamX + halfWidth), baseY),
+                new PointF(root.Value.X - halfWidth, baseY),
+                root.Value,
+                new PointF(root.Value.X + halfWidth, baseY),
                 new PointF(w - 1, baseY)
             };
         }
@@ -372,18 +375,19 @@ namespace ManageCpp.Native
         // ---- detection ----------------------------------------------------------------------
 
         /// <summary>
-        /// Grabs a frame and detects the stripe in it: per column the brightest row above the
-        /// threshold; the seam is the deepest stripe point, the multi-seam points are the corners
-        /// where the stripe's slope changes.
+        /// Detects the stripe in a frame: per column the brightest row above the threshold; the
+        /// seam is the deepest stripe point, the multi-seam points are the corners where the
+        /// stripe's slope changes. Nothing while the detection is paused, except for a scan of the
+        /// vision core's own (ownScan), whose result the display and the cache don't get.
         /// </summary>
-        public TDetectRes detect(int idx, Bitmap frame)
+        public TDetectRes detect(int idx, Bitmap frame, bool ownScan = false)
         {
             var res = emptyRes();
             Camera c = cam(idx);
             Rectangle roi;
             lock (cameras)
             {
-                if (frame == null || c.detectPaused)
+                if (frame == null || c.detectPaused && !ownScan)
                     return res;
                 roi = c.roi;
             }
@@ -403,9 +407,7 @@ namespace ManageCpp.Native
                 }
                 res.mCameraWeld = img2Camera(root.X, root.Y, idx);
                 Matrix hand = CalibrationStore.Instance.activeHandEye(idx);
-                Point6D pose;
-                lock (cameras)
-                    pose = c.robotPose;
+                Point6D pose = getRobotPose(idx);
                 res.mTCPWeld = hand.apply(res.mCameraWeld);
                 res.isHaveTCPRes = CalibrationStore.Instance.isHandEyeSet(idx);
                 res.basePos = pose;
@@ -419,6 +421,8 @@ namespace ManageCpp.Native
                 c.detectTicks.Enqueue(clock.ElapsedMilliseconds);
                 c.detectMsSum += watch.Elapsed.TotalMilliseconds;
                 c.detectCount++;
+                if (ownScan)
+                    return res;
                 c.displayRes = res;
                 if (c.cacheEnabled && c.cacheSize > 0)
                 {
@@ -595,22 +599,57 @@ namespace ManageCpp.Native
         /// </summary>
         public Point3D img2Camera(double u, double v, int idx)
         {
-            TStadiaMode mode;
+            curParams(idx, out TDeviceViewRef fov);
             int w, h;
             lock (cameras)
             {
-                mode = cam(idx).stadiaMode;
                 w = cam(idx).width;
                 h = cam(idx).height;
             }
-            var p = getCurDeviceParams(mode, idx);
-            TDeviceViewRef fov = mode == TStadiaMode.eHighStadia ? p.mHighView : p.mNormalView;
             double t = h <= 1 ? 0 : v / (h - 1);
             double z = fov.mMaxViewDis + (fov.mMinViewDis - fov.mMaxViewDis) * t;
             double width = fov.mMaxViewWidth + (fov.mMinViewWidth - fov.mMaxViewWidth) * t;
             return new Point3D((u / Math.Max(1, w - 1) - 0.5) * width, 0, z);
         }
 
-        public Point6D getRobotPose(int idx) { lock (cameras) return cam(idx).robotPose; }
+        /// <summary>Camera frame on the laser plane to pixel, as img2Camera undone; null outside the view.</summary>
+        public PointF? camera2Img(Point3D p, int idx)
+        {
+            curParams(idx, out TDeviceViewRef fov);
+            int w, h;
+            lock (cameras)
+            {
+                w = cam(idx).width;
+                h = cam(idx).height;
+            }
+            double t = (p.z - fov.mMaxViewDis) / (fov.mMinViewDis - fov.mMaxViewDis);
+            double u = (p.x / (fov.mMaxViewWidth + (fov.mMinViewWidth - fov.mMaxViewWidth) * t) + 0.5) * (w - 1);
+            return t >= 0 && t <= 1 && u >= 0 && u <= w - 1 ? new PointF((float)u, (float)(t * (h - 1))) : (PointF?)null;
+        }
+
+        /// <summary>The device parameters of the camera's viewing range, with its view.</summary>
+        TDeviceParamsRef curParams(int idx, out TDeviceViewRef fov)
+        {
+            TStadiaMode mode;
+            lock (cameras)
+                mode = cam(idx).stadiaMode;
+            var p = getCurDeviceParams(mode, idx);
+            fov = mode == TStadiaMode.eHighStadia ? p.mHighView : p.mNormalView;
+            return p;
+        }
+
+        /// <summary>
+        /// The robot controller's flange pose of the robot (x y z rx ry rz: millimetres and degrees,
+        /// R = Rz·Ry·Rx), line idx of robotPose.txt in the base folder, read at every look; zero
+        /// without that line. The controller's tool is its flange, so this is the tip's pose too.
+        /// </summary>
+        public Point6D getRobotPose(int idx)
+        {
+            string file = Path.Combine(baseSaveDir(), "robotPose.txt");
+            string[] lines = File.Exists(file) ? File.ReadAllLines(file) : new string[0];
+            double[] v = (idx >= 0 && idx < lines.Length ? lines[idx] : "").Split((char[])null, StringSplitOptions.RemoveEmptyEntries)
+                .Select(f => double.TryParse(f, NumberStyles.Float, CultureInfo.InvariantCulture, out double d) ? d : double.NaN).ToArray();
+            return v.Length == 6 && !v.Any(double.IsNaN) ? new Point6D(v[0], v[1], v[2], v[3], v[4], v[5]) : new Point6D();
+        }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the native calibration part of the vision core behind TCalibrateSystem,
 // TAutoCaliSystem, TTimeStampCorrectionSystemRef and TAutoExposure: the hand-eye matrices of each
 // device (kept per model, saved under the base folder), the collected calibration records, the
-// hand-eye solve by least squares from those records, the image time-stamp offset, and the
+// rigid hand-eye solve by least squares from those records, the image time-stamp offset, and the
 // automatic exposure search run on the camera stand-in's frames.
 using System;
 using System.Collections.Generic;
@@ -42,6 +42,26 @@ namespace ManageCpp.Native
             r.m[0] = cc * cb; r.m[1] = cc * sb * sa - sc * ca; r.m[2] = cc * sb * ca + sc * sa; r.m[3] = p.x;
             r.m[4] = sc * cb; r.m[5] = sc * sb * sa + cc * ca; r.m[6] = sc * sb * ca - cc * sa; r.m[7] = p.y;
             r.m[8] = -sb; r.m[9] = cb * sa; r.m[10] = cb * ca; r.m[11] = p.z;
+            return r;
+        }
+
+        /// <summary>
+        /// The rigid transform whose x and z axes lie nearest the fitted ones and whose origin is t;
+        /// its y axis is z × x. The columns x, z and t come from fitting laser-plane points (camera
+        /// y = 0), which leave the y column undetermined.
+        /// </summary>
+        public static Matrix Rigid(double[] x, double[] z, double[] t)
+        {
+            Func<double[], double[]> unit = v => { double n = Math.Sqrt(v[0] * v[0] + v[1] * v[1] + v[2] * v[2]); return v.Select(e => e / n).ToArray(); };
+            x = unit(x);
+            double dot = x[0] * z[0] + x[1] * z[1] + x[2] * z[2];
+            z = unit(new[] { z[0] - dot * x[0], z[1] - dot * x[1], z[2] - dot * x[2] });
+            double[] y = { z[1] * x[2] - z[2] * x[1], z[2] * x[0] - z[0] * x[2], z[0] * x[1] - z[1] * x[0] };
+            var r = Identity();
+            for (int row = 0; row < 3; row++)
+            {
+                r.m[row * 4] = x[row]; r.m[row * 4 + 1] = y[row]; r.m[row * 4 + 2] = z[row]; r.m[row * 4 + 3] = t[row];
+            }
             return r;
         }
 
@@ -128,6 +148,8 @@ namespace ManageCpp.Native
             public readonly List<TAXXBCaliDataRef> axxb = new List<TAXXBCaliDataRef>();
             public readonly List<TAXBCaliDataRef> axb = new List<TAXBCaliDataRef>();
             public bool preciseScanning;
+            public TDetectRes scanFind;
+            public bool axxbInForce;
             public bool savePointCloud;
             public TCaliTypeRef caliMatType;
             public Point3D fixtureTcp;
@@ -321,25 +343,26 @@ namespace ManageCpp.Native
         }
 
         /// <summary>
-        /// AX=B with the mark known in the base frame: for every record X·cam = pose⁻¹·mark, each
-        /// row of X fitted by least squares. The residual is the RMS distance in millimetres.
+        /// AX=B with the mark known in the base frame: for every record X·cam = pose⁻¹·mark. The
+        /// camera points lie on the laser plane, so each row of X's x column, z column and origin
+        /// is fitted by least squares from rows [cx, cz, 1], then made rigid. The residual is the
+        /// RMS distance in millimetres.
         /// </summary>
         public static Matrix solveKnownMark(IList<Point3D> cams, IList<Point6D> robots, Point3D mark, out double rms)
         {
             rms = double.MaxValue;
             if (cams.Count < 4 || cams.Count != robots.Count)
                 return null;
-            var rows = cams.Select(c => new[] { c.x, c.y, c.z, 1.0 }).ToList();
+            var rows = cams.Select(c => new[] { c.x, c.z, 1.0 }).ToList();
             var targets = robots.Select(r => Matrix.FromPose(r).inverseRigid().apply(mark)).ToList();
-            var x = Matrix.Identity();
+            var fit = new double[3][];
             for (int row = 0; row < 3; row++)
             {
-                var b = targets.Select(t => row == 0 ? t.x : row == 1 ? t.y : t.z).ToList();
-                double[] sol = LeastSquares.Solve(rows, b);
-                if (sol == null)
+                fit[row] = LeastSquares.Solve(rows, targets.Select(t => row == 0 ? t.x : row == 1 ? t.y : t.z).ToList());
+                if (fit[row] == null)
                     return null;
-                Array.Copy(sol, 0, x.m, row * 4, 4);
             }
+            Matrix x = Matrix.Rigid(fit.Select(f => f[0]).ToArray(), fit.Select(f => f[1]).ToArray(), fit.Select(f => f[2]).ToArray());
             double sum = 0;
             for (int i = 0; i < cams.Count; i++)
             {
@@ -351,8 +374,9 @@ namespace ManageCpp.Native
         }
 
         /// <summary>
-        /// AX=XB with the mark unknown: pose·X·cam = mark for every record, solved for the 12
-        /// entries of X and the 3 of the mark together.
+        /// AX=XB with the mark unknown: pose·X·cam = mark for every record, solved for X's x
+        /// column, z column and origin (the camera points lie on the laser plane) and the mark
+        /// together, then made rigid.
         /// </summary>
         public static Matrix solveUnknownMark(IList<Point3D> cams, IList<Point6D> robots, out Point3D mark)
         {
@@ -364,14 +388,14 @@ namespace ManageCpp.Native
             for (int i = 0; i < cams.Count; i++)
             {
                 Matrix p = Matrix.FromPose(robots[i]);
-                double[] c = { cams[i].x, cams[i].y, cams[i].z, 1 };
+                double[] c = { cams[i].x, cams[i].z, 1 };
                 for (int r = 0; r < 3; r++)
                 {
-                    var row = new double[15];
+                    var row = new double[12];
                     for (int k = 0; k < 3; k++)
-                        for (int j = 0; j < 4; j++)
-                            row[k * 4 + j] = p.m[r * 4 + k] * c[j];
-                    row[12 + r] = -1;
+                        for (int j = 0; j < 3; j++)
+                            row[j * 3 + k] = p.m[r * 4 + k] * c[j];
+                    row[9 + r] = -1;
                     rows.Add(row);
                     b.Add(-p.m[r * 4 + 3]);
                 }
@@ -379,17 +403,30 @@ namespace ManageCpp.Native
             double[] sol = LeastSquares.Solve(rows, b);
             if (sol == null)
                 return null;
-            var x = Matrix.Identity();
-            Array.Copy(sol, 0, x.m, 0, 12);
-            mark = new Point3D(sol[12], sol[13], sol[14]);
-            return x;
+            mark = new Point3D(sol[9], sol[10], sol[11]);
+            return Matrix.Rigid(sol.Take(3).ToArray(), sol.Skip(3).Take(3).ToArray(), sol.Skip(6).Take(3).ToArray());
         }
 
         // ---- automatic calibration ------------------------------------------------------------
 
         public void setCaliMatType(TCaliTypeRef type, int idx) { Device d = dev(idx); lock (d) d.caliMatType = type; }
-        public void setSavePointCloud(bool enable, int idx) { Device d = dev(idx); lock (d) d.savePointCloud = enable; }
 
+        /// <summary>
+        /// An automatic calibration starts here (cmd 25 and 34 alike): the AX=XB one, its records
+        /// cleared, until setTcpPos gives the fixture tip of an AX=B one.
+        /// </summary>
+        public void setSavePointCloud(bool enable, int idx)
+        {
+            Device d = dev(idx);
+            lock (d)
+            {
+                d.savePointCloud = enable;
+                d.axxbInForce = true;
+                d.axxb.Clear();
+            }
+        }
+
+        /// <summary>The fixture tip of an AX=B calibration, which this starts with its records cleared.</summary>
         public void setTcpPos(Point3D pos, bool isHigh, int idx)
         {
             Device d = dev(idx);
@@ -397,17 +434,26 @@ namespace ManageCpp.Native
             {
                 d.fixtureTcp = pos;
                 d.fixtureIsHigh = isHigh;
+                d.axxbInForce = false;
+                d.axb.Clear();
             }
         }
 
+        /// <summary>The scan finds the mark in a frame of its own, with the laser the caller switched on for it.</summary>
         public void startPreciseScan(int idx)
         {
+            TDetectRes res;
+            using (Bitmap frame = CamDeviceManager.Instance.grabFrame(idx))
+                res = CamDeviceManager.Instance.detect(idx, frame, true);
             Device d = dev(idx);
             lock (d)
+            {
                 d.preciseScanning = true;
+                d.scanFind = res;
+            }
         }
 
-        /// <summary>A precise scan that ends normally adds the mark seen then as one AX=B record.</summary>
+        /// <summary>A precise scan that ends normally files the mark it found as one record of the calibration in force.</summary>
         public void endPreciseScan(int idx, bool isAbnormal)
         {
             Device d = dev(idx);
@@ -416,14 +462,13 @@ namespace ManageCpp.Native
                 if (!d.preciseScanning)
                     return;
                 d.preciseScanning = false;
+                if (isAbnormal || !d.scanFind.isHaveImgPos)
+                    return;
+                if (d.axxbInForce)
+                    d.axxb.Add(new TAXXBCaliDataRef { mCamPos = d.scanFind.mCameraWeld, mMcsPos = d.scanFind.robotMcsPos });
+                else
+                    d.axb.Add(new TAXBCaliDataRef { mCamPos = d.scanFind.mCameraWeld, mMcsPos = d.scanFind.robotMcsPos });
             }
-            if (isAbnormal)
-                return;
-            TDetectRes res = CamDeviceManager.Instance.getCurDetectRes(idx, true);
-            if (!res.isHaveImgPos)
-                return;
-            lock (d)
-                d.axb.Add(new TAXBCaliDataRef { mCamPos = res.mCameraWeld, mMcsPos = res.robotMcsPos });
         }
 
         public List<TAXBCaliDataRef> getAllCaliDataAXB(int idx) { Device d = dev(idx); lock (d) return d.axb.ToList(); }

@@ -262,23 +262,42 @@ namespace EvneTo.Tests
         }
 
         [Fact]
-        public void HandEyeCaliCollectsOnePointPerPressWithTheLaserOn()
+        public void HandEyeCaliComputesTheMountingFromTheTipAndPointsCollectedAtPosesSet()
         {
             Common.VisionSystem.intCamDevice(TCamType.eMER, 2, false, 0, false);
+            Common.CalibrateSystem.clearHandEyePara(0);
+            string lPoseFile = Path.Combine(Common.VisionSystem.getEvneToBaseSaveDirRef(), "robotPose.txt");
             var lPage = new frmHandEyeCali(2);
             using (host(lPage))
             {
                 lPage.showFrm();
                 Assert.True(TLaserSystemRef.isLaserOn(0));
-                Assert.Equal(0, Common.modelLibrary.getCurrentModelId());
-                int lBefore = field<ListView>(lPage, "listViewProbot").Items.Count;
+                try
+                {
+                    // The default head sits at (0, -35, 95) on the flange, not turned; the mark lies
+                    // where it sees the middle of its view (150 mm) with the robot at zero.
+                    File.WriteAllText(lPoseFile, "0 -35 245 180 0 0");
+                    call(lPage, "btnHandEyeTcp_Click", null, EventArgs.Empty);
+                    Assert.Equal("x:0.000,y:-35.000,z:245.000,rx:180.000,ry:0.000,rz:0.000", field<Label>(lPage, "lblTcp").Text);
+                    // Poses at which the sensor sees the mark at (0, 150), (-12, 130), (14, 170) and,
+                    // turned over about x, (6, 120) of its laser plane.
+                    foreach (string lPose in new[] { "0 0 0 0 0 0", "12 0 20 0 0 0", "-14 0 -20 0 0 0", "-6 -70 460 180 0 0" })
+                    {
+                        File.WriteAllText(lPoseFile, lPose);
+                        call(lPage, "btnHandEyeLaser_Click", null, EventArgs.Empty);
+                    }
+                }
+                finally
+                {
+                    File.Delete(lPoseFile);
+                }
+                Assert.Equal(4, field<ListView>(lPage, "listViewProbot").Items.Count);
 
-                call(lPage, "btnHandEyeLaser_Click", null, EventArgs.Empty);
-
-                Assert.Equal(lBefore + 1, field<ListView>(lPage, "listViewProbot").Items.Count);
-                // Reloaded from the calibration system, as picking the robot again does.
-                call(lPage, "loadConfig");
-                Assert.Equal(lBefore + 1, field<ListView>(lPage, "listViewProbot").Items.Count);
+                call(lPage, "btnCalcMatrix_Click", null, EventArgs.Empty);
+                double[] lMounting = { 1, 0, 0, 0, 0, 1, 0, -35, 0, 0, 1, 95, 0, 0, 0, 1 };
+                double[] lMatrix = Common.CalibrateSystem.getHandEyeMatrix(TStadiaMode.eLow, 0).ToArray();
+                for (int i = 0; i < 16; i++)
+                    Assert.Equal(lMounting[i], lMatrix[i], i % 4 == 3 ? 0.5 : 0.01);
                 call(lPage, "btnReturn_Click", null, EventArgs.Empty);
                 Assert.False(TLaserSystemRef.isLaserOn(0));
             }

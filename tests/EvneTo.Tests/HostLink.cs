@@ -13,8 +13,8 @@ namespace EvneTo.Tests
 {
     /// <summary>
     /// EvneTo.exe started the README's way (Mono, two robots) with a home folder of its own, so its
-    /// base folder, config2.json and log start empty. It serves the host's TCP protocol on
-    /// 127.0.0.1:5020 as long as it runs.
+    /// base folder and log start empty and config2.json holds the defaults with each robot's laser
+    /// box bound to its port. It serves the host's TCP protocol on 127.0.0.1:5020 as long as it runs.
     /// </summary>
     public sealed class EvneToApp : IDisposable
     {
@@ -30,6 +30,8 @@ namespace EvneTo.Tests
         internal EvneToApp(int aDeviceNum, string aLineScanCamera = null)
         {
             Directory.CreateDirectory(Path.Combine(Home, "EvneTo"));
+            // Bound as the binding page leaves a machine with several robots (one robot binds itself).
+            TConfig.saveToFile(new TConfig(aDeviceNum) { comPortName = Enumerable.Range(1, aDeviceNum).Select(i => "COM" + i).ToArray() }, Path.Combine(Home, "EvneTo"));
             if (aLineScanCamera != null)
                 File.WriteAllText(Path.Combine(Home, "EvneTo", "lineScanCamera.txt"), aLineScanCamera);
             string lExe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EvneTo.exe");

@@ -24,6 +24,16 @@ namespace EvneTo.Tests
     {
         private static readonly double[] Identity = { 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1 };
 
+        /// <summary>The sensor's mounting on robot 0's flange in the calibration tests (Dx, Dy, Dz, Wx, Wy, Wz).</summary>
+        private static readonly double[] Mounting = { 5, -30, 90, 3, -4, 10 };
+
+        private readonly string mPoseFile;
+
+        public ProtocolTests(EvneToApp aApp)
+        {
+            mPoseFile = Path.Combine(aApp.Home, "EvneTo", "robotPose.txt");
+        }
+
         private static JObject Cmd(int aCmd, int aId, object aFields = null)
         {
             JObject lMessage = aFields == null ? new JObject() : JObject.FromObject(aFields);
@@ -31,6 +41,47 @@ namespace EvneTo.Tests
             lMessage["Id"] = aId;
             return lMessage;
         }
+
+        /// <summary>A point moved by a pose x, y, z, rx, ry, rz (degrees, turned as Rz·Ry·Rx).</summary>
+        private static double[] Apply(double[] aPose, double[] aPoint)
+        {
+            double[] lCos = aPose.Skip(3).Select(v => Math.Cos(v * Math.PI / 180)).ToArray(), lSin = aPose.Skip(3).Select(v => Math.Sin(v * Math.PI / 180)).ToArray();
+            double[,] lRot =
+            {
+                { lCos[2] * lCos[1], lCos[2] * lSin[1] * lSin[0] - lSin[2] * lCos[0], lCos[2] * lSin[1] * lCos[0] + lSin[2] * lSin[0] },
+                { lSin[2] * lCos[1], lSin[2] * lSin[1] * lSin[0] + lCos[2] * lCos[0], lSin[2] * lSin[1] * lCos[0] - lCos[2] * lSin[0] },
+                { -lSin[1], lCos[1] * lSin[0], lCos[1] * lCos[0] }
+            };
+            return Enumerable.Range(0, 3).Select(r => lRot[r, 0] * aPoint[0] + lRot[r, 1] * aPoint[1] + lRot[r, 2] * aPoint[2] + aPose[r]).ToArray();
+        }
+
+        /// <summary>
+        /// Gives robot 0 the test mounting and returns the mark: where its sensor sees the middle of
+        /// its view (MidZ 150) with the robot at zero.
+        /// </summary>
+        private static double[] MountSensor(HostLink aLink)
+        {
+            Assert.True((bool)aLink.Ask(Cmd(13, 90, new
+            {
+                robotIdx = 0, DeviceType = "BCW500", SN = "SN-CALI", Dx = Mounting[0], Dy = Mounting[1], Dz = Mounting[2], Wx = Mounting[3], Wy = Mounting[4], Wz = Mounting[5],
+                Cam2LaserDis = 60, MidZ = 150, MinZ = 100, MaxZ = 200, MidView = 60, MinView = 40, MaxView = 80
+            }))["Result"]);
+            return Apply(Mounting, new double[] { 0, 0, 150 });
+        }
+
+        /// <summary>Six flange poses, each turned its own way, at which the sensor sees the mark at a laser-plane point (x, 0, z) of its view.</summary>
+        private static double[][] PosesSeeingMark(double[] aMark) => new[]
+        {
+            new double[] { 0, 150, 180, 0, 0 }, new double[] { -12, 130, 175, 8, 20 }, new double[] { 14, 170, 190, -6, -15 },
+            new double[] { 6, 120, 170, -10, 35 }, new double[] { -8, 185, 185, 12, -30 }, new double[] { 10, 145, 178, 5, 60 }
+        }.Select(v =>
+        {
+            double[] lTurned = Apply(new double[] { 0, 0, 0, v[2], v[3], v[4] }, Apply(Mounting, new[] { v[0], 0, v[1] }));
+            return new[] { aMark[0] - lTurned[0], aMark[1] - lTurned[1], aMark[2] - lTurned[2], v[2], v[3], v[4] };
+        }).ToArray();
+
+        private void SetPose(double[] aPose) =>
+            File.WriteAllText(mPoseFile, string.Join(" ", aPose.Select(v => v.ToString("R", System.Globalization.CultureInfo.InvariantCulture))));
 
         private static object MachineParams(int aRobotIdx, string aSn, double aDx) => new
         {
@@ -185,10 +236,7 @@ namespace EvneTo.Tests
                 Assert.Equal(lMatrix, lRead["HandEyeMatrix"].Select(v => (double)v).ToArray());
                 Assert.False((bool)lLink.Ask(Cmd(38, 3, new { HandEyeMatrix = new[] { 1.0 } }))["Result"]);
 
-                Assert.True((bool)lLink.Ask(Cmd(25, 4, new { FX = 1, FY = 2, FZ = 3 }))["Result"]);
-                Assert.True((bool)lLink.Ask(Cmd(26, 5))["Result"]);
-                Assert.True((bool)lLink.Ask(Cmd(27, 6))["Result"]);
-                foreach (int lCmd in new[] { 28, 281, 34, 35, 36, 37, 41, 57, 58, 59 })
+                foreach (int lCmd in new[] { 41, 57, 58, 59 })
                     Assert.Equal(lCmd, (int)lLink.Ask(Cmd(lCmd, 10 + lCmd), 30000)["Cmd"]);
 
                 Assert.False((bool)lLink.Ask(Cmd(49, 100, new { X = 0 }))["Result"]);
@@ -197,6 +245,82 @@ namespace EvneTo.Tests
                     Assert.Equal(lCmd, (int)lLink.Ask(Cmd(lCmd, 100 + lCmd))["Cmd"]);
                 Assert.True((bool)lLink.Ask(Cmd(53, 102, new { CorrectionResult = 7, robotIdx = 1 }))["Result"]);
                 Assert.Equal(7, (int)lLink.Ask(Cmd(54, 103, new { robotIdx = 1 }))["CorrectionResult"]);
+            }
+        }
+
+        [Fact]
+        public void AutoAxbCalibrationOfScansOverTheMarkGivesTheMounting()
+        {
+            using (var lLink = new HostLink())
+            {
+                double[] lMark = MountSensor(lLink);
+                Assert.True((bool)lLink.Ask(Cmd(25, 1, new { FX = lMark[0], FY = lMark[1], FZ = lMark[2] }))["Result"]);
+                double[][] lPoses = PosesSeeingMark(lMark);
+                try
+                {
+                    for (int i = 0; i < lPoses.Length; i++)
+                    {
+                        SetPose(lPoses[i]);
+                        Assert.True((bool)lLink.Ask(Cmd(26, 10 + 2 * i))["Result"]);
+                        Assert.True((bool)lLink.Ask(Cmd(27, 11 + 2 * i))["Result"]);
+                        if (i == 2)
+                        {
+                            // Three scans are too few for the matrix and for the data.
+                            Assert.False((bool)lLink.Ask(Cmd(28, 2))["Result"]);
+                            Assert.False((bool)lLink.Ask(Cmd(281, 3))["Result"]);
+                        }
+                    }
+                }
+                finally
+                {
+                    File.Delete(mPoseFile);
+                }
+                Assert.Equal(6, (int)lLink.Ask(Cmd(281, 4))["DataCnt"]);
+                JObject lReply = lLink.Ask(Cmd(28, 5));
+                Assert.True((bool)lReply["Result"]);
+                double[] lX = lReply["HandEyeMatrix"].Select(v => (double)v).ToArray();
+                // The matrix takes camera points where the mounting does.
+                foreach (double[] lPoint in new[] { new double[] { 0, 0, 0 }, new double[] { 50, 0, 0 }, new double[] { 0, 50, 0 }, new double[] { 0, 0, 50 } })
+                {
+                    double[] lWant = Apply(Mounting, lPoint);
+                    for (int r = 0; r < 3; r++)
+                        Assert.Equal(lWant[r], lX[r * 4] * lPoint[0] + lX[r * 4 + 1] * lPoint[1] + lX[r * 4 + 2] * lPoint[2] + lX[r * 4 + 3], 0.5);
+                }
+            }
+        }
+
+        [Fact]
+        public void AutoAxxbScansFileTheMarkAsSeenThroughTheMounting()
+        {
+            using (var lLink = new HostLink())
+            {
+                double[] lMark = MountSensor(lLink);
+                Assert.True((bool)lLink.Ask(Cmd(34, 1))["Result"]);
+                double[][] lPoses = PosesSeeingMark(lMark);
+                try
+                {
+                    for (int i = 0; i < lPoses.Length; i++)
+                    {
+                        SetPose(lPoses[i]);
+                        Assert.True((bool)lLink.Ask(Cmd(35, 10 + 2 * i))["Result"]);
+                        Assert.True((bool)lLink.Ask(Cmd(36, 11 + 2 * i))["Result"]);
+                    }
+                }
+                finally
+                {
+                    File.Delete(mPoseFile);
+                }
+                JObject lReply = lLink.Ask(Cmd(37, 2));
+                Assert.True((bool)lReply["Result"]);
+                Assert.Equal(6, (int)lReply["DataCnt"]);
+                for (int i = 0; i < lPoses.Length; i++)
+                {
+                    // Each record's camera point, through the mounting and its robot pose, is the mark.
+                    double[] lPose = lReply["Data"][i]["Mcs"].Select(v => (double)v).ToArray();
+                    double[] lSeen = Apply(lPose, Apply(Mounting, lReply["Data"][i]["Cam"].Select(v => (double)v).ToArray()));
+                    for (int r = 0; r < 3; r++)
+                        Assert.Equal(lMark[r], lSeen[r], 0.5);
+                }
             }
         }
 

@@ -26,6 +26,26 @@ namespace DigitalTwin.Tests
             return port;
         }
 
+        // TcpServer starts its listener on a thread of its own: connect once it accepts, for at most 5 s.
+        private static TcpClient Connect(int port)
+        {
+            var watch = Stopwatch.StartNew();
+            while (true)
+            {
+                var client = new TcpClient();
+                try
+                {
+                    client.Connect(IPAddress.Loopback, port);
+                    return client;
+                }
+                catch (SocketException) when (watch.ElapsedMilliseconds < 5000)
+                {
+                    client.Close();
+                    Thread.Sleep(20);
+                }
+            }
+        }
+
         private static string Receive(TcpClient client)
         {
             client.ReceiveTimeout = 5000;
@@ -48,10 +68,8 @@ namespace DigitalTwin.Tests
             try
             {
                 server.RegisterMessageHandler(new MessageHandlerBase[] { new MessageHandler() });
-                using (var client = new TcpClient())
+                using (TcpClient client = Connect(port))
                 {
-                    client.Connect(IPAddress.Loopback, port);
-
                     Send(client, "not json#dgttwin");
                     var watch = Stopwatch.StartNew();
                     string logs = "";

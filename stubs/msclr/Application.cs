@@ -4,13 +4,14 @@
 // the active command and the parameters set for it (read back by GetCmdData/GetAppData), the
 // data given to commands run by ExecuteCmd (read back by ExecuteGetCmd), transactions with their
 // undo/redo lists, the log, the UI callback connected by InitCallBackConnect, robot, display and
-// NC flags, the nozzle, the simulation run, and, while recording, it writes each command given
-// and what it returned to the test recorder (TestResultManager). Loading a context, a workpiece
-// or PartEditor's result file fills the document (Document).
+// NC flags, the nozzle, the weld templates saved, the simulation run, and, while recording, it
+// writes each command given and what it returned to the test recorder (TestResultManager).
+// Loading a context, a workpiece or PartEditor's result file fills the document (Document).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -62,7 +63,8 @@ internal unsafe struct Application
     // The nozzle last set by changeNozzle; all sizes zero until then.
     private static JToken s_nozzle = JObject.Parse(
         "{\"front_diameter\":0.0,\"front_length\":0.0,\"cone_length\":0.0,\"back_diameter\":0.0,\"back_length\":0.0,\"pipe_radius\":0.0}");
-    private static string s_cur_bench_uuid;
+    // The weld templates saved by saveTemplateData, by index.
+    private static readonly Dictionary<int, JObject> s_templates = new Dictionary<int, JObject>();
     // Display and collision switches, by name.
     private static readonly Dictionary<string, string> s_display = new Dictionary<string, string>();
 
@@ -196,7 +198,7 @@ internal unsafe struct Application
             s_active_cmd_mode = 0;
             s_cmd_params.Clear();
             Record("BeginCommand " + a_name);
-            ClearWorkpieces(a_name);
+            RunOneShot(a_name);
         }
     }
 
@@ -208,19 +210,26 @@ internal unsafe struct Application
             s_active_cmd_mode = a_mode;
             s_cmd_params.Clear();
             Record("BeginCommand " + a_name + " " + a_mode);
-            ClearWorkpieces(a_name);
+            RunOneShot(a_name);
         }
     }
 
     /// <summary>
-    /// Opening a workpiece begins with the ClearWorkpiece command, which empties the scene of
-    /// workpieces.
+    /// Commands that do their work as they begin, and end with it: opening a workpiece begins with
+    /// ClearWorkpiece, which empties the scene of workpieces; DeleteWorkpiece removes the
+    /// selected ones.
     /// </summary>
-    private static void ClearWorkpieces(string a_name)
+    private static void RunOneShot(string a_name)
     {
         if (a_name == "ClearWorkpiece")
         {
             Document.GetGLobleDoc()->ClearWorkpieces();
+            s_active_cmd = null;
+        }
+        else if (a_name == "DeleteWorkpiece")
+        {
+            Document.GetGLobleDoc()->DeleteSelectedWorkpieces();
+            s_active_cmd = null;
         }
     }
 
@@ -243,9 +252,12 @@ internal unsafe struct Application
     }
 
     /// <summary>
-    /// The parameters whose effect the stand-in keeps: the loads (a context file that is read ends
-    /// the IO command as loaded; a missing one leaves it running, which tells the UI it failed),
-    /// the nozzle, the weld-extraction settings of the configuration, and the simulation run.
+    /// The parameters whose effect the stand-in keeps: the loads (a context or workpiece file that
+    /// is read ends the IO command as loaded; a missing one leaves it running, which tells the UI
+    /// it failed; PartEditor's result is checked once the editor has ended, which ends the edit
+    /// command), the log texts (which end UpdateLogResx), the current bench, the weld templates,
+    /// the nozzle, the weld-extraction and small-solid settings of the configuration, and the
+    /// simulation run.
     /// </summary>
     private static void Perform(string a_key, string a_value)
     {
@@ -259,10 +271,24 @@ internal unsafe struct Application
                 }
                 break;
             case "loadWorkpiece":
-                doc->LoadWorkpiece((string)JObject.Parse(a_value)["path"]);
+                if (doc->LoadWorkpiece((string)JObject.Parse(a_value)["path"]))
+                {
+                    s_active_cmd = null;
+                }
                 break;
             case "checkFileLoad":
                 LoadEditResult(doc);
+                s_active_cmd = null;
+                break;
+            case "UpdateLogResxPerform":
+                s_active_cmd = null;
+                break;
+            case "setBench":
+                doc->SetCurrentBench((string)JObject.Parse(a_value)["uuid"]);
+                break;
+            case "saveTemplateData":
+                JObject template = JObject.Parse(a_value);
+                s_templates[(int)template["index"]] = template;
                 break;
             case "changeNozzle":
                 s_nozzle = JObject.Parse(a_value)["nozzle"];
@@ -278,6 +304,18 @@ internal unsafe struct Application
                     config.m_weld_extract_param.SetCurrentTol((double)algo["weld_extract_tol"]);
                 }
                 CADParamConfig.GetGlobalInstance()->SetConfig(config);
+                break;
+            case "ChangeAlgoSmallSolidParam":
+                JObject solid = JObject.Parse(a_value);
+                ConfigRef solid_config = CADParamConfig.GetGlobalInstance()->GetConfig();
+                solid_config.m_weld_extract_param.SetMinAllMass((double)solid["min_all_mass"]);
+                solid_config.m_weld_extract_param.SetMinNumShps((int)solid["min_num_shps"]);
+                solid_config.m_weld_extract_param.SetMinSolidMass((double)solid["min_solid_mass"]);
+                solid_config.m_weld_extract_param.SetSolidMassRatio((double)solid["solid_mass_ratio"]);
+                solid_config.m_weld_extract_param.SetMinFaceArea((double)solid["min_face_area"]);
+                solid_config.m_weld_extract_param.SetMinEdgeLength((double)solid["min_edge_length"]);
+                solid_config.m_weld_extract_param.SetFilterSmallSolid((bool)solid["filter_small_solid"]);
+                CADParamConfig.GetGlobalInstance()->SetConfig(solid_config);
                 break;
             case "start":
                 s_simu_index = 0;
@@ -296,8 +334,9 @@ internal unsafe struct Application
 
     /// <summary>
     /// PartEditor's import/open writes its result file (IsImport or IsOpen, and the workpieces the
-    /// edit kept) where the part-editing kernel keeps it. An open replaces the scene's workpieces,
-    /// an import adds to them; without a result file (the edit was cancelled) nothing is loaded.
+    /// edit kept, by uuid) where the part-editing kernel keeps it. An open replaces the scene's
+    /// workpieces, an import adds to them; without a result file (the edit was cancelled) nothing
+    /// is loaded.
     /// </summary>
     private static void LoadEditResult(Document* a_doc)
     {
@@ -311,7 +350,7 @@ internal unsafe struct Application
         {
             a_doc->ClearWorkpieces();
         }
-        a_doc->AddWorkpieces(((JArray)result["workpieces"]).Count);
+        a_doc->AddWorkpieces(((JArray)result["workpieces"]).Select(w => (string)w));
     }
 
     public void SetCmdParam(string a_key, int a_value)
@@ -339,15 +378,25 @@ internal unsafe struct Application
     }
 
     /// <summary>
-    /// Reads element a_index of the JSON array set under a_key.
+    /// Reads element a_index of the JSON array set under a_key; with nothing set, the weld template
+    /// saved under a_index, all sizes zero until one is saved.
     /// </summary>
     public string GetCmdData(string a_key, int a_index)
     {
         lock (s_lock)
         {
             string value;
-            s_cmd_params.TryGetValue(a_key, out value);
-            value = ArrayItem(value, a_index);
+            if (s_cmd_params.TryGetValue(a_key, out value))
+            {
+                value = ArrayItem(value, a_index);
+            }
+            else
+            {
+                JObject template;
+                value = a_key != "templateData" || a_index < 0 ? ""
+                    : s_templates.TryGetValue(a_index, out template) ? template.ToString()
+                    : "{\"cornerRadius\":0,\"pushAngle1\":0.0,\"pushAngle2\":0.0,\"beforeDist2\":0,\"afterDist1\":0}";
+            }
             Record("GetCmdData " + a_key + " " + a_index + " -> " + value);
             return value;
         }
@@ -390,13 +439,31 @@ internal unsafe struct Application
     /// <summary>
     /// The answer to a key no parameter was set under, in the form DigitalTwin parses: worked out
     /// from what the stand-in keeps, else the kernel's "nothing" in that form. The stand-in scene
-    /// has no geometry, so it finds no welds, edges, faces or lug bosses on the loaded items,
-    /// plans no path and computes no calibration, collision or CAM result.
+    /// has no geometry, so it finds no welds (nor weld groups), edges, faces or lug bosses on the
+    /// loaded items, plans no path (a pass keeps the push angle it was sent with) and computes no
+    /// calibration, collision, height or CAM result.
     /// </summary>
     private static string Answer(string a_key)
     {
+        Document* doc = Document.GetGLobleDoc();
         switch (a_key)
         {
+            case "benchList":
+                return doc->BenchList();
+            case "groupList":
+                return doc->BenchList() == "" ? "" : "{\"groups\":[],\"idx\":-1}";
+            case "filterWeldParam":
+                return "{}";
+            case "GetAutoGeneMultiResult":
+                // The passes sent carry their push angle in radians; the answer gives degrees.
+                JArray passes = (JArray)SentParam("AutoGeneMatchWelds")["param"] ?? new JArray();
+                return new JObject
+                {
+                    ["state_list"] = new JArray(passes.Select(p => false)),
+                    ["push_list"] = new JArray(passes.Select(p => (double)p["Push"] * 180.0 / Math.PI))
+                }.ToString();
+            case "GetGeneSubPathRes":
+                return new JObject { ["push"] = ((double?)SentParam("GeneSubPath")["Push"] ?? 0.0) * 180.0 / Math.PI, ["state"] = "false" }.ToString();
             case "getNozzleParam":
                 return new JObject { ["nozzle"] = s_nozzle }.ToString();
             case "weld_config_info":
@@ -404,7 +471,7 @@ internal unsafe struct Application
                 return new JObject { ["weld_extract_type"] = extract.m_weld_extract_type, ["weld_extract_tol"] = extract.GetCurrentTol() }.ToString();
             case "getCurBenchIndex":
                 // No NC moves the positioners, so none is off zero and needs a reset.
-                return new JObject { ["CurBenchIndex"] = Document.GetGLobleDoc()->SelectedBenchIndex(), ["reset"] = false }.ToString();
+                return new JObject { ["CurBenchIndex"] = doc->SelectedBenchIndex(), ["reset"] = false }.ToString();
             case "SelectedLugBossItemIndex":
                 // The first of the rows last picked in the lug-boss list.
                 string rows;
@@ -422,7 +489,7 @@ internal unsafe struct Application
             case "allWeldLength":
                 return "{\"weldLength\":0.0}";
             case "weldUIControlData":
-                return "{\"is_whole_circle\":false,\"is_continuous_curve\":0,\"continuous_curve_checked\":false,\"is_butt_joint_weld\":false,\"weld_type\":0}";
+                return "{\"is_whole_circle\":false,\"is_continuous_curve\":0,\"continuous_curve_checked\":false,\"is_butt_joint_weld\":false,\"is_pipe_intersection\":false,\"weld_type\":0}";
             case "getFacePairData":
                 return "{\"face_valid_flag\":false,\"have_face1\":false,\"have_face2\":false}";
             case "GetWeldTechTable":
@@ -433,13 +500,37 @@ internal unsafe struct Application
                 return "{\"succ\":false}";
             case "ResultJson":
             case "resultJson":
+                if (s_cmd_params.ContainsKey("getWorkpieceUuids"))
+                {
+                    return new JObject { ["result"] = true, ["uuids"] = new JArray(doc->WorkpieceUuids()) }.ToString();
+                }
+                if (s_cmd_params.ContainsKey("getWorkbenchHeight"))
+                {
+                    return "{\"result\":false,\"WorkbenchHeight\":0.0}";
+                }
+                return s_cmd_params.ContainsKey("checkTCPInBench") ? "{\"result\":false,\"WorkBenchIndex\":-1}" : "{\"result\":false}";
+            case "GetLineFieldIsObscuredResult":
+                return "{\"result\":false,\"IsObscured\":false}";
             case "getSelfCollisionResult":
             case "workpieceTrsf":
-            case "GetLineFieldIsObscuredResult":
                 return "{\"result\":false}";
             default:
+                // A query given as JSON: checkNozzleEqual compares the nozzle sent with the one kept.
+                if (a_key.StartsWith("{") && (string)JObject.Parse(a_key)["cmd"] == "checkNozzleEqual")
+                {
+                    return JToken.DeepEquals(JObject.Parse(a_key)["params"], s_nozzle) ? "true" : "false";
+                }
                 return "";
         }
+    }
+
+    /// <summary>
+    /// The JSON object set under a_key for the active command; empty when none was.
+    /// </summary>
+    private static JObject SentParam(string a_key)
+    {
+        string value;
+        return s_cmd_params.TryGetValue(a_key, out value) ? JObject.Parse(value) : new JObject();
     }
 
     private static string ArrayItem(string a_json, int a_index)
@@ -606,10 +697,7 @@ internal unsafe struct Application
 
     public bool IsCurrBench(string a_uuid)
     {
-        lock (s_lock)
-        {
-            return a_uuid != null && a_uuid == s_cur_bench_uuid;
-        }
+        return Document.GetGLobleDoc()->IsCurrentBench(a_uuid);
     }
 
     private static void SetDisplay(string a_name, object a_value)

@@ -1,7 +1,7 @@
 // Stand-in for the twin kernel's global document (C++ singleton Document::GetGLobleDoc),
 // which keeps the version of the loaded model data and the loaded items, in load order: the
-// benches a context file gives and the workpieces loaded into the scene, each with its
-// selection state.
+// benches a context file gives and the workpieces loaded into the scene, each with its uuid and
+// selection state, and which bench is the current one.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,6 +18,8 @@ internal unsafe struct Document
     private sealed class Item
     {
         public int Tag;
+        public string Uuid;
+        public string Name;
         public bool Selected;
     }
 
@@ -27,6 +29,7 @@ internal unsafe struct Document
     private static int s_major;
     private static int s_minor;
     private static List<Item> s_items = new List<Item>();
+    private static string s_cur_bench_uuid;
 
     public static Document* GetGLobleDoc()
     {
@@ -51,8 +54,10 @@ internal unsafe struct Document
     }
 
     /// <summary>
-    /// A context file is a JSON object whose "benchs" array gives one bench per entry. A file read
-    /// replaces the whole scene; a missing or unreadable one leaves it as it was and gives false.
+    /// A context file is a JSON object whose "benchs" array gives one bench per entry, with the
+    /// entry's name and uuid (a new uuid when it has none; its number when it has no name). A file
+    /// read replaces the whole scene and makes its first bench the current one; a missing or
+    /// unreadable one leaves it as it was and gives false.
     /// </summary>
     public bool LoadContext(string a_path)
     {
@@ -67,20 +72,26 @@ internal unsafe struct Document
         }
         lock (s_lock)
         {
-            s_items = ((context["benchs"] as JArray) ?? new JArray()).Select(b => new Item { Tag = TagBench }).ToList();
+            s_items = ((context["benchs"] as JArray) ?? new JArray()).Select((b, i) => new Item
+            {
+                Tag = TagBench,
+                Uuid = (string)b["uuid"] ?? Guid.NewGuid().ToString(),
+                Name = (string)b["name"] ?? (i + 1).ToString()
+            }).ToList();
+            s_cur_bench_uuid = s_items.Select(i => i.Uuid).FirstOrDefault();
         }
         return true;
     }
 
     /// <summary>
     /// A STEP file gives one workpiece per solid it holds; any other file, or a STEP file without
-    /// solids, is one workpiece. A missing file adds nothing.
+    /// solids, is one workpiece. A missing file adds nothing and gives false.
     /// </summary>
-    public void LoadWorkpiece(string a_path)
+    public bool LoadWorkpiece(string a_path)
     {
         if (!File.Exists(a_path))
         {
-            return;
+            return false;
         }
         int count = 1;
         string ext = Path.GetExtension(a_path).ToLowerInvariant();
@@ -88,14 +99,68 @@ internal unsafe struct Document
         {
             count = Math.Max(1, Regex.Matches(File.ReadAllText(a_path), @"MANIFOLD_SOLID_BREP\s*\(").Count);
         }
-        AddWorkpieces(count);
+        AddWorkpieces(Enumerable.Range(0, count).Select(i => Guid.NewGuid().ToString()));
+        return true;
     }
 
-    public void AddWorkpieces(int a_count)
+    public void AddWorkpieces(IEnumerable<string> a_uuids)
     {
         lock (s_lock)
         {
-            s_items.AddRange(Enumerable.Range(0, a_count).Select(i => new Item { Tag = TagWorkpiece }));
+            s_items.AddRange(a_uuids.Select(uuid => new Item { Tag = TagWorkpiece, Uuid = uuid }));
+        }
+    }
+
+    public void DeleteSelectedWorkpieces()
+    {
+        lock (s_lock)
+        {
+            s_items.RemoveAll(i => i.Tag == TagWorkpiece && i.Selected);
+        }
+    }
+
+    public List<string> WorkpieceUuids()
+    {
+        lock (s_lock)
+        {
+            return s_items.Where(i => i.Tag == TagWorkpiece).Select(i => i.Uuid).ToList();
+        }
+    }
+
+    public void SetCurrentBench(string a_uuid)
+    {
+        lock (s_lock)
+        {
+            s_cur_bench_uuid = a_uuid;
+        }
+    }
+
+    public bool IsCurrentBench(string a_uuid)
+    {
+        lock (s_lock)
+        {
+            return a_uuid != null && a_uuid == s_cur_bench_uuid;
+        }
+    }
+
+    /// <summary>
+    /// The loaded benches (name, uuid) and the index of the current one, as the weld list's bench
+    /// combo reads them; "" when no bench is loaded.
+    /// </summary>
+    public string BenchList()
+    {
+        lock (s_lock)
+        {
+            List<Item> benches = s_items.Where(i => i.Tag == TagBench).ToList();
+            if (benches.Count == 0)
+            {
+                return "";
+            }
+            return new JObject
+            {
+                ["benchs"] = new JArray(benches.Select(b => new JObject { ["name"] = b.Name, ["uuid"] = b.Uuid })),
+                ["idx"] = benches.FindIndex(b => b.Uuid == s_cur_bench_uuid)
+            }.ToString();
         }
     }
 

@@ -67,6 +67,26 @@ namespace DigitalTwin.Tests
         }
 
         [Fact]
+        public void SmallSolidSettingsOfTheModelProcessFormAreSaved()
+        {
+            DigitalTwinConfig.LoadFromFile();
+            Proxyer.Proxy.BeginCommand("SwitchAutoWeldAlgoCmd");
+            Proxyer.Proxy.SetCmdParam("ChangeAlgoSmallSolidParam", new JObject
+            {
+                ["min_all_mass"] = 1.5, ["min_num_shps"] = 3.0, ["min_solid_mass"] = 2.5, ["solid_mass_ratio"] = 0.2,
+                ["min_face_area"] = 4.0, ["min_edge_length"] = 0.5, ["filter_small_solid"] = true
+            }.ToString());
+            DigitalTwinConfig.UserConfig.userConfigRef.ConfigBackendToRef();
+            File.Delete(ConfigPath);
+            DigitalTwinConfig.SaveToFile();
+
+            JToken saved = JObject.Parse(File.ReadAllText(ConfigPath))["userConfigRef"]["m_weld_extract_param"]["m_model_analysis_data"];
+            Assert.Equal(2.5, (double)saved["m_min_solid_mass"]);
+            Assert.Equal(3, (int)saved["m_min_num_shps"]);
+            Assert.True((bool)saved["m_filter_small_solid"]);
+        }
+
+        [Fact]
         public void OldExtractToleranceIsCarriedIntoTheExtractParameters()
         {
             JObject saved = WriteLoadSave(new JObject

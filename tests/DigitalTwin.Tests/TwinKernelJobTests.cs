@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using DigitalTwin;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -38,6 +39,20 @@ namespace DigitalTwin.Tests
         {
             Proxyer.Proxy.BeginCommand("IOCommand");
             Proxyer.Proxy.SetCmdParam("loadWorkpiece", new JObject { ["path"] = path }.ToString());
+        }
+
+        private static string CurCmd => Proxyer.Proxy.GetAppData("GetCurCmdName");
+
+        /// <summary>
+        /// As MessageHandler answers TCP 65555 (getWorkpieceUuids).
+        /// </summary>
+        private static string[] WorkpieceUuids()
+        {
+            Proxyer.Proxy.BeginCommand("NCCommand");
+            Proxyer.Proxy.SetCmdParam("getWorkpieceUuids", "{}");
+            JObject result = JObject.Parse(Proxyer.Proxy.GetCmdData("ResultJson"));
+            Proxyer.Proxy.SetCmdParam("commit");
+            return result["uuids"].Select(u => (string)u).ToArray();
         }
 
         /// <summary>
@@ -100,11 +115,79 @@ namespace DigitalTwin.Tests
             {
                 File.Delete(result);
             }
+            Assert.Equal("", CurCmd);
+            Assert.Equal(new[] { "a", "b" }, WorkpieceUuids());
 
             Press(MouseButton.kButtonLeft, 2);
             Assert.True(Proxyer.Proxy.IsWorkpieceSelected());
             Press(MouseButton.kButtonLeft, 3);
             Assert.Equal(-1, Proxyer.Proxy.GetSelectType());
+        }
+
+        [Fact]
+        public void OneShotCommandsEndAndDeleteRemovesTheSelectedWorkpiece()
+        {
+            Proxyer.Proxy.BeginCommand("UpdateLogResx");
+            Proxyer.Proxy.SetCmdParam("UpdateLogResxPerform", "{}");
+            Assert.Equal("", CurCmd);
+
+            LoadContext(NewFile("layout.json", "{\"benchs\":[{}]}"));
+            LoadWorkpiece(NewFile("part.stp", "#1=MANIFOLD_SOLID_BREP('',#2);\n#3=MANIFOLD_SOLID_BREP('',#4);\n"));
+            Assert.Equal("", CurCmd);
+            string[] loaded = WorkpieceUuids();
+
+            Press(MouseButton.kButtonLeft, 1);
+            Proxyer.Proxy.BeginCommand("DeleteWorkpiece");
+
+            Assert.Equal("", CurCmd);
+            Assert.Equal(new[] { loaded[1] }, WorkpieceUuids());
+        }
+
+        [Fact]
+        public void BenchListGivesTheLoadedBenchesAndTheCurrentOne()
+        {
+            LoadContext(NewFile("layout.json", "{\"benchs\":[{\"name\":\"A\",\"uuid\":\"a1\"},{\"name\":\"B\"}]}"));
+            JObject list = JObject.Parse(Proxyer.Proxy.GetAppData("benchList"));
+            Assert.Equal(new[] { "A", "B" }, list["benchs"].Select(b => (string)b["name"]));
+            Assert.Equal(0, (int)list["idx"]);
+            Assert.True(Proxyer.Proxy.IsCurrBench("a1"));
+
+            // As WeldListForm.benchList_SelectionChanged changes the bench.
+            string second = (string)list["benchs"][1]["uuid"];
+            Proxyer.Proxy.BeginCommand("benchGroupEvent");
+            Proxyer.Proxy.SetCmdParam("setBench", new JObject { ["uuid"] = second, ["name"] = "setBench" }.ToString());
+
+            Assert.Equal(1, (int)JObject.Parse(Proxyer.Proxy.GetAppData("benchList"))["idx"]);
+            Assert.False(Proxyer.Proxy.IsCurrBench("a1"));
+            Assert.Empty(JObject.Parse(Proxyer.Proxy.GetAppData("groupList"))["groups"]);
+        }
+
+        [Fact]
+        public void ParseSitesGetTheFieldsTheyRead()
+        {
+            Proxyer.Proxy.BeginCommand("WeldTempateParamCommand");
+            JObject saved = new SeriesTemplateData { cornerRadius = "5", pushAngle1 = "10", pushAngle2 = "20", beforeDist2 = "3", afterDist1 = "4" }.ToObject();
+            saved["index"] = 1;
+            Proxyer.Proxy.SetCmdParam("saveTemplateData", saved.ToString());
+            var view = new SeriesTemplateData();
+            view.FromJsonSting(Proxyer.Proxy.GetCmdData("templateData", 1));
+            Assert.Equal("20", view.pushAngle2);
+            view.FromJsonSting(Proxyer.Proxy.GetCmdData("templateData", 2));
+            Assert.Equal("0", view.pushAngle2);
+
+            Assert.Null(JObject.Parse(Proxyer.Proxy.GetCmdData("filterWeldParam")).Property("list"));
+            Assert.False((bool)JObject.Parse(Proxyer.Proxy.GetCmdData("weldUIControlData"))["is_pipe_intersection"]);
+
+            Proxyer.Proxy.BeginCommand("NCCommand");
+            Proxyer.Proxy.SetCmdParam("checkTCPInBench", "{}");
+            Assert.Equal(-1, (int)JObject.Parse(Proxyer.Proxy.GetCmdData("ResultJson"))["WorkBenchIndex"]);
+
+            // MultiWeldForm sends each pass's push angle in radians and compares the answer in degrees.
+            Proxyer.Proxy.BeginCommand("multiWeldCmd");
+            Proxyer.Proxy.SetCmdParam("AutoGeneMatchWelds", new JObject { ["param"] = new JArray(new JObject { ["Push"] = Math.PI / 6 }) }.ToString());
+            JObject gene = JObject.Parse(Proxyer.Proxy.GetCmdData("GetAutoGeneMultiResult"));
+            Assert.Equal(30.0, (double)gene["push_list"][0], 6);
+            Assert.False((bool)gene["state_list"][0]);
         }
 
         [Fact]
@@ -115,6 +198,10 @@ namespace DigitalTwin.Tests
             Proxyer.Proxy.SetCmdParam("changeNozzle", new JObject { ["isMarkRemap"] = true, ["nozzle"] = nozzle }.ToString());
             Proxyer.Proxy.BeginCommand("generateNozzleCmd");
             Assert.Equal(6.0, (double)JObject.Parse(Proxyer.Proxy.GetCmdData("getNozzleParam"))["nozzle"]["pipe_radius"]);
+            // As FrmGenerateNozzle checks the nozzle before sending it.
+            Assert.Equal("true", Proxyer.Proxy.GetCmdData(new JObject { ["cmd"] = "checkNozzleEqual", ["params"] = nozzle }.ToString()));
+            nozzle["pipe_radius"] = 7.0;
+            Assert.Equal("false", Proxyer.Proxy.GetCmdData(new JObject { ["cmd"] = "checkNozzleEqual", ["params"] = nozzle }.ToString()));
 
             Proxyer.Proxy.BeginCommand("EditWorkpieceLugBossCmd");
             Assert.Equal(-1, int.Parse(Proxyer.Proxy.GetCmdData("SelectedLugBossItemIndex")));

@@ -255,9 +255,9 @@ internal unsafe struct Application
     /// The parameters whose effect the stand-in keeps: the loads (a context or workpiece file that
     /// is read ends the IO command as loaded; a missing one leaves it running, which tells the UI
     /// it failed; PartEditor's result is checked once the editor has ended, which ends the edit
-    /// command), the log texts (which end UpdateLogResx), the current bench, the weld templates,
-    /// the nozzle, the weld-extraction and small-solid settings of the configuration, and the
-    /// simulation run.
+    /// command), the log texts (which end UpdateLogResx), the current bench (setBench, like
+    /// setGroup, ends benchGroupEvent), the weld templates, the nozzle, the weld-extraction and
+    /// small-solid settings of the configuration, and the simulation run.
     /// </summary>
     private static void Perform(string a_key, string a_value)
     {
@@ -285,6 +285,10 @@ internal unsafe struct Application
                 break;
             case "setBench":
                 doc->SetCurrentBench((string)JObject.Parse(a_value)["uuid"]);
+                s_active_cmd = null;
+                break;
+            case "setGroup":
+                s_active_cmd = null;
                 break;
             case "saveTemplateData":
                 JObject template = JObject.Parse(a_value);

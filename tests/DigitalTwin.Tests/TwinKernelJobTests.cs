@@ -157,6 +157,7 @@ namespace DigitalTwin.Tests
             Proxyer.Proxy.BeginCommand("benchGroupEvent");
             Proxyer.Proxy.SetCmdParam("setBench", new JObject { ["uuid"] = second, ["name"] = "setBench" }.ToString());
 
+            Assert.Equal("", CurCmd);
             Assert.Equal(1, (int)JObject.Parse(Proxyer.Proxy.GetAppData("benchList"))["idx"]);
             Assert.False(Proxyer.Proxy.IsCurrBench("a1"));
             Assert.Empty(JObject.Parse(Proxyer.Proxy.GetAppData("groupList"))["groups"]);

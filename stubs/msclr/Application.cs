@@ -459,15 +459,14 @@ internal unsafe struct Application
             case "filterWeldParam":
                 return "{}";
             case "GetAutoGeneMultiResult":
-                // The passes sent carry their push angle in radians; the answer gives degrees.
                 JArray passes = (JArray)SentParam("AutoGeneMatchWelds")["param"] ?? new JArray();
                 return new JObject
                 {
                     ["state_list"] = new JArray(passes.Select(p => false)),
-                    ["push_list"] = new JArray(passes.Select(p => (double)p["Push"] * 180.0 / Math.PI))
+                    ["push_list"] = new JArray(passes.Select(PushDegrees))
                 }.ToString();
             case "GetGeneSubPathRes":
-                return new JObject { ["push"] = ((double?)SentParam("GeneSubPath")["Push"] ?? 0.0) * 180.0 / Math.PI, ["state"] = "false" }.ToString();
+                return new JObject { ["push"] = PushDegrees(SentParam("GeneSubPath")), ["state"] = "false" }.ToString();
             case "getNozzleParam":
                 return new JObject { ["nozzle"] = s_nozzle }.ToString();
             case "weld_config_info":
@@ -520,12 +519,21 @@ internal unsafe struct Application
                 return "{\"result\":false}";
             default:
                 // A query given as JSON: checkNozzleEqual compares the nozzle sent with the one kept.
-                if (a_key.StartsWith("{") && (string)JObject.Parse(a_key)["cmd"] == "checkNozzleEqual")
+                JObject query = a_key.StartsWith("{") ? JObject.Parse(a_key) : new JObject();
+                if ((string)query["cmd"] == "checkNozzleEqual")
                 {
-                    return JToken.DeepEquals(JObject.Parse(a_key)["params"], s_nozzle) ? "true" : "false";
+                    return JToken.DeepEquals(query["params"], s_nozzle) ? "true" : "false";
                 }
                 return "";
         }
+    }
+
+    /// <summary>
+    /// The push angle of a pass as sent (radians, 0 when it has none), in degrees.
+    /// </summary>
+    private static double PushDegrees(JToken a_pass)
+    {
+        return ((double?)a_pass["Push"] ?? 0.0) * 180.0 / Math.PI;
     }
 
     /// <summary>

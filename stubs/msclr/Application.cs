@@ -4,8 +4,9 @@
 // the active command and the parameters set for it (read back by GetCmdData/GetAppData), the
 // data given to commands run by ExecuteCmd (read back by ExecuteGetCmd), transactions with their
 // undo/redo lists, the log, the UI callback connected by InitCallBackConnect, robot, display and
-// NC flags, the nozzle, the weld templates saved, the simulation run, and, while recording, it
-// writes each command given and what it returned to the test recorder (TestResultManager).
+// NC flags, the nozzle, the weld templates saved (written to and read from the template file),
+// the simulation run, and, while recording, it writes each command given and what it returned to
+// the test recorder (TestResultManager).
 // Loading a context, a workpiece or PartEditor's result file fills the document (Document).
 using System;
 using System.Collections.Generic;
@@ -256,8 +257,9 @@ internal unsafe struct Application
     /// is read ends the IO command as loaded; a missing one leaves it running, which tells the UI
     /// it failed; PartEditor's result is checked once the editor has ended, which ends the edit
     /// command), the log texts (which end UpdateLogResx), the current bench (setBench, like
-    /// setGroup, ends benchGroupEvent), the weld templates, the nozzle, the weld-extraction and
-    /// small-solid settings of the configuration, and the simulation run.
+    /// setGroup, ends benchGroupEvent), the weld templates (the template file written holds the
+    /// kept ones, and one that is read replaces them; a missing file leaves them), the nozzle, the
+    /// weld-extraction and small-solid settings of the configuration, and the simulation run.
     /// </summary>
     private static void Perform(string a_key, string a_value)
     {
@@ -293,6 +295,20 @@ internal unsafe struct Application
             case "saveTemplateData":
                 JObject template = JObject.Parse(a_value);
                 s_templates[(int)template["index"]] = template;
+                break;
+            case "saveTemplateFile":
+                File.WriteAllText((string)JObject.Parse(a_value)["filepath"], new JArray(s_templates.Values).ToString());
+                break;
+            case "loadTemplateFile":
+                string template_file = (string)JObject.Parse(a_value)["filepath"];
+                if (File.Exists(template_file))
+                {
+                    s_templates.Clear();
+                    foreach (JObject loaded in JArray.Parse(File.ReadAllText(template_file)))
+                    {
+                        s_templates[(int)loaded["index"]] = loaded;
+                    }
+                }
                 break;
             case "changeNozzle":
                 s_nozzle = JObject.Parse(a_value)["nozzle"];

@@ -192,6 +192,27 @@ namespace DigitalTwin.Tests
         }
 
         [Fact]
+        public void TemplateExportWritesTheKeptTemplatesAndImportReadsThemBack()
+        {
+            // As WeldTemplateParam's 导出模板 and 导入模板 buttons do.
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+            Proxyer.Proxy.BeginCommand("WeldTempateParamCommand");
+            JObject exported = new SeriesTemplateData { cornerRadius = "7", pushAngle1 = "15", pushAngle2 = "25", beforeDist2 = "2", afterDist1 = "6" }.ToObject();
+            exported["index"] = 0;
+            Proxyer.Proxy.SetCmdParam("saveTemplateData", exported.ToString());
+            Proxyer.Proxy.SetCmdParam("saveTemplateFile", new JObject { ["filepath"] = file }.ToString());
+            exported["cornerRadius"] = 9;
+            Proxyer.Proxy.SetCmdParam("saveTemplateData", exported.ToString());
+
+            Proxyer.Proxy.SetCmdParam("loadTemplateFile", new JObject { ["filepath"] = file }.ToString());
+            var view = new SeriesTemplateData();
+            view.FromJsonSting(Proxyer.Proxy.GetCmdData("templateData", 0));
+            Assert.Equal("7", view.cornerRadius);
+            Assert.Equal("25", view.pushAngle2);
+            File.Delete(file);
+        }
+
+        [Fact]
         public void AnswersComeFromWhatWasSetElseNothingInTheFormTheCallerParses()
         {
             var nozzle = new JObject { ["front_diameter"] = 14.0, ["front_length"] = 20.0, ["cone_length"] = 5.0, ["back_diameter"] = 18.0, ["back_length"] = 30.0, ["pipe_radius"] = 6.0 };

@@ -103,13 +103,13 @@ namespace obroVan
 
         public void closeCamera()
         {
-            if (_cameraOperateStatus != TCameraOperateState.eStandBy) return;
+            if (_cameraOperateTask == null || _cameraOperateStatus != TCameraOperateState.eStandBy) return;
             _cameraOperateStatus = TCameraOperateState.eCloseCamera;
         }
 
         public void reconnectCamera()
         {
-            if (_cameraOperateStatus != TCameraOperateState.eStandBy) return;
+            if (_cameraOperateTask == null || _cameraOperateStatus != TCameraOperateState.eStandBy) return;
             _cameraOperateStatus = TCameraOperateState.eReconnectCamera;
         }
 
@@ -201,6 +201,7 @@ namespace obroVan
                 else if (_cameraOperateStatus == TCameraOperateState.eCloseCamera)
                 {
                     doCloseCamera();
+                    _cameraOperateTask = null;
                     _cameraOperateStatus = TCameraOperateState.eStandBy;
                     break;
                 }

@@ -415,6 +415,11 @@ namespace valreVo
 
     protected override void Dispose(bool disposing)
     {
+      if (disposing)
+      {
+        _mLogTransferTaskCancellationToken.Cancel();
+        _mDisplayTaskCancellationToken.Cancel();
+      }
       if (disposing && (components != null))
       {
         components.Dispose();

@@ -176,6 +176,10 @@ namespace EvneTo
             if (Common.PointCloudRef.isSSZNConnected())
             {
                 Common.PointCloudRef.disConnectSSZNCam();
+                mIsScaning = false;
+                btnSetSSZNParam.Enabled = false;
+                btnStartSSZNScan.Enabled = false;
+                btnStopSSZNScan.Enabled = false;
                 Common.ShareMemory[0].setSSZNCamStatus(false);
                 if (!Common.mainFrmRef.thirdCamShowWinIsNull()) Common.setSSShow?.Invoke(false);
                 // Dropped, so the task below connects afresh.
@@ -192,9 +196,12 @@ namespace EvneTo
                     }
 
                     mSSCamConnected = true;
-                    btnSetSSZNParam.Enabled = true;
-                    btnStartSSZNScan.Enabled = true;
-                    btnStopSSZNScan.Enabled = true;
+                    this.Invoke(new Action(() =>
+                    {
+                        btnSetSSZNParam.Enabled = true;
+                        btnStartSSZNScan.Enabled = true;
+                        btnStopSSZNScan.Enabled = true;
+                    }));
                     Common.ShareMemory[0].setSSZNCamStatus(true);
                 }
                 // Also reached when mSSCamConnected was already true and no connect was attempted.
@@ -216,9 +223,12 @@ namespace EvneTo
 
                     mSSCamConnected = false;
                     mIsScaning = false;
-                    btnSetSSZNParam.Enabled = false;
-                    btnStartSSZNScan.Enabled = false;
-                    btnStopSSZNScan.Enabled = false;
+                    this.Invoke(new Action(() =>
+                    {
+                        btnSetSSZNParam.Enabled = false;
+                        btnStartSSZNScan.Enabled = false;
+                        btnStopSSZNScan.Enabled = false;
+                    }));
                     Common.ShareMemory[0].setSSZNCamStatus(false);
                 }
                 TLogView.log(TLogLevel.lTrace, "断开连接深视相机成功");
@@ -390,6 +400,8 @@ namespace EvneTo
                 btnStartSSZNScan.Enabled = false;
                 btnStopSSZNScan.Enabled = false;
                 Common.PointCloudRef.disConnectSSZNCam();
+                mSSCamConnected = false;
+                mIsScaning = false;
                 Common.ShareMemory[0].setSSZNCamStatus(false);
             }
         }

@@ -194,11 +194,11 @@ namespace EvneTo
                 ToolStripMenuItem tmp = item;
                 if (tmp.DropDownItems.Count > 0)
                 {
-                    // Each dropdown entry is cast to ToolStripMenuItem, so submenus must hold only
-                    // menu items.
-                    foreach (ToolStripMenuItem subitem in tmp.DropDownItems)
+                    // Only dropdown entries that are ToolStripMenuItem are processed; separators
+                    // and other item types are skipped.
+                    foreach (ToolStripItem subitem in tmp.DropDownItems)
                     {
-                        AppLang(subitem, resources);  //递归调用
+                        AppLang(subitem as ToolStripMenuItem, resources);  //递归调用
                     }
                 }
             }
@@ -221,9 +221,9 @@ namespace EvneTo
                 FieldInfo[] fa = formtype.GetFields();
                 foreach (FieldInfo f in fa)
                 {
-                    // Every public field is assigned here, including fields with no key, which
-                    // become null.
-                    f.SetValue(form, res.GetString(f.Name));
+                    // Only public fields that can hold a string and have a matching key are assigned.
+                    if (res.GetString(f.Name) != null && f.FieldType.IsAssignableFrom(typeof(string)))
+                        f.SetValue(form, res.GetString(f.Name));
                 }
             }
         }

@@ -61,9 +61,9 @@ namespace EvneTo
             bool isAbnormalStop = false;
             if (aJsonCmd.ContainsKey("AbnormalStop"))
             {
-                // The flag is set only when the token text is exactly "true". A missing key means
-                // a normal stop.
-                if (aJsonCmd["AbnormalStop"].ToString() == "true")
+                // The flag is set only when the token text is "true", ignoring case. A missing key
+                // means a normal stop.
+                if (string.Equals(aJsonCmd["AbnormalStop"].ToString(), "true", StringComparison.OrdinalIgnoreCase))
                 {
                     isAbnormalStop = true;
                 }

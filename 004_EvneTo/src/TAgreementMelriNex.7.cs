@@ -308,6 +308,7 @@ namespace EvneTo
             if (!Common.AutoCaliSystem.SaveHandEyeMatFromNC(lowStadiaHandEyeMat, aRobotIdx))
             {
                 TLogView.log(TLogLevel.LOG_ERROR, "从NC保存低视距手眼矩阵失败");
+                Common.AutoCaliSystem.setHandEyeMatrix(handEyeMatBackUp_lowStadia, TStadiaMode.HighStadia, aRobotIdx);
                 replyCmd(aSocket, msg);
                 return;
             }
@@ -323,6 +324,7 @@ namespace EvneTo
                 curRobotMcsPos.rx < -Math.PI * 2 && curRobotMcsPos.ry < -Math.PI * 2 && curRobotMcsPos.rz < -Math.PI * 2)
             {
                 TLogView.log(TLogLevel.LOG_ERROR, "获取当前机械臂mcs pos失败");
+                Common.AutoCaliSystem.setHandEyeMatrix(handEyeMatBackUp_lowStadia, TStadiaMode.HighStadia, aRobotIdx);
                 replyCmd(aSocket, msg);
                 return;
             }

@@ -38,8 +38,11 @@ namespace EvneTo
             Controls.Add(mText);
             mTimer.Tick += (object sender, EventArgs args) =>
             {
+                Image lOldPic = mCircle.Image;
                 mCircle.Image = drawCirclePic(mSeriesNum++);
+                lOldPic?.Dispose();
             };
+            FormClosed += (object sender, FormClosedEventArgs args) => mTimer.Stop();
 
             mText.Text = aTips;
             frmDialogBase.controlLoadStyle(this);

@@ -39,6 +39,8 @@ namespace EvneTo
             {
                 // Closing makes the pending Accept throw SocketException, which ends doAcceptWork.
                 mTcpServer.Close();
+                mTcpServer = null;
+                mAcceptTask = null;
             }
         }
         

@@ -144,7 +144,7 @@ namespace EvneTo
         /// </summary>
         public static void closeAllDevice()
         {
-            Parallel.For(0, userConfig.maxDeviceNum, async delegate (int aRobotIdx)
+            Parallel.For(0, userConfig.maxDeviceNum, delegate (int aRobotIdx)
             {
                 // Detection is paused before the laser or port is touched.
                 VisionSystem.setDetectThreadPause(true, aRobotIdx);
@@ -162,7 +162,7 @@ namespace EvneTo
                         ManageCpp.TLaserSystemRef.closePort(aRobotIdx);
                     }
                 });
-                await closeLaserSystemTask;
+                closeLaserSystemTask.Wait();
 
             });
             VisionSystem.destroyCamDevice();

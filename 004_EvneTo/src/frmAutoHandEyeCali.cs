@@ -551,7 +551,10 @@ namespace EvneTo
                         // mWcsPos.
                         string Temp = fileNames[i].Replace("-cloudCam.pcd", "-gt.txt");
 
-                        File.WriteAllText(Temp, string.Format("{0}, {1}, {2}",t_Temp.mWcsPos.x.ToString(), t_Temp.mWcsPos.y.ToString(), t_Temp.mWcsPos.z.ToString()));
+                        if (Temp != fileNames[i])
+                            File.WriteAllText(Temp, string.Format("{0}, {1}, {2}",t_Temp.mWcsPos.x.ToString(), t_Temp.mWcsPos.y.ToString(), t_Temp.mWcsPos.z.ToString()));
+                        else
+                            TLogView.log(TLogLevel.error, "文件名不符合 -cloudCam.pcd 格式: " + fileNames[i]);
                     }
                 }
             }

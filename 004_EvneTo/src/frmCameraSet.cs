@@ -110,23 +110,22 @@ namespace EvneTo
             var intersect   = curCamTypes.Intersect(oriCamTypes);
             var except      = curCamTypes.Except(oriCamTypes);
 
-            // The distinct camera types now chosen are compared with the saved ones. A mix where
-            // some chosen types were already in use and some are new is rejected. For example,
-            // saved A,A and chosen A,B give intersect {A} and except {B}.
-            if (intersect.Count() != 0 && except.Count() != 0)
+            // The distinct camera types now chosen are checked. Any mix of two or more different
+            // types is rejected, for example chosen A,B.
+            if (curCamTypes.Distinct().Count() > 1)
             {
                 MessageBox.Show("所有寻缝器相机类型不统一，请重新设置！", "提示：", MessageBoxButtons.OK);
                 return;
             }
 
             //保存
-            if (!except.Any())
+            if (curCamTypes.SequenceEqual(oriCamTypes))
             {
                 saveConfig();
                 Common.closeMelriNexWindow = null;
                 Common.frmChange(TFrmType.eModelSet);
             }
-            else if (!intersect.Any())
+            else
             {
                 saveConfig();
                 Common.closeMelriNexWindow = null;
@@ -182,6 +181,15 @@ namespace EvneTo
                 // Edits go to these clones. userConfig changes only in saveConfig.
                 mCurCameraConfigs[i] = (TCameraConfig)Common.userConfig.cameraConfig[i].Clone();
             }
+            // The auto-exposure flag and the algorithm settings are shared by all arms, not kept
+            // per arm.
+            mIsAutoTurnExposureFlag = Common.userConfig.isAutoTurnExposureViaTracking;
+            ckbAutoTurnExposureViaTracking.Checked = mIsAutoTurnExposureFlag;
+            cbxEvaluationFunction.SelectedIndex = Common.userConfig.evaluationFunction;
+            cbxSearchAlgorithm.SelectedIndex = Common.userConfig.searchFunction;
+            dsbxTarget.Value = (decimal)Common.userConfig.targetOfAutoExposure;
+            dsbxTolerance.Value = (decimal)Common.userConfig.toleranceOfAutoExposure;
+            sbxThreshold.Value = Common.userConfig.thresholdOfAutoExposure;
             
             loadFrm();
             canSlotDo = true;
@@ -220,15 +228,6 @@ namespace EvneTo
             sbxExposureTime.Value = mCurCameraConfigs[mCurRobotIdx].exposureTime;
             sbxGain.Value = mCurCameraConfigs[mCurRobotIdx].gain;
             sbxGamma.Value = mCurCameraConfigs[mCurRobotIdx].gamma;
-            // The auto-exposure flag and the algorithm settings are shared by all arms, not kept
-            // per arm.
-            mIsAutoTurnExposureFlag = Common.userConfig.isAutoTurnExposureViaTracking;
-            ckbAutoTurnExposureViaTracking.Checked = mIsAutoTurnExposureFlag;
-            cbxEvaluationFunction.SelectedIndex = Common.userConfig.evaluationFunction;
-            cbxSearchAlgorithm.SelectedIndex = Common.userConfig.searchFunction;
-            dsbxTarget.Value = (decimal)Common.userConfig.targetOfAutoExposure;
-            dsbxTolerance.Value = (decimal)Common.userConfig.toleranceOfAutoExposure;
-            sbxThreshold.Value = Common.userConfig.thresholdOfAutoExposure;
 
             changeForm(Common.userConfig.authority == TAuthority.eExpertMode, mIsAutoTurnExposureFlag);
         }
@@ -383,18 +382,19 @@ namespace EvneTo
             btnCalcBestExposureTime.Enabled = false;
             int evaluationFunction = cbxEvaluationFunction.SelectedIndex;
             int searchAlgorithm = cbxSearchAlgorithm.SelectedIndex;
+            int robotIdx = mCurRobotIdx;
             await Task.Run(() =>
             {
                 TGlobalMeanParasCSharp aGloPar = new TGlobalMeanParasCSharp((double)dsbxTarget.Value,
                                                                             (double)dsbxTolerance.Value,
                                                                             new TCameraExposureParasCSharp(18000, 100),
-                                                                            new TLaserRateParasCSharp((int)Common.userConfig.laserDutyCycle[mCurRobotIdx], 100, 40));
+                                                                            new TLaserRateParasCSharp((int)Common.userConfig.laserDutyCycle[robotIdx], 100, 40));
                 // The bright-point search takes integers, so 12.75 for the target becomes 12.
                 TBrightnessPixelParasCSharp aBriPar = new TBrightnessPixelParasCSharp((int)dsbxTarget.Value,
                                                                                       (int)dsbxTolerance.Value,
                                                                                       (int)sbxThreshold.Value,
                                                                                       new TCameraExposureParasCSharp(18000, 100),
-                                                                                      new TLaserRateParasCSharp((int)Common.userConfig.laserDutyCycle[mCurRobotIdx], 100, 40));
+                                                                                      new TLaserRateParasCSharp((int)Common.userConfig.laserDutyCycle[robotIdx], 100, 40));
                 TAutoExposureResCSharp finalRes = new TAutoExposureResCSharp();
 
                 Stopwatch sw = new Stopwatch();
@@ -406,15 +406,15 @@ namespace EvneTo
                     case 0:
                         switch (searchAlgorithm)
                         {
-                            case 0: finalRes = TAutoExposure.doAutoExposureByGlobalMeanAndDichotomy(aGloPar, mCurRobotIdx); break;
-                            case 1: finalRes = TAutoExposure.doAutoExposureByGlobalMeanAndNonlinear(aGloPar, mCurRobotIdx); break;
+                            case 0: finalRes = TAutoExposure.doAutoExposureByGlobalMeanAndDichotomy(aGloPar, robotIdx); break;
+                            case 1: finalRes = TAutoExposure.doAutoExposureByGlobalMeanAndNonlinear(aGloPar, robotIdx); break;
                         }
                         break;
                     case 1:
                         switch (searchAlgorithm)
                         {
-                            case 0: finalRes = TAutoExposure.doAutoExposureByBrightnessPixelAndDichotomy(aBriPar, mCurRobotIdx); break;
-                            case 1: finalRes = TAutoExposure.doAutoExposureByBrightnessPixelAndNonlinear(aBriPar, mCurRobotIdx); break;
+                            case 0: finalRes = TAutoExposure.doAutoExposureByBrightnessPixelAndDichotomy(aBriPar, robotIdx); break;
+                            case 1: finalRes = TAutoExposure.doAutoExposureByBrightnessPixelAndNonlinear(aBriPar, robotIdx); break;
                         }
                         break;
                 }
@@ -423,7 +423,7 @@ namespace EvneTo
                 // A null result leaves the old value. The duty cycle goes straight into
                 // userConfig, so Cancel does not undo it.
                 if (finalRes.mLaserRateRes != null)
-                    Common.userConfig.laserDutyCycle[mCurRobotIdx] = finalRes.mLaserRateRes.Value;
+                    Common.userConfig.laserDutyCycle[robotIdx] = finalRes.mLaserRateRes.Value;
                 if (finalRes.mExposureTimeRes != null)
                 {
                     sbxExposureTime.Invoke(new Action(() =>
@@ -431,9 +431,12 @@ namespace EvneTo
                         // The result is divided by 1000 and truncated, for example 18500.7 gives
                         // 18. Setting the box also runs sbxExploreTime_ValueChanged, which updates
                         // the working copy and the camera.
-                        sbxExposureTime.Value = (int)((double)finalRes.mExposureTimeRes / 1000);
+                        if (mCurRobotIdx == robotIdx)
+                            sbxExposureTime.Value = (int)((double)finalRes.mExposureTimeRes / 1000);
+                        else
+                            mCurCameraConfigs[robotIdx].exposureTime = (int)((double)finalRes.mExposureTimeRes / 1000);
                     }));
-                    Common.VisionSystem.setExposureTime((int)sbxExposureTime.Value, mCurRobotIdx);
+                    Common.VisionSystem.setExposureTime(mCurCameraConfigs[robotIdx].exposureTime, robotIdx);
                     TLogView.log(TLogLevel.eInfo, string.Format("最终曝光时间为：{0:F3} us", finalRes.mExposureTimeRes));
                 }
                 TLogView.log(TLogLevel.eInfo, string.Format("自动曝光算法执行时间为：{0} ms", sw.ElapsedMilliseconds));

@@ -195,7 +195,7 @@ namespace EvneTo
             for (int i = 0; i < aTabControl.TabPages.Count; i++)
             {
                 Rectangle r1 = aTabControl.GetTabRect(i);
-                if (i == e.Index)//Set the background color of selected tab
+                if (i == aTabControl.SelectedIndex)//Set the background color of selected tab
                 {
                     e.Graphics.FillRectangle(selectBrush, r1);
                 }

@@ -1086,9 +1086,8 @@ namespace EvneTo
         {
             FolderBrowserDialog dialog = new FolderBrowserDialog();
             dialog.SelectedPath = mCloudDir;
-            dialog.ShowDialog();
-            // On cancel, SelectedPath keeps the value set above, and batch mode is switched on
-            // either way.
+            if (!(dialog.ShowDialog() == DialogResult.OK)) { return; }
+            // Batch mode is switched on only when a folder is confirmed.
             mCloudDir = dialog.SelectedPath;
             mIsDetectAll = true;
         }

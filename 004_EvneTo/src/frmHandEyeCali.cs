@@ -293,7 +293,11 @@ namespace EvneTo
         {
             if (!canSlotDo)
                 return;
+            TLaserSystemRef.closeDeviceLaser(mCurRobotIdx);
+            Common.VisionSystem.setDetectThreadPause(!TLaserSystemRef.isLaserOn(mCurRobotIdx), mCurRobotIdx);
             mCurRobotIdx = cbxRobotIdx.SelectedIndex;
+            TLaserSystemRef.openDeviceLaser(Common.userConfig.comPortName[mCurRobotIdx], (int)Common.userConfig.laserFrequency[mCurRobotIdx], (int)Common.userConfig.laserDutyCycle[mCurRobotIdx], mCurRobotIdx);
+            Common.VisionSystem.setDetectThreadPause(!TLaserSystemRef.isLaserOn(mCurRobotIdx), mCurRobotIdx);
             loadConfig();
         }
 

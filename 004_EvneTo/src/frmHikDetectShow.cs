@@ -52,14 +52,18 @@ namespace EvneTo
         }
 
         /// <summary>
-        /// Only the image timer stops; this timer keeps running, and nothing here enables tmrUpdate
-        /// again, only frmShown does.
+        /// Only the image timer stops; this timer keeps running, and enables tmrUpdate again once
+        /// the camera is connected.
         /// </summary>
         void camStatusTimerUpdate(object sender, EventArgs e)
         {
             if(!Common.PointCloudRef.isHikConnected(0))
             {
                 tmrUpdate.Enabled = false;
+            }
+            else
+            {
+                tmrUpdate.Enabled = true;
             }
         }
 

@@ -336,6 +336,7 @@ namespace EvneTo
             // from another thread. Setting both events to null drops every subscriber, not just
             // this panel, so the next showFrm starts again from a single subscription.
             this.Invoke(new Action(() => {
+                tmrDataUpdate.Stop();
                 Common.modelLibrary.modifyAModel(oldModelEdit, oldModelId);
                 Common.closeMelriNexWindow = null;
                 Common.forceExitModelEditFrm = null;
@@ -377,6 +378,7 @@ namespace EvneTo
             // "模板3--对接--左". Reset and type change build it the same way.
             curModelName = "模板" + curModelId.ToString() + "--" + cbModelType.SelectedItem.ToString() + "--" + cbDetectPos.SelectedItem.ToString();
             curModelEdit.modelName = curModelName;
+            tmrDataUpdate.Stop();
             Common.modelLibrary.modifyAModel(curModelEdit, curModelId);
 
             Common.closeMelriNexWindow = null;
@@ -758,6 +760,7 @@ namespace EvneTo
                 curModelEdit = Common.modelLibrary.generateNewModelEdit(curType, curPosType);
                 curModelEdit.modelName = curModelName;
                 Common.modelLibrary.modifyAModel(curModelEdit, curModelId);
+                modelEdit2Ui();
             }
         }
         #endregion

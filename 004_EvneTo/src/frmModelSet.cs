@@ -82,6 +82,7 @@ namespace EvneTo
                     TLogView.log(TLogLevel.error, "模板库创建失败");
                     return;
                 }
+                aModels = Common.modelLibrary.loadAllModel();
             }
 
             // Entry 0 of the loaded list is never shown; rows 0..9 hold entries 1..10, so fewer

@@ -412,9 +412,12 @@ namespace EvneTo
 
         private void frmRoughLocateTest_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (e.CloseReason != CloseReason.UserClosing)
+                return;
+
             Hide();
 
-            // Closing is cancelled for every close reason, so the same instance is kept and
+            // Closing by the user is cancelled, so the same instance is kept and
             // showFrm can reuse it.
             e.Cancel = true; // 隐藏而非完全关闭
         }

@@ -1571,12 +1571,12 @@ namespace EvneTo
                     case TCloudType.TPlaneCloudWeld:
                         {
                             ftPrefixName = "3plane";
+                            m_paraRef = Newtonsoft.Json.JsonConvert.DeserializeObject(json, typeof(TWeldModelParaRef)) as TWeldModelParaRef;
                             Common.PointCloudRef.startDetect(m_paraRef, mCurRobotIdx);
                             Common.PointCloudRef.detectCurCloud(mCurRobotIdx);
                             TCloudDetectRes_3Plane planeRes = Common.PointCloudRef.getWeldSeam_3Plane(mCurRobotIdx);
-                            // This branch starts detection with m_paraRef as it stands. m_paraRef
-                            // is refreshed above only when the parameter file uses the lowercase
-                            // cloudType key.
+                            // m_paraRef is deserialized again from this cloud's JSON before
+                            // detection, whichever type key was found above.
                             mDataSet3PlaneGtRes.pt_start = planeRes.pt_start;
                             mDataSet3PlaneGtRes.plane_normal1 = Common.PointCloudRef.mDataSetResRef.mNormalPlane0;
                             mDataSet3PlaneGtRes.plane_normal2 = Common.PointCloudRef.mDataSetResRef.mNormalPlane1;
@@ -1760,10 +1760,11 @@ namespace EvneTo
                     frmJuge.UserResult = frmAffirm.userResult.Right;
                 }
                 string jsonGt = "";
-                // Opening with append false truncates the gt file right away. In the Right and
+                // Only Right and NeedFail open the gt file without append, which truncates it;
+                // other verdicts leave its content as it is. In the Right and
                 // NeedFail branches the JSON is written and the writer is closed before
                 // copyAllCloudData. The closed, flushed file is what gets copied.
-                using (StreamWriter gtSW = new StreamWriter(gtFilePath, false, Encoding.Default))
+                using (StreamWriter gtSW = new StreamWriter(gtFilePath, frmJuge.UserResult != frmAffirm.userResult.Right && frmJuge.UserResult != frmAffirm.userResult.NeedFail, Encoding.Default))
                 {
                     switch (frmJuge.UserResult)
                     {
@@ -1794,6 +1795,7 @@ namespace EvneTo
                         // Removes only the cloud, its parameter file and its gt file. camOriPos,
                         // .obj and .buf files stay in the root.
                         case frmAffirm.userResult.Delete: // 直接删除
+                            gtSW.Close();
                             System.IO.File.Delete(fileName);
                             System.IO.File.Delete(paraDataFilePath);
                             System.IO.File.Delete(gtFilePath);
@@ -2879,7 +2881,9 @@ namespace EvneTo
             string[] lines = System.IO.File.ReadAllLines(dirPath, Encoding.Default);
             FileInfo[] exFiles = root.GetFiles("*.*", SearchOption.AllDirectories);
 
-            exFiles = exFiles.Where(file => file.Name.EndsWith(".pcd") || file.Name.EndsWith(".obj") || file.Name.EndsWith(".txt")).ToArray();
+            string splitFolderFull = new DirectoryInfo(splitFolder).FullName;
+            exFiles = exFiles.Where(file => (file.Name.EndsWith(".pcd") || file.Name.EndsWith(".obj") || file.Name.EndsWith(".txt"))
+                && !string.Equals(file.DirectoryName, splitFolderFull, StringComparison.OrdinalIgnoreCase)).ToArray();
             foreach (FileInfo file in exFiles)
             {
                 foreach (string line in lines)
@@ -2900,6 +2904,7 @@ namespace EvneTo
                             // copyFolder already holds a file of that name.
                             System.IO.File.Move(file.FullName, System.IO.Path.Combine(splitFolder, System.IO.Path.GetFileName(file.FullName)));
                         }
+                        break;
                     }
                 }
             }
@@ -3014,7 +3019,7 @@ namespace EvneTo
                         jsonGt = JsonConvert.SerializeObject(mDataSetStepPlaneGtRes);
                         break;
                     default:
-                        break;
+                        continue;
                 }
                 using (System.IO.StreamWriter SW1 = new System.IO.StreamWriter(gtFilePath, false, Encoding.Default))
                 {

@@ -51,6 +51,8 @@ namespace EvneTo
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                mClient?.Close();
+                mClient = null;
                 return false;
             }
         }

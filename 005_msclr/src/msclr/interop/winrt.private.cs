@@ -26,9 +26,12 @@ namespace msclr.interop
         // Frees the held native resource.
         private unsafe void _Exit()
         {
-            // Nothing here clears _ptr after release, so each call to Dispose releases the same
-            // pointer again.
-            NativeMethods.Release((void*)_ptr);
+            // _ptr is cleared after release, so later calls to Dispose release nothing.
+            if (_ptr != null)
+            {
+                NativeMethods.Release((void*)_ptr);
+                _ptr = null;
+            }
         }
 
         protected virtual void Dispose(bool disposing)
@@ -70,6 +73,7 @@ namespace msclr.interop
             if (_ip != IntPtr.Zero)
             {
                 System.Runtime.InteropServices.Marshal.FreeHGlobal(_ip);
+                _ip = IntPtr.Zero;
             }
         }
 

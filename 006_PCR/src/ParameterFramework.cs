@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System;
 using System.Windows;
@@ -17,9 +18,7 @@ namespace PCR
     }
 
     /// <summary>
-    /// Value clamps against MinVal and MaxVal through a cast to double?, so only T of double gets
-    /// clamped; for float and int the casts give null, the comparisons are false and the value is
-    /// stored as is.
+    /// Value clamps against MinVal and MaxVal using the default comparer for T.
     /// </summary>
     public class Parameter<T> : ParameterBase, IParameter<T>, INotifyPropertyChanged where T : struct
     {
@@ -32,11 +31,11 @@ namespace PCR
             }
             set
             {
-                if (MinVal != null && ((object)value as double?) < ((object)MinVal as double?))
+                if (MinVal != null && Comparer<T>.Default.Compare(value, MinVal.Value) < 0)
                 {
                     content = (T)MinVal;
                 }
-                else if (MaxVal != null && ((object)value as double?) > ((object)MaxVal as double?))
+                else if (MaxVal != null && Comparer<T>.Default.Compare(value, MaxVal.Value) > 0)
                 {
                     content = (T)MaxVal;
                 }

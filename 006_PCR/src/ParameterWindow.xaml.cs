@@ -236,8 +236,7 @@ namespace PCR
                         };
                         stackPanel.Children.Add(label);
                         System.Windows.Forms.NumericUpDown numericUpDown2;
-                        // A reused NumericUpDown keeps any Minimum and Maximum from before when
-                        // the new data has no limit.
+                        // When the new data has no limit, the full decimal range is used.
                         if (!registered_name.Contains(param_float.Name))
                         {
                             numericUpDown2 = new System.Windows.Forms.NumericUpDown();
@@ -251,9 +250,17 @@ namespace PCR
                             // limits are set before Value.
                             numericUpDown2.Minimum = Convert.ToDecimal((float)param_float.MinVal);
                         }
+                        else
+                        {
+                            numericUpDown2.Minimum = decimal.MinValue;
+                        }
                         if (param_float.MaxVal != null)
                         {
                             numericUpDown2.Maximum = Convert.ToDecimal((float)param_float.MaxVal);
+                        }
+                        else
+                        {
+                            numericUpDown2.Maximum = decimal.MaxValue;
                         }
                         numericUpDown2.DecimalPlaces = 2;
                         // The box shows two decimals and steps by 0.05.
@@ -294,9 +301,17 @@ namespace PCR
                         {
                             numericUpDown.Minimum = Convert.ToDecimal((int)param_int.MinVal);
                         }
+                        else
+                        {
+                            numericUpDown.Minimum = decimal.MinValue;
+                        }
                         if (param_int.MaxVal != null)
                         {
                             numericUpDown.Maximum = Convert.ToDecimal((int)param_int.MaxVal);
+                        }
+                        else
+                        {
+                            numericUpDown.Maximum = decimal.MaxValue;
                         }
                         numericUpDown.DecimalPlaces = 0;
                         numericUpDown.Value = Convert.ToDecimal(param_int.Value);

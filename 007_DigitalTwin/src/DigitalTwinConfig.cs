@@ -30,6 +30,7 @@ namespace DigitalTwin
                 m_user_config.userConfigRef.ConfigBackendToRef();
                 TUtilsFENRATRA.WriteJsonFile(config_file_path, m_user_config.ToString());
             } catch (System.Exception e) {
+                Proxy.AddLog(config_file_path + ": " + e.Message, 4);
             }
         }
         // 加载，从文件加载

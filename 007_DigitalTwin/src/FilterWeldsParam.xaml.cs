@@ -501,7 +501,7 @@ namespace DigitalTwin
             ntxtWeldWireLen.Text = ((int)json_weldparams["wireLength"]).ToString();
             ntxtDistToStart.Text = ((double)json_weldparams["distToStart"]).ToString();
             ntxtDistToEnd.Text = ((double)json_weldparams["distToEnd"]).ToString();
-            cboWeldPort.SelectedIndex = Math.Max((int)json_weldparams["port"], 0);
+            cboWeldPort.SelectedIndex = Math.Max((int)json_weldparams["port"] - 1, 0);
             lblBaseName.Content = json_weldparams["weldName"];
             ViewData.baseInfo = json_weldparams["tipInfo"].ToString();
         }

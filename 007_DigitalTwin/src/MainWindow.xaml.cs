@@ -100,6 +100,7 @@ namespace DigitalTwin
         private bool need_clear_TemporaryBCDTwin = true;
         private ControlShowingManager _controlShowingManager = new ControlShowingManager();
         private bool m_once = true;
+        private bool m_tick_busy;
 
         public event PropertyChangedEventHandler PropertyChanged;
 
@@ -156,6 +157,16 @@ namespace DigitalTwin
             {
                 _editWorkpieceInitiator.ShutDown();
                 _editWorkpieceInitiator = null;
+            }
+
+            if (TemporaryBCDTwin)
+            {
+                if (need_clear_TemporaryBCDTwin) GlobalDeleteAtom(GlobalFindAtom("BrilaZo"));
+                need_clear_TemporaryBCDTwin = false;
+            }
+            else
+            {
+                DigitalTwinConfig.SaveToFile();
             }
 
             ExceptionMessage.MessageClose();
@@ -599,158 +610,167 @@ namespace DigitalTwin
 
         /// <summary>
         /// Runs on the UI thread every 10 ms. Each tick handles at most one queued callback, so a
-        /// burst of callbacks is drained one message per tick in arrival order. The mutex keeps
+        /// burst of callbacks is drained one message per tick in arrival order. A busy flag keeps
         /// ticks from overlapping while this handler is suspended at an await.
         /// </summary>
         private async void TimerTimer(object sender, EventArgs e)
         {
-            mutex.WaitOne();
-            if (MessageHandler.m_need_to_update_view)
+            if (m_tick_busy) return;
+            m_tick_busy = true;
+            try
             {
-                // Only the embedded mode reaches this branch, because the other modes clear m_once
-                // in the constructor. The first view-update request posts WM_APP, so the viewer is
-                // built from the window hook rather than inside this tick.
-                if (m_once)
+                mutex.WaitOne();
+                if (MessageHandler.m_need_to_update_view)
                 {
-                    PostMessage(new WindowInteropHelper(this).Handle, (int)WM_APP, IntPtr.Zero, IntPtr.Zero);
-                    m_once = false;
-                    return;
-                }
-
-                MessageHandler.m_need_to_update_view = false;
-            }
-
-            if (calBackQueue.Count > 0)
-            {
-                var curJsonCmd = JObject.Parse(calBackQueue.Dequeue());
-                var cmd = curJsonCmd["cmd"].ToString();
-                if (cmd == "updateBenchList")
-                {
-                    weldListForm.updateBenchList();
-                }
-                else if (cmd == "updateGroupList")
-                {
-                    weldListForm.updateGroupList();
-                }
-                else if (cmd == "updateWeldList")
-                {
-                    UpdateWeldList();
-                }
-                else if (cmd == "jsonrpc")
-                {
-                    TNCJsonRpc.Post(curJsonCmd);
-                }
-                else if (cmd == "selectWeld")
-                {
-                    var mult = curJsonCmd["mult"];
-                    if (mult != null && (bool)mult)
-                        weldListForm.SetAddSelectWeldItem((int)curJsonCmd["weldIndex"]);
-                    else
-                        weldListForm.SetSelectWeldItem((int)curJsonCmd["weldIndex"]);
-                }
-                else if (cmd == "clearSelected")
-                {
-                    weldListForm.ClearSelectedWeldItem(true);
-                }
-                else if (cmd == "set_LayerWeldCount")
-                {
-                    var weldParam = (JObject)curJsonCmd["weldparam"];
-                    setWeldLayerForm.SetParam(weldParam);
-                }
-                else if (cmd == "weldTruncatedPlane")
-                {
-                    var face1 = (bool)curJsonCmd["face1"];
-                    var face2 = (bool)curJsonCmd["face2"];
-                    weldParamForm.weldTruncatedPlaneState(face1, face2);
-                    leftWidgetEnable(true);
-                }
-                else if (cmd == "remap")
-                {
-                    var result = MessageBox.Show(LanguageManager.Instance["提示_是否现在开启重映射"],
-                        LanguageManager.Instance["提示_提示"], MessageBoxButton.YesNo, MessageBoxImage.None,
-                        MessageBoxResult.No, MessageBoxOptions.ServiceNotification);
-                    // The trace-adjust command is started and the collision cache state reset
-                    // whether or not the user accepts the remap.
-                    BeginCommand("weldListForm", "adjustTrace", false);
-                    Proxyer.Proxy.SetCmdParam("ResetRRTCacheMapCollisionState");
-                    if (result == MessageBoxResult.Yes)
+                    // Only the embedded mode reaches this branch, because the other modes clear m_once
+                    // in the constructor. The first view-update request posts WM_APP, so the viewer is
+                    // built from the window hook rather than inside this tick.
+                    if (m_once)
                     {
-                        ShowProgressBar(true);
-                        ProtectMultiThreading(true);
-                        // Each backend step runs off the UI thread. Trace regeneration and commit
-                        // run only if the auto path plan command is still alive after the remap.
-                        await Task.Run(() => { Proxyer.Proxy.SetCmdParam("remapWeldGroup"); });
-                        ProtectMultiThreading(false);
-                        HideProgressBar();
+                        PostMessage(new WindowInteropHelper(this).Handle, (int)WM_APP, IntPtr.Zero, IntPtr.Zero);
+                        m_once = false;
+                        return;
+                    }
 
-                        ShowProgressBar(true);
-                        ProtectMultiThreading(true);
-                        if (IsCurCommandAlive("autoPathPlan"))
+                    MessageHandler.m_need_to_update_view = false;
+                }
+
+                if (calBackQueue.Count > 0)
+                {
+                    var curJsonCmd = JObject.Parse(calBackQueue.Dequeue());
+                    var cmd = curJsonCmd["cmd"].ToString();
+                    if (cmd == "updateBenchList")
+                    {
+                        weldListForm.updateBenchList();
+                    }
+                    else if (cmd == "updateGroupList")
+                    {
+                        weldListForm.updateGroupList();
+                    }
+                    else if (cmd == "updateWeldList")
+                    {
+                        UpdateWeldList();
+                    }
+                    else if (cmd == "jsonrpc")
+                    {
+                        TNCJsonRpc.Post(curJsonCmd);
+                    }
+                    else if (cmd == "selectWeld")
+                    {
+                        var mult = curJsonCmd["mult"];
+                        if (mult != null && (bool)mult)
+                            weldListForm.SetAddSelectWeldItem((int)curJsonCmd["weldIndex"]);
+                        else
+                            weldListForm.SetSelectWeldItem((int)curJsonCmd["weldIndex"]);
+                    }
+                    else if (cmd == "clearSelected")
+                    {
+                        weldListForm.ClearSelectedWeldItem(true);
+                    }
+                    else if (cmd == "set_LayerWeldCount")
+                    {
+                        var weldParam = (JObject)curJsonCmd["weldparam"];
+                        setWeldLayerForm.SetParam(weldParam);
+                    }
+                    else if (cmd == "weldTruncatedPlane")
+                    {
+                        var face1 = (bool)curJsonCmd["face1"];
+                        var face2 = (bool)curJsonCmd["face2"];
+                        weldParamForm.weldTruncatedPlaneState(face1, face2);
+                        leftWidgetEnable(true);
+                    }
+                    else if (cmd == "remap")
+                    {
+                        var result = MessageBox.Show(LanguageManager.Instance["提示_是否现在开启重映射"],
+                            LanguageManager.Instance["提示_提示"], MessageBoxButton.YesNo, MessageBoxImage.None,
+                            MessageBoxResult.No, MessageBoxOptions.ServiceNotification);
+                        // The trace-adjust command is started and the collision cache state reset
+                        // whether or not the user accepts the remap.
+                        BeginCommand("weldListForm", "adjustTrace", false);
+                        Proxyer.Proxy.SetCmdParam("ResetRRTCacheMapCollisionState");
+                        if (result == MessageBoxResult.Yes)
                         {
-                            await Task.Run(() => { Proxyer.Proxy.SetCmdParam("traceless"); });
-                            await Task.Run(() => { Proxyer.Proxy.SetCmdParam("commit"); });
+                            ShowProgressBar(true);
+                            ProtectMultiThreading(true);
+                            // Each backend step runs off the UI thread. Trace regeneration and commit
+                            // run only if the auto path plan command is still alive after the remap.
+                            await Task.Run(() => { Proxyer.Proxy.SetCmdParam("remapWeldGroup"); });
+                            ProtectMultiThreading(false);
+                            HideProgressBar();
+
+                            ShowProgressBar(true);
+                            ProtectMultiThreading(true);
+                            if (IsCurCommandAlive("autoPathPlan"))
+                            {
+                                await Task.Run(() => { Proxyer.Proxy.SetCmdParam("traceless"); });
+                                await Task.Run(() => { Proxyer.Proxy.SetCmdParam("commit"); });
+                            }
+
+                            ProtectMultiThreading(false);
+                            HideProgressBar();
+                        }
+                        else
+                        {
+                            Proxyer.Proxy.SetCmdParam("geneLastCamCurve");
                         }
 
-                        ProtectMultiThreading(false);
+                        UpdateWeldList();
+                    }
+                    else if (cmd == "remapIfNecessary")
+                    {
+                        RunRemapIfNecessary();
+                    }
+                    else if (cmd == "selectWeldUi")
+                    {
+                        SelectWeldUiState();
+                    }
+                    else if (cmd == "cancleSimu")
+                    {
+                        m_simu.CancleSimu();
+                    }
+                    else if (cmd == "ShowProgress")
+                    {
+                        ShowProgressBar(true);
+                    }
+                    else if (cmd == "HideProgress")
+                    {
                         HideProgressBar();
                     }
-                    else
+                    else if (cmd == "HideProgressStopBtn")
                     {
-                        Proxyer.Proxy.SetCmdParam("geneLastCamCurve");
+                        HideProgressStopBtn();
                     }
+                }
 
-                    UpdateWeldList();
-                }
-                else if (cmd == "remapIfNecessary")
+                if (Proxyer.Proxy.GetNCState() == 0)
                 {
-                    RunRemapIfNecessary();
+                    var groupState = Proxyer.Proxy.GetAppData("CurWeldGroupState");
+                    if (groupState.Length > 0)
+                    {
+                        var jobj = JObject.Parse(groupState);
+                        if (jobj.ContainsKey("state") && jobj["state"].Type == JTokenType.Boolean)
+                            weldListForm.SetWeldGroupState((bool)jobj["state"]);
+                    }
                 }
-                else if (cmd == "selectWeldUi")
+
+                // Any non-zero NC state, or a live generator window, locks the UI on every tick.
+                if (Proxyer.Proxy.GetNCState() != 0 || IsGeneratedWindowAlive())
                 {
-                    SelectWeldUiState();
+                    SetEnable(false);
+                    weldListForm.SetEnable(false);
                 }
-                else if (cmd == "cancleSimu")
+                else if (m_context_loaded > 0)
                 {
-                    m_simu.CancleSimu();
+                    SetEnable(true);
+                    weldListForm.SetEnable(true);
                 }
-                else if (cmd == "ShowProgress")
-                {
-                    ShowProgressBar(true);
-                }
-                else if (cmd == "HideProgress")
-                {
-                    HideProgressBar();
-                }
-                else if (cmd == "HideProgressStopBtn")
-                {
-                    HideProgressStopBtn();
-                }
+
+                mutex.ReleaseMutex();
             }
-
-            if (Proxyer.Proxy.GetNCState() == 0)
+            finally
             {
-                var groupState = Proxyer.Proxy.GetAppData("CurWeldGroupState");
-                if (groupState.Length > 0)
-                {
-                    var jobj = JObject.Parse(groupState);
-                    if (jobj.ContainsKey("state") && jobj["state"].Type == JTokenType.Boolean)
-                        weldListForm.SetWeldGroupState((bool)jobj["state"]);
-                }
+                m_tick_busy = false;
             }
-
-            // Any non-zero NC state, or a live generator window, locks the UI on every tick.
-            if (Proxyer.Proxy.GetNCState() != 0 || IsGeneratedWindowAlive())
-            {
-                SetEnable(false);
-                weldListForm.SetEnable(false);
-            }
-            else if (m_context_loaded > 0)
-            {
-                SetEnable(true);
-                weldListForm.SetEnable(true);
-            }
-
-            mutex.ReleaseMutex();
         }
 
         private bool IsGeneratedWindowAlive()

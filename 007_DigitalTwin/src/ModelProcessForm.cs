@@ -57,21 +57,31 @@ namespace DigitalTwin
             InitializeParam();
         }
 
+        private bool m_isLoadingParam = false;
+
         public void InitializeParam()
         {
-            // Each assignment below can raise its change handler and push the value to the backend
-            // while the form loads.
-            ComboBox_WeldExtractAlgoType.SelectedIndex = DigitalTwinConfig.UserConfig.userConfigRef.m_weld_extract_param.m_weld_extract_type;
-            numBox_weldExtractTol.Value = DigitalTwinConfig.UserConfig.userConfigRef.m_weld_extract_param.GetCurrentTol();
-            numBox_complex_min_mass.Value = DigitalTwinConfig.UserConfig.userConfigRef.m_weld_extract_param.m_model_analysis_data.m_min_all_mass;
-            numBox_complex_min_numshps.Value = DigitalTwinConfig.UserConfig.userConfigRef.m_weld_extract_param.m_model_analysis_data.m_min_num_shps;
-            numBox_complex_small_solid_mass.Value = DigitalTwinConfig.UserConfig.userConfigRef.m_weld_extract_param.m_model_analysis_data.m_min_solid_mass;
-            numBox_complex_small_solid_ratio.Value = DigitalTwinConfig.UserConfig.userConfigRef.m_weld_extract_param.m_model_analysis_data.m_solid_mass_ratio;
-            numBox_complex_small_face_area.Value = DigitalTwinConfig.UserConfig.userConfigRef.m_weld_extract_param.m_model_analysis_data.m_min_face_area;
-            numBox_complex_small_edge_length.Value = DigitalTwinConfig.UserConfig.userConfigRef.m_weld_extract_param.m_model_analysis_data.m_min_edge_length;
-            textBlock_FilterSmallSolidPara.IsChecked = DigitalTwinConfig.UserConfig.userConfigRef.m_weld_extract_param.m_model_analysis_data.m_filter_small_solid;
-            // Visibility follows the loaded algorithm index and checkbox state.
-            UpdateTolFormElementStatue(IntegerToAlgoType(ComboBox_WeldExtractAlgoType.SelectedIndex));
+            // Each assignment below can raise its change handler; the value handlers do not push
+            // to the backend or save while the form loads.
+            m_isLoadingParam = true;
+            try
+            {
+                ComboBox_WeldExtractAlgoType.SelectedIndex = DigitalTwinConfig.UserConfig.userConfigRef.m_weld_extract_param.m_weld_extract_type;
+                numBox_weldExtractTol.Value = DigitalTwinConfig.UserConfig.userConfigRef.m_weld_extract_param.GetCurrentTol();
+                numBox_complex_min_mass.Value = DigitalTwinConfig.UserConfig.userConfigRef.m_weld_extract_param.m_model_analysis_data.m_min_all_mass;
+                numBox_complex_min_numshps.Value = DigitalTwinConfig.UserConfig.userConfigRef.m_weld_extract_param.m_model_analysis_data.m_min_num_shps;
+                numBox_complex_small_solid_mass.Value = DigitalTwinConfig.UserConfig.userConfigRef.m_weld_extract_param.m_model_analysis_data.m_min_solid_mass;
+                numBox_complex_small_solid_ratio.Value = DigitalTwinConfig.UserConfig.userConfigRef.m_weld_extract_param.m_model_analysis_data.m_solid_mass_ratio;
+                numBox_complex_small_face_area.Value = DigitalTwinConfig.UserConfig.userConfigRef.m_weld_extract_param.m_model_analysis_data.m_min_face_area;
+                numBox_complex_small_edge_length.Value = DigitalTwinConfig.UserConfig.userConfigRef.m_weld_extract_param.m_model_analysis_data.m_min_edge_length;
+                textBlock_FilterSmallSolidPara.IsChecked = DigitalTwinConfig.UserConfig.userConfigRef.m_weld_extract_param.m_model_analysis_data.m_filter_small_solid;
+                // Visibility follows the loaded algorithm index and checkbox state.
+                UpdateTolFormElementStatue(IntegerToAlgoType(ComboBox_WeldExtractAlgoType.SelectedIndex));
+            }
+            finally
+            {
+                m_isLoadingParam = false;
+            }
         }
 
         public void UpdateParam(string aname)
@@ -160,6 +170,8 @@ namespace DigitalTwin
         }
         private void WeldExtractTolChanged(object sender, RoutedEventArgs e)
         {
+            if (m_isLoadingParam)
+                return;
             try
             {
                 JObject param = new JObject();
@@ -183,6 +195,8 @@ namespace DigitalTwin
         /// </summary>
         private void ParaTolChanged()
         {
+            if (m_isLoadingParam)
+                return;
             try
             {
                 JObject param = new JObject();
@@ -233,9 +247,11 @@ namespace DigitalTwin
             }
             catch (Exception error)
             {
-                // If the switch throws, the steps after it are skipped, including HideProgressBar
-                // and ProtectMultiThreading(false).
+                // If the switch throws, the steps after it are skipped; the progress bar and the
+                // guard are released here.
                 Console.WriteLine(error);
+                MainWindow.GetInstance().HideProgressBar();
+                MainWindow.GetInstance().ProtectMultiThreading(false);
             }
         }
 

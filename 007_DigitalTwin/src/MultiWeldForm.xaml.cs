@@ -834,7 +834,7 @@ namespace DigitalTwin
             // changes of SelectedIndex are not sent back.
             if (weldTechCombox.SelectedIndex >= 0 && weldTechCombox.IsDropDownOpen)
             {
-                Proxyer.Proxy.SetCmdParam("ChangeWeldTechId", weldTechCombox.SelectedIndex.ToString());
+                Proxyer.Proxy.SetCmdParam("ChangeWeldTechId", (weldTechCombox.SelectedIndex + 1).ToString());
             }
         }
 

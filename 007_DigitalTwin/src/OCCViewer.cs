@@ -153,9 +153,11 @@ namespace DigitalTwin
             // gives top-left (40,50) and size 60x30.
             int x_min = Math.Min(myXmin, myXmax), y_min = Math.Min(myYmin, myYmax);
             int x_wid = Math.Abs(myXmax - myXmin), y_wid = Math.Abs(myYmax - myYmin);
-            Graphics q = Graphics.FromHwnd(this.Handle);
-            q.DrawRectangle(mPen, x_min, y_min, x_wid, y_wid);//第一个参数是矩形框的笔，第二，第三个参数是矩形框左上角顶点的坐标，第四，第五个参数为矩形框的宽和长
-            q.FillRectangle(mBrush, x_min, y_min, x_wid, y_wid);//第一个参数为矩形框的填充刷
+            using (Graphics q = Graphics.FromHwnd(this.Handle))
+            {
+                q.DrawRectangle(mPen, x_min, y_min, x_wid, y_wid);//第一个参数是矩形框的笔，第二，第三个参数是矩形框左上角顶点的坐标，第四，第五个参数为矩形框的宽和长
+                q.FillRectangle(mBrush, x_min, y_min, x_wid, y_wid);//第一个参数为矩形框的填充刷
+            }
         }
         #endregion
 
@@ -702,9 +704,10 @@ namespace DigitalTwin
                     myXmax = e.X;
                     myYmax = e.Y;
                     Proxyer.Proxy.UpdateRealRobot();
-                    // The box selection runs only when the NC state is 0 and menus are enabled.
-                    // Otherwise the box is just cleared.
-                    if (Proxyer.Proxy.GetNCState() == 0 && RightMenuVisible)
+                    // The box selection runs only when the NC state is 0, menus are enabled and
+                    // the drag was not a Shift pan. Otherwise the box is just cleared.
+                    if (Proxyer.Proxy.GetNCState() == 0 && RightMenuVisible &&
+                        CurrentPressedKey != CurrentPressedKey.CurPressedKey_Shift)
                     {
                         Proxyer.Proxy.RectSelect(myXmin, myYmin, myXmax, myYmax);
                         Proxyer.Proxy.MouseMultSelect();

@@ -749,9 +749,11 @@ namespace DigitalTwin
         private void checkRobotOptimalWorkspace_CheckedChanged(object sender, EventArgs e)
         {
             System.Windows.Forms.CheckBox cb = sender as System.Windows.Forms.CheckBox;
-            // Double.Parse uses the current culture, so "0.70" fails where the decimal separator
-            // is a comma.
-            Proxy.SetRobotWorkspace("showWorkSpace", Convert.ToInt32(cb.Checked), Double.Parse(numBox_flex.Text));
+            // The flexibility text is read as invariant first, then in the current culture; a
+            // value that cannot be read is not sent.
+            double flex;
+            if (TryReadFlex(out flex))
+                Proxy.SetRobotWorkspace("showWorkSpace", Convert.ToInt32(cb.Checked), flex);
             if (cb.Checked)
                 numBox_flex.Enabled = true;
             else
@@ -762,7 +764,16 @@ namespace DigitalTwin
         private void checkRobotMaxWorkspace_CheckedChanged(object sender, EventArgs e)
         {
             System.Windows.Forms.CheckBox cb = sender as System.Windows.Forms.CheckBox;
-            Proxy.SetRobotWorkspace("showMaxWorkSpace", Convert.ToInt32(cb.Checked), Double.Parse(numBox_flex.Text));
+            double flex;
+            if (TryReadFlex(out flex))
+                Proxy.SetRobotWorkspace("showMaxWorkSpace", Convert.ToInt32(cb.Checked), flex);
+        }
+
+        private bool TryReadFlex(out double flex)
+        {
+            return Double.TryParse(numBox_flex.Text, System.Globalization.NumberStyles.Float,
+                       System.Globalization.CultureInfo.InvariantCulture, out flex)
+                   || Double.TryParse(numBox_flex.Text, out flex);
         }
 
         private void ValidateFlex_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)

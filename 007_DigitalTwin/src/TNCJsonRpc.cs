@@ -67,7 +67,7 @@ namespace DigitalTwin
                 // connection.
                 req.Abort();
             } catch (Exception ex) {
-
+                Proxyer.Proxy.AddRecordLog("http错误 " + uri + " " + ex.Message);
                 result = string.Empty;
             }
             return result;

@@ -162,6 +162,7 @@ namespace DigitalTwin
                 {
                     TcpClient client = m_listener.AcceptTcpClient();
                     Thread receive_thread = new Thread(new ParameterizedThreadStart(ReceiveMessage));
+                    receive_thread.IsBackground = true;
                     receive_thread.Start(client);
 
                 }

@@ -306,7 +306,7 @@ namespace DigitalTwin
             this.btnCutFace1.Background = (bool)json["truncatedPlane1"]? this.validColor: this.disableColor;
             this.btnCutFace2.Background = (bool)json["truncatedPlane2"]? this.validColor: this.disableColor;
 
-            this.weld1Control.cboWeldPos.SelectedIndex = UIPoseTypeToWeldPoseType((int)json["weldPose"]);
+            this.weld1Control.cboWeldPos.SelectedIndex = WeldPoseTypeToUIPoseType((int)json["weldPose"]);
             this.weld1Control.ntxtWeldWireLen.Text = ( (int)json["weldWireLen"] ).ToString();
 
             this.weld1Control.ntxtDistToStart.Text = ( (double)json["distToStart"] ).ToString();
@@ -427,7 +427,7 @@ namespace DigitalTwin
 
         /// <summary>
         /// Swaps poses 2 and 3 and maps 4 to 6; every other value passes through unchanged. It is
-        /// applied both to the pose read from the backend and to the combo index sent back.
+        /// applied to the combo index sent back to the backend.
         /// </summary>
         public static int UIPoseTypeToWeldPoseType(int a_pose)
         {
@@ -437,6 +437,20 @@ namespace DigitalTwin
                 return 2;
             if ( a_pose == 4 )
                 return 6;
+            return a_pose;
+        }
+
+        /// <summary>
+        /// Inverse of UIPoseTypeToWeldPoseType, applied to the pose read from the backend.
+        /// </summary>
+        private static int WeldPoseTypeToUIPoseType(int a_pose)
+        {
+            if ( a_pose == 2 )
+                return 3;
+            if ( a_pose == 3 )
+                return 2;
+            if ( a_pose == 6 )
+                return 4;
             return a_pose;
         }
 

@@ -66,18 +66,18 @@ namespace DigitalTwin
 
         public void WinformView_MouseClick(object sender, MouseEventArgs e)
         {
-            // e.Location is already relative to the control that raised the event, so converting
-            // it again shifts the point by the form's screen position.
-            Point eventPoint = this.PointToClient(e.Location);
-            // A click outside a panel's client rectangle hides it. Both checks compare against
-            // rectangles that start at 0,0, not the panels' locations.
-            if (!panelViewButtons.ClientRectangle.Contains(eventPoint))
+            // e.Location is already relative to the control that raised the event, which sits at
+            // the form's origin, so it is used as is.
+            Point eventPoint = e.Location;
+            // A click outside a panel's bounds hides it. Both checks compare against the panels'
+            // bounds in form coordinates.
+            if (!panelViewButtons.Bounds.Contains(eventPoint))
             {
                 panelViewButtons.Visible = false;
             }
 
 
-            if (!setWorkSpacePanel.ClientRectangle.Contains(eventPoint))
+            if (!setWorkSpacePanel.Bounds.Contains(eventPoint))
             {
                 setWorkSpacePanel.Visible = false;
             }

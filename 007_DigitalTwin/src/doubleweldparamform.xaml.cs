@@ -23,11 +23,11 @@ namespace DigitalTwin
         {
             InitializeComponent();
 
-            // Decimal comma with a dot group separator: "1.250,5" parses as 1250.5, while "12.5"
-            // parses as 125 because the dot is taken as a grouping mark.
+            // Decimal dot with a comma group separator: "1,250.5" parses as 1250.5 and "12.5"
+            // parses as 12.5.
             NbProvider = new NumberFormatInfo();
-            NbProvider.NumberDecimalSeparator = ",";
-            NbProvider.NumberGroupSeparator = ".";
+            NbProvider.NumberDecimalSeparator = ".";
+            NbProvider.NumberGroupSeparator = ",";
 
             weld1Control.WeldReverseHandler += this.btnWeldReverse_Click;
             weld2Control.WeldReverseHandler += this.btnWeldReverse_Click;
@@ -102,8 +102,16 @@ namespace DigitalTwin
             aparam["weld2"] = wdp2;
 
             // add params
-            AddAdvancedParams(ref aparam);
-            AddBenchParams(ref aparam);
+            try
+            {
+                AddAdvancedParams(ref aparam);
+                AddBenchParams(ref aparam);
+            }
+            catch (FormatException ex)
+            {
+                MessageBox.Show(ex.Message);
+                return;
+            }
 
             // The whole set goes out as one JSON string under "updateWeldParam": both seams, the
             // advanced fields and the bench object.

@@ -100,6 +100,8 @@ namespace DigitalTwin
             {
 
                 Stop();
+                m_simulate_state = SimulateState.none;
+                btnStart.BackgroundImage = DigitalTwin.Properties.Resources.透明播放;
                 return;
             }
 
@@ -111,6 +113,8 @@ namespace DigitalTwin
             if (state == 1)
             {
                 Stop();
+                m_simulate_state = SimulateState.none;
+                btnStart.BackgroundImage = DigitalTwin.Properties.Resources.透明播放;
                 // The box stays open while this handler runs on the UI thread, and the timer has
                 // already been stopped by Stop().
                 System.Windows.MessageBox.Show("前向求解失败", "仿真提示", MessageBoxButton.OK);
@@ -120,6 +124,8 @@ namespace DigitalTwin
             if (state == 2)
             {
                 Stop();
+                m_simulate_state = SimulateState.none;
+                btnStart.BackgroundImage = DigitalTwin.Properties.Resources.透明播放;
                 System.Windows.MessageBox.Show("碰撞", "仿真提示", MessageBoxButton.OK);
                 return;
             }

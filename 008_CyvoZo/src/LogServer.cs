@@ -92,7 +92,7 @@ namespace CyvoZo {
 
         public void saveLogToFile(string aFilePath) {
             // File.WriteAllText does not create folders, so the target directory is created first.
-            if (!Directory.Exists(Path.GetDirectoryName(aFilePath))) {
+            if (!string.IsNullOrEmpty(Path.GetDirectoryName(aFilePath)) && !Directory.Exists(Path.GetDirectoryName(aFilePath))) {
                 Directory.CreateDirectory(Path.GetDirectoryName(aFilePath));
             }
             // Only plain text is written, so the colours are lost.
@@ -164,6 +164,9 @@ namespace CyvoZo {
         /// </summary>
         /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
         protected override void Dispose(bool disposing) {
+            if (disposing) {
+                stop();
+            }
             if (disposing && (components != null)) {
                 components.Dispose();
             }

@@ -318,7 +318,12 @@ namespace CyvoZo
             // Legend rows are assumed to have equal height. For example, a 120 px image with 4
             // channels gives 30 px rows, so a click at y = 65 selects channel 2.
             double mmHeight = (double)mPbLegend.Image.Height / (double)nChannel;
-            mScottPlotDynamicData.mChannelIdx = (int)Math.Floor((double)e.Y / mmHeight);
+            int channelIdx = (int)Math.Floor((double)e.Y / mmHeight);
+            if (channelIdx < 0 || channelIdx >= nChannel)
+            {
+                return;
+            }
+            mScottPlotDynamicData.mChannelIdx = channelIdx;
             mFormsPlotDynamic.Plot.Legend().IsVisible = false;
             // In hide-and-show mode, a legend click toggles the chosen channel's visibility.
             // Otherwise it only selects the channel.
@@ -552,7 +557,7 @@ namespace CyvoZo
             mScottPlotDynamicData.mChannelDatas.AddRange(ChannelDatas);
             int CDSize = mScottPlotDynamicData.mChannelDatas.Count;
             // 通道类型的数据的分布是随机的（数据更新速度会导致数据会交叉），但是始终按照一定的内部逻辑进行分布
-            while (CDSize > 0) // 遍历数据集mChannelDatas
+            while (mScottPlotDynamicData.mChannelNames.Count > 0 && CDSize >= mScottPlotDynamicData.mChannelNames.Count) // 遍历数据集mChannelDatas
             {
                 for (int j = 0; j < mScottPlotDynamicData.mChannelNames.Count; j += 1)
                 {

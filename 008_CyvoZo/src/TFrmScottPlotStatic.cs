@@ -314,11 +314,12 @@ namespace CyvoZo
             mScottPlotStaticData.mAxisLinked = false;
             mScottPlotStaticData.mMouseMoveEnabled = false;
             mScottPlotStaticData.mPlotCategory = TPlotCategory.eScatter;
-            // The old legend image is disposed but the reference stays until the next build
+            // The old legend image is disposed and the reference cleared until the next build
             // assigns a new one.
             if (mPbLegend.Image != null)
             {
                 mPbLegend.Image.Dispose();
+                mPbLegend.Image = null;
             }
 
             mScottPlotStaticData.mXLabelFunc = null;
@@ -520,6 +521,12 @@ namespace CyvoZo
 
         private void pbLegendMouseClick(object sender, MouseEventArgs e)
         {
+            // Without a legend image no chart has been built yet, so there are no plot arrays to
+            // search.
+            if (mPbLegend.Image == null)
+            {
+                return;
+            }
             int channelNum = 0;
             if (mScottPlotStaticData.mPlotCategory == TPlotCategory.eScatter)
             {
@@ -639,6 +646,7 @@ namespace CyvoZo
                 if (aX[i].Length != aY[i].Length)
                 {
                     MessageBox.Show("请保证输入的散点图中X轴与Y轴数据点的数量相等", "报错", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Array.Resize(ref mScottPlotStaticData.mScatterPlots, i);
                     return;
                 }
                 mScottPlotStaticData.mScatterPlots[i] = mFormsPlotStatic.Plot.AddScatter(aX[i], aY[i], lineWidth: 1, markerSize: 5, markerShape: MarkerShape.filledCircle, lineStyle: ScottPlot.LineStyle.Solid, label: aChannelName[i]);

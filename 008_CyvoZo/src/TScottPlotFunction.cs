@@ -19,10 +19,14 @@ namespace CyvoZo
         //示波器控件实例
         List<TFrmScottPlotStatic> mScottPlots;
         /// <summary>
-        /// Target of the shared mouseMove handler; replaced by each setMouseMoveEnabled or
-        /// refreshMarkAndCrosshair call.
+        /// Plot last passed to setMouseMoveEnabled or refreshMarkAndCrosshair; replaced by each
+        /// such call.
         /// </summary>
         TFrmScottPlotStatic mScottPlotMove;
+        /// <summary>
+        /// Maps each tracked FormsPlot to its form, so mouseMove refreshes the plot under the mouse.
+        /// </summary>
+        Dictionary<object, TFrmScottPlotStatic> mMouseMovePlots = new Dictionary<object, TFrmScottPlotStatic>();
         /// <summary>
         /// Target of the shared double-click handler; replaced by each openOrCloseMultiAxis call.
         /// </summary>
@@ -225,8 +229,6 @@ namespace CyvoZo
             // The plot is cleared and rebuilt from the stored raw data. The stored X arrays are
             // not changed; only the copies passed to createScatter or createSignalXY are
             // transformed.
-            aScottPlot.mFormsPlotStatic.Plot.Clear();
-            aScottPlot.initializePlot();
             // Only Scatter and SignalXY keep explicit X arrays that can be transformed. The other
             // types derive X from the sample rate.
             if (aScottPlot.mScottPlotStaticData.mPlotCategory != TPlotCategory.eScatter && aScottPlot.mScottPlotStaticData.mPlotCategory != TPlotCategory.eSignalXY)
@@ -234,6 +236,8 @@ namespace CyvoZo
                 MessageBox.Show("请保证输入的示波器类型为Scatter或者SignalXY", "报错", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
+            aScottPlot.mFormsPlotStatic.Plot.Clear();
+            aScottPlot.initializePlot();
             List<double[]> temp;
             List<double[]> xArray = new List<double[]>();
             if (aScottPlot.mScottPlotStaticData.mPlotCategory == TPlotCategory.eScatter)
@@ -347,6 +351,7 @@ namespace CyvoZo
                     //-----------不可删除-----------
                     aScottPlot.mFormsPlotStatic.MouseMove += mouseMove;
                     //-----------不可删除-----------
+                    mMouseMovePlots[aScottPlot.mFormsPlotStatic] = aScottPlot;
                     aScottPlot.mScottPlotStaticData.mMouseMoveEnabled = true;
                 }
             }
@@ -355,6 +360,7 @@ namespace CyvoZo
                 if (aScottPlot.mScottPlotStaticData.mMouseMoveEnabled == true)
                 {
                     aScottPlot.mFormsPlotStatic.MouseMove -= mouseMove;
+                    mMouseMovePlots.Remove(aScottPlot.mFormsPlotStatic);
                     aScottPlot.mScottPlotStaticData.mMouseMoveEnabled = false;
                 }
             }
@@ -376,10 +382,16 @@ namespace CyvoZo
         //----------不可删除----------
         private void mouseMove(object sender,MouseEventArgs e)
         {
-            // One handler is shared by every plot that enables mouse tracking. It always refreshes
-            // mScottPlotMove, which is the plot most recently passed to setMouseMoveEnabled or
-            // refreshMarkAndCrosshair.
-            refreshMarkAndCrosshair(mScottPlotMove);
+            // One handler is shared by every plot that enables mouse tracking. It refreshes the
+            // plot that raised the event, falling back to mScottPlotMove if it is not registered.
+            if (mMouseMovePlots.TryGetValue(sender, out TFrmScottPlotStatic senderPlot))
+            {
+                refreshMarkAndCrosshair(senderPlot);
+            }
+            else
+            {
+                refreshMarkAndCrosshair(mScottPlotMove);
+            }
         }
         public void refreshMarkAndCrosshair(TFrmScottPlotStatic aFrmScottPlotStatic)
         {

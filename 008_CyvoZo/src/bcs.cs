@@ -76,19 +76,18 @@ namespace CyvoZo
         {
             if (type == 0)
             {
-                // "hh" is the 12-hour clock with no AM/PM, so 09:05 and 21:05 both print as
-                // 09:05:00.
-                return "(" + System.DateTime.Now.ToString("yyyy-MM-dd") + " " + System.DateTime.Now.ToString("hh:mm:ss") + ")";
+                // "HH" is the 24-hour clock, so 09:05 and 21:05 print differently.
+                return "(" + System.DateTime.Now.ToString("yyyy-MM-dd") + " " + System.DateTime.Now.ToString("HH:mm:ss") + ")";
             }
             else if (type == 1)
             {
-                return System.DateTime.Now.ToString("yyyy-MM-dd") + "-" + System.DateTime.Now.ToString("hh-mm-ss");
+                return System.DateTime.Now.ToString("yyyy-MM-dd") + "-" + System.DateTime.Now.ToString("HH-mm-ss");
             }
             else if (type == 2)
             {
                 // Each part is read from a fresh DateTime.Now, so a second rollover between calls
                 // can mix two instants.
-                return System.DateTime.Now.ToString("yyyy") + System.DateTime.Now.ToString("MM") + System.DateTime.Now.ToString("dd") + System.DateTime.Now.ToString("hh") + System.DateTime.Now.ToString("mm") + System.DateTime.Now.ToString("ss");
+                return System.DateTime.Now.ToString("yyyy") + System.DateTime.Now.ToString("MM") + System.DateTime.Now.ToString("dd") + System.DateTime.Now.ToString("HH") + System.DateTime.Now.ToString("mm") + System.DateTime.Now.ToString("ss");
             }
             else if (type == 3)
             {
@@ -354,9 +353,9 @@ namespace CyvoZo
                                         string tmpSubFilePath = item.Substring(srcFolderPath.Length + 1);
                                         string tmpFilePath = tmpFolderName2 + tmpSubFilePath;
 
-                                        // Copies from every folder share one temporary root, so
-                                        // equal relative paths in two folders clash on File.Copy.
-                                        string tmpDesFilePath = tmpPath + Path.DirectorySeparatorChar + tmpSubFilePath;
+                                        // Copies are kept under the folder's own name inside the
+                                        // temporary root, mirroring the entry name.
+                                        string tmpDesFilePath = tmpPath + Path.DirectorySeparatorChar + tmpFilePath;
 
                                         Directory.CreateDirectory(Path.GetDirectoryName(tmpDesFilePath));
                                         File.Copy(item, tmpDesFilePath);
@@ -503,13 +502,13 @@ namespace CyvoZo
                 P1.Y = aSrcP.Y;
 
                 // Index (i+1)%sum closes the polygon by joining the last vertex back to the first.
-                if (judge(P, P1, aPoints[i], aPoints[(i + 1) % sum]))
+                if (((aPoints[i].Y > P.Y) != (aPoints[(i + 1) % sum].Y > P.Y)) && judge(P, P1, aPoints[i], aPoints[(i + 1) % sum]))
                 {
                     count++;
                 }
             }
-            // Ray casting: an odd number of edge crossings means inside; a ray through a vertex
-            // touches two edges and can count twice.
+            // Ray casting: an odd number of edge crossings means inside; each edge counts only
+            // when its ends lie on opposite sides, so a vertex is not counted twice.
             if (count % 2 == 1)
             {
                 return true;

@@ -409,7 +409,7 @@ namespace cyviVia
             // the axes keep their current limits, whatever the other series hold.
             if (chart.Series[1].Points.Count() < 2)
                 return;
-            // With exactly two points, only series 1 is used and each limit is scaled by a fixed
+            // With exactly two points, only series 1 is used and each limit is scaled outward by a
             // factor. For example, X from 10 to 50 gives an axis of 9 to 55.
             if (chart.Series[1].Points.Count() == 2)
             {
@@ -427,10 +427,10 @@ namespace cyviVia
                     _mChartArea.AxisY.Minimum = 0;
                     return;
                 }
-                _mChartArea.AxisX.Maximum = maxX * 1.1;
-                _mChartArea.AxisX.Minimum = minX * 0.9;
-                _mChartArea.AxisY.Maximum = maxY * 1.1;
-                _mChartArea.AxisY.Minimum = minY * 0.9;
+                _mChartArea.AxisX.Maximum = maxX * (maxX >= 0 ? 1.1 : 0.9);
+                _mChartArea.AxisX.Minimum = minX * (minX >= 0 ? 0.9 : 1.1);
+                _mChartArea.AxisY.Maximum = maxY * (maxY >= 0 ? 1.1 : 0.9);
+                _mChartArea.AxisY.Minimum = minY * (minY >= 0 ? 0.9 : 1.1);
             }
 
             // With more than two points in series 1, its extremes are widened by series 1 through

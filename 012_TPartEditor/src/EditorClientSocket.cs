@@ -25,8 +25,8 @@ namespace TPartEditor
         public EditorClientSocket(int port, TFrmMain frmMain)
         {
             _frmMain = frmMain;
-            ConnectSocket(port);
             CollectHandler();
+            ConnectSocket(port);
         }
 
         public void SendSocketMsg(JObject msg)

@@ -135,7 +135,10 @@ namespace TPartEditor
         /// </summary>
         private string JsonCallBackFunction(string str)
         {
-            _calBackQueue.Enqueue(str);
+            lock (_calBackQueue)
+            {
+                _calBackQueue.Enqueue(str);
+            }
             return "test";
         }
 
@@ -168,9 +171,16 @@ namespace TPartEditor
         private void TimerTimer(object sender, EventArgs e)
         {
             // Only one message is handled per tick; the rest wait for later ticks.
-            if (_calBackQueue.Count() > 0)
+            String str = null;
+            lock (_calBackQueue)
             {
-                String str = _calBackQueue.Dequeue();
+                if (_calBackQueue.Count() > 0)
+                {
+                    str = _calBackQueue.Dequeue();
+                }
+            }
+            if (str != null)
+            {
 
                 JObject jsonCmd = null;
 
@@ -403,16 +413,21 @@ namespace TPartEditor
 
             Task.Run(() =>
             {
-                // Remembered so NotifyNCFileOpened can pass the source file to the NC service.
-                _editingFile = fileDialog.FileName;
+                try
+                {
+                    // Remembered so NotifyNCFileOpened can pass the source file to the NC service.
+                    _editingFile = fileDialog.FileName;
 
-                TEditorProxyer.Proxy.BeginCommand("IOCommand");
-                var jsonCmd = new JObject();
-                jsonCmd["path"] = fileDialog.FileName;
-                TEditorProxyer.Proxy.SetCmdParam("loadWorkpiece", jsonCmd.ToString());
-                TEditorProxyer.Proxy.ZoomAllView();
-
-                Dispatcher.BeginInvoke(new Func<bool>(() => IsEnabled = true));
+                    TEditorProxyer.Proxy.BeginCommand("IOCommand");
+                    var jsonCmd = new JObject();
+                    jsonCmd["path"] = fileDialog.FileName;
+                    TEditorProxyer.Proxy.SetCmdParam("loadWorkpiece", jsonCmd.ToString());
+                    TEditorProxyer.Proxy.ZoomAllView();
+                }
+                finally
+                {
+                    Dispatcher.BeginInvoke(new Func<bool>(() => IsEnabled = true));
+                }
             });
         }
 

@@ -551,7 +551,7 @@ namespace EvneTo
             bool isAbnormal = false;
             if (aJsonCmd.ContainsKey("AbnormalStop"))       
             {   
-                if (aJsonCmd["AbnormalStop"].ToString() == "true")
+                if (string.Equals(aJsonCmd["AbnormalStop"].ToString(), "true", StringComparison.OrdinalIgnoreCase))
                 {
                     isAbnormal = true; 
                 }

@@ -108,11 +108,11 @@ namespace EvneTo
                 MenuStrip mnu = (MenuStrip)control;
                 if (mnu.Items.Count > 0)
                 {
-                    // Every top-level item is cast to ToolStripMenuItem, so a menu strip reached
-                    // here must hold only menu items.
-                    foreach (ToolStripMenuItem item in mnu.Items)
+                    // Only top-level items that are ToolStripMenuItem are processed; separators
+                    // and other item types are skipped.
+                    foreach (ToolStripItem item in mnu.Items)
                     {
-                        AppLang(item, resources);  //加载菜单项
+                        AppLang(item as ToolStripMenuItem, resources);  //加载菜单项
                     }
                 }
             }

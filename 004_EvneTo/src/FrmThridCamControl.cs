@@ -90,10 +90,13 @@ namespace EvneTo
             tmrCamStatusUpdate.Enabled = false;
             frmSSZNClosing();
             frmHikClosing();
+            if (e.CloseReason != CloseReason.UserClosing)
+                return;
+
             this.Hide();
-            // Closing only hides the window, so this instance and its timers are reused on the
-            // next show. Both cameras are disconnected before hiding, so a reopened window starts
-            // with the connect buttons.
+            // Closing by the user only hides the window, so this instance and its timers are
+            // reused on the next show. Both cameras are disconnected before hiding, so a reopened
+            // window starts with the connect buttons.
             e.Cancel = true;
         }
 

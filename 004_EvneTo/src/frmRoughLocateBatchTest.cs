@@ -584,8 +584,11 @@ namespace EvneTo
 
         private void frmRoughLocateBatchTest_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Closing only hides the window and cancels the close, so the instance and its
-            // selected folders survive and it can be shown again.
+            if (e.CloseReason != CloseReason.UserClosing)
+                return;
+
+            // Closing by the user only hides the window and cancels the close, so the instance
+            // and its selected folders survive and it can be shown again.
             this.Hide();
             e.Cancel = true;
         }

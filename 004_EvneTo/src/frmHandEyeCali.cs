@@ -331,6 +331,7 @@ namespace EvneTo
             
             // This runs on a thread-pool thread. The code inside reads runningConfig and writes
             // userConfig, but it must not touch controls.
+            int robotIdx = mCurRobotIdx;
             await Task.Run(() =>
             {
                 //自动曝光
@@ -338,11 +339,11 @@ namespace EvneTo
                 // The target mean is 6 in low stadia and 20 in high stadia.
                 if (Common.runningConfig.deviceParam.stadiaMode == TStadiaMode.eHigh)
                     targetMean = 20;
-                TGlobalMeanParasCSharp gmparas = new TGlobalMeanParasCSharp(targetMean, 2d, new TCameraExposureParasCSharp(18000, 100), new TLaserRateParasCSharp((int)Common.userConfig.laserDutyCycle[mCurRobotIdx], 100, 40));
-                TAutoExposureResCSharp res = TAutoExposure.doAutoExposureByGlobalMeanAndNonlinear(gmparas, mCurRobotIdx);
+                TGlobalMeanParasCSharp gmparas = new TGlobalMeanParasCSharp(targetMean, 2d, new TCameraExposureParasCSharp(18000, 100), new TLaserRateParasCSharp((int)Common.userConfig.laserDutyCycle[robotIdx], 100, 40));
+                TAutoExposureResCSharp res = TAutoExposure.doAutoExposureByGlobalMeanAndNonlinear(gmparas, robotIdx);
                 // The stored duty cycle changes only when the result carries a laser rate.
                 if (res.mLaserRateRes.HasValue)
-                    Common.userConfig.laserDutyCycle[mCurRobotIdx] = res.mLaserRateRes.Value;
+                    Common.userConfig.laserDutyCycle[robotIdx] = res.mLaserRateRes.Value;
             });
             
 

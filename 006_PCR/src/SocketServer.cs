@@ -37,6 +37,8 @@ namespace PCR
             {
                 // Closing makes the pending Accept throw, which ends doAcceptWork.
                 mTcpServer.Close();
+                mTcpServer = null;
+                mAcceptTask = null;
             }
         }
 

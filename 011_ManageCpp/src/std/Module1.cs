@@ -264,6 +264,7 @@ namespace msclr.interop {
       else {
         this.FinalizeHandle();
       }
+      this._ptr = null;
     }
 
     public void Dispose() {
@@ -292,6 +293,7 @@ namespace msclr.interop {
       if (!(this._ip != IntPtr.Zero))
         return;
       Marshal.FreeHGlobal(this._ip);
+      this._ip = IntPtr.Zero;
     }
 
     [HandleProcessCorruptedStateExceptions]

@@ -795,7 +795,8 @@ namespace DigitalTwin
             {
                 // Out-of-range values are clamped into 0.1..1.0 and written back to the box; e.g.
                 // 1.5 becomes "1.0" and 0.05 becomes "0.1".
-                Double flex = Double.Parse(numBox_flex.Text);
+                Double flex;
+                if (!TryReadFlex(out flex)) flex = Double.Parse(numBox_flex.Text);
                 if (flex < 0.1)
                 {
                     numBox_flex.Text = "0.1";
@@ -812,8 +813,8 @@ namespace DigitalTwin
             }
             catch (Exception exp)
             {
-                // Parse failures show a message and leave the text unchanged, so the box can keep
-                // invalid text that later breaks the checkbox handlers.
+                // Parse failures show a message and leave the text unchanged; the checkbox
+                // handlers then send nothing.
                 System.Windows.Forms.MessageBox.Show(exp.Message);
             }
         }

@@ -490,7 +490,7 @@ namespace DigitalTwin
             }
             else
             {
-                int weld_pose = WeldParamForm.UIPoseTypeToWeldPoseType((int)json_weldparams["weldPose"]);
+                int weld_pose = WeldParamForm.WeldPoseTypeToUIPoseType((int)json_weldparams["weldPose"]);
                 cboWeldpose.SelectedIndex = weld_pose;
                 int weld_length = (int)json_weldparams["weldLength"];
                 // The length window is base ±5, with the minimum floored at 1. Example: 20 gives

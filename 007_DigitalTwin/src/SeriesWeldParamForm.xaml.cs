@@ -243,7 +243,7 @@ namespace DigitalTwin
             weldControl.ntxtWeldWireLen.Text = ( (int)jsonObj["weldWireLen"]).ToString();
             edtCornerRadius.Text = ((int)jsonObj["cornerRadius"]).ToString();
 
-            int index = WeldParamForm.UIPoseTypeToWeldPoseType((int)jsonObj["weldPose"]);
+            int index = WeldParamForm.WeldPoseTypeToUIPoseType((int)jsonObj["weldPose"]);
             weldControl.cboWeldPos.SelectedIndex = index;
             int templateName = (int)jsonObj["seriesWeldTemplate"];
             // The first combo item is the no-template entry, so template n shows at index n+1 and

@@ -443,7 +443,7 @@ namespace DigitalTwin
         /// <summary>
         /// Inverse of UIPoseTypeToWeldPoseType, applied to the pose read from the backend.
         /// </summary>
-        private static int WeldPoseTypeToUIPoseType(int a_pose)
+        public static int WeldPoseTypeToUIPoseType(int a_pose)
         {
             if ( a_pose == 2 )
                 return 3;

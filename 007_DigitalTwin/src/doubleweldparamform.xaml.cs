@@ -93,17 +93,17 @@ namespace DigitalTwin
         // update weld1 params
         private void btnUpdateWeld_Click(object sender, RoutedEventArgs e)
         {
-            // update 
-            JObject wdp1 = weld1Control.GetWeldParams();
-            JObject wdp2 = weld2Control.GetWeldParams();
-
             JObject aparam = new JObject();
-            aparam["weld1"] = wdp1;
-            aparam["weld2"] = wdp2;
-
-            // add params
             try
             {
+                // update 
+                JObject wdp1 = weld1Control.GetWeldParams();
+                JObject wdp2 = weld2Control.GetWeldParams();
+
+                aparam["weld1"] = wdp1;
+                aparam["weld2"] = wdp2;
+
+                // add params
                 AddAdvancedParams(ref aparam);
                 AddBenchParams(ref aparam);
             }

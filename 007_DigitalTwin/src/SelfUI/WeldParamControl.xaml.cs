@@ -24,11 +24,11 @@ namespace DigitalTwin.SelfUI
         public WeldParamControl()
         {
             InitializeComponent();
-            // Custom format so numbers parse with a comma decimal separator and a dot group
-            // separator, whatever the machine culture; "1,5" reads as 1.5.
+            // Custom format so numbers parse with a dot decimal separator and a comma group
+            // separator, whatever the machine culture; "1.5" reads as 1.5.
             NbProvider = new NumberFormatInfo();
-            NbProvider.NumberDecimalSeparator = ",";
-            NbProvider.NumberGroupSeparator = ".";
+            NbProvider.NumberDecimalSeparator = ".";
+            NbProvider.NumberGroupSeparator = ",";
             
         }
 

@@ -216,8 +216,8 @@ namespace DigitalTwin.SelfUI
         {
             this.InitializeComponent();
             NbProvider2 = new System.Globalization.NumberFormatInfo();
-            NbProvider2.NumberDecimalSeparator = ",";
-            NbProvider2.NumberGroupSeparator = ".";
+            NbProvider2.NumberDecimalSeparator = ".";
+            NbProvider2.NumberGroupSeparator = ",";
 
             // The control itself is the binding source for the visibility properties.
             this.stkWeldParamControl.DataContext = this;

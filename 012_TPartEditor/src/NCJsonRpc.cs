@@ -75,8 +75,9 @@ namespace TPartEditor
                 webrequest.Abort();
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                TEditorProxyer.Proxy.AddRecordLog("http错误 " + uri + " " + ex.Message);
                 returnValue = string.Empty;
             }
 

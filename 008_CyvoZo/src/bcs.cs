@@ -101,8 +101,8 @@ namespace CyvoZo
             {
                 return System.DateTime.Now.ToString("dd");
             }
-            // Any type outside 0 to 5 falls back to the time alone, for example "03-07-42".
-            return System.DateTime.Now.ToString("hh-mm-ss");
+            // Any type outside 0 to 5 falls back to the time alone, for example "15-07-42".
+            return System.DateTime.Now.ToString("HH-mm-ss");
         }
 
         /// <summary>

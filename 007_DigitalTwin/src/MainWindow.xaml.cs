@@ -85,7 +85,7 @@ namespace DigitalTwin
         private BuildWorkpieceByTeachingPointForm buildWorkpieceByTeachingPointForm;
         private UniaxialBenchSelectForm uniaxialBenchSelectForm;
         private ParamCallBack jsonCall;
-        private Queue<string> calBackQueue;
+        private System.Collections.Concurrent.ConcurrentQueue<string> calBackQueue;
         private TcpServer m_tcp_server;
         private bool TemporaryBCDTwin;
         private IntPtr melrinex_window_ptr;
@@ -269,7 +269,7 @@ namespace DigitalTwin
                 m_winform_view.UpdateDefaultViewText(defaultView);
             }
 
-            calBackQueue = new Queue<string>();
+            calBackQueue = new System.Collections.Concurrent.ConcurrentQueue<string>();
             var version = Assembly.GetExecutingAssembly().GetName().Version;
             Proxyer.Proxy.UpdateVersion(version.Major, version.Minor);
             if (TemporaryBCDTwin)
@@ -635,9 +635,9 @@ namespace DigitalTwin
                     MessageHandler.m_need_to_update_view = false;
                 }
 
-                if (calBackQueue.Count > 0)
+                if (calBackQueue.TryDequeue(out var curCallBack))
                 {
-                    var curJsonCmd = JObject.Parse(calBackQueue.Dequeue());
+                    var curJsonCmd = JObject.Parse(curCallBack);
                     var cmd = curJsonCmd["cmd"].ToString();
                     if (cmd == "updateBenchList")
                     {

@@ -538,9 +538,11 @@ namespace EvneTo.Tests
         [Fact]
         public void TcpTesterGetsTheReplyOfTheProgramsOwnServer()
         {
+            var lTester = new frmTestTcpCmd();
+            // A try before the server listens fails and leaves the tester free to connect later.
+            Assert.False(lTester.connectServer());
             using (new EvneToApp())
             {
-                var lTester = new frmTestTcpCmd();
                 Assert.True(lTester.connectServer());
                 var lReply = (JObject)call(lTester, "sendCmd", new JObject { ["Cmd"] = frmTestTcpCmd.CMD_GetCurRoughLocateRes, ["Id"] = 123, ["robotIdx"] = 0 });
                 Assert.Equal(frmTestTcpCmd.CMD_GetCurRoughLocateRes, (int)lReply["Cmd"]);

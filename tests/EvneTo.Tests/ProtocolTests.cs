@@ -288,6 +288,9 @@ namespace EvneTo.Tests
                             Assert.False((bool)lLink.Ask(Cmd(281, 3))["Result"]);
                         }
                     }
+                    // A scan the host ends with AbnormalStop, sent as a JSON boolean, is not filed.
+                    Assert.True((bool)lLink.Ask(Cmd(26, 30))["Result"]);
+                    Assert.True((bool)lLink.Ask(Cmd(27, 31, new { AbnormalStop = true }))["Result"]);
                 }
                 finally
                 {

@@ -50,5 +50,26 @@ namespace Libraries.Tests
                 }
             }
         }
+
+        [Fact]
+        public void TwoPointRangeMovesEachLimitOutwardAlsoBelowZero()
+        {
+            using (var lForm = new Form())
+            {
+                var lView = new TSensorFieldView { Dock = DockStyle.Fill };
+                lForm.Controls.Add(lView);
+                lView.setAutoRange(true);
+                lForm.Show();
+                lView.append(new PointF(-600, -400), 1);
+                lView.append(new PointF(600, -1500), 1);
+
+                var lChart = (Chart)lView.Controls[0];
+                Axis lX = lChart.ChartAreas[0].AxisX, lY = lChart.ChartAreas[0].AxisY;
+                Assert.Equal(-660, lX.Minimum, 3);
+                Assert.Equal(660, lX.Maximum, 3);
+                Assert.Equal(-1650, lY.Minimum, 3);
+                Assert.Equal(-360, lY.Maximum, 3);
+            }
+        }
     }
 }

@@ -53,6 +53,10 @@ namespace Libraries.Tests
             Assert.False(bcs.isInPolygonContour(lTriangle, new PointF(8, 8)));
             Assert.False(bcs.isInPolygonContour(lTriangle, new PointF(-1, 3)));
             Assert.False(bcs.isInPolygonContour(new List<PointF>(), new PointF(0, 0)));
+            // The ray from (-0.5, 0) to the right runs through the diamond's corner (1, 0), which
+            // must count once.
+            var lDiamond = new List<PointF> { new PointF(0, -1), new PointF(1, 0), new PointF(0, 1), new PointF(-1, 0) };
+            Assert.True(bcs.isInPolygonContour(lDiamond, new PointF(-0.5f, 0)));
         }
 
         [Fact]
@@ -64,6 +68,8 @@ namespace Libraries.Tests
             File.WriteAllText(Path.Combine(lFolder, "inner", "b.txt"), "b");
             string lFile = Path.Combine(lDir, "a.txt");
             File.WriteAllText(lFile, "a");
+            // A file in the folder with the same name as a loose file keeps its own entry.
+            File.WriteAllText(Path.Combine(lFolder, "a.txt"), "d");
             string lZip = Path.Combine(lDir, "out.zip");
 
             bcs.compressFilesAndFolders(lZip, new[] { lFolder }, new[] { lFile });
@@ -71,7 +77,7 @@ namespace Libraries.Tests
             using (ZipArchive lArchive = ZipFile.OpenRead(lZip))
             {
                 var lNames = lArchive.Entries.Select(e => e.FullName.Replace('\\', '/')).OrderBy(n => n).ToList();
-                Assert.Equal(new[] { "a.txt", "data/inner/b.txt" }, lNames);
+                Assert.Equal(new[] { "a.txt", "data/a.txt", "data/inner/b.txt" }, lNames);
             }
             Assert.False(Directory.Exists("tmpCompress"));
         }
@@ -130,6 +136,18 @@ namespace Libraries.Tests
                 {
                     lLogServer.stop();
                 }
+                // A bare file name saves into the current folder.
+                string lCurrent = Environment.CurrentDirectory;
+                try
+                {
+                    Environment.CurrentDirectory = lDir;
+                    lLogServer.saveLogToFile("bare.txt");
+                }
+                finally
+                {
+                    Environment.CurrentDirectory = lCurrent;
+                }
+                Assert.True(File.Exists(Path.Combine(lDir, "bare.txt")));
             }
         }
     }

@@ -123,6 +123,11 @@ namespace PCR.Tests
             Assert.Equal(99, i.MaxVal);
             Assert.True(b.Value);
             Assert.Equal("", other.Name);
+            // Values set later are clamped into the limits, for float and int as for double.
+            f.Value = 50f;
+            i.Value = 0;
+            Assert.Equal(10.7f, f.Value);
+            Assert.Equal(1, i.Value);
         }
     }
 }

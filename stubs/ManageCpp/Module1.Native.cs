@@ -36,19 +36,19 @@ namespace bcc {
 
 internal unsafe partial class Module1 {
     // CRT exit list of the module: begin/end of the encoded list, its capacity.
-    internal static delegate*<void>* atz;
-    internal static delegate*<void>* aud;
-    internal static ulong aua;
+    internal static delegate*<void>* __onexitbegin_m;
+    internal static delegate*<void>* __onexitend_m;
+    internal static ulong __exit_list_size_m;
     // Native module state word written by TVisionSystem's constructor.
-    internal static int* aum = (int*)Marshal.AllocHGlobal(sizeof(int));
+    internal static int* nativeModuleState = (int*)Marshal.AllocHGlobal(sizeof(int));
 
     static object lockObject;
     static readonly System.Collections.Generic.List<IntPtr> exitList = new System.Collections.Generic.List<IntPtr>();
 
-    internal static void cca(object value) => lockObject = value;
-    internal static object ccb() => lockObject;
-    internal static void ccc() => lockObject = null;
-    internal static void ccn() {
+    internal static void setLockObject(object value) => lockObject = value;
+    internal static object getLockObject() => lockObject;
+    internal static void clearLockObject() => lockObject = null;
+    internal static void onModuleExit() {
     }
     internal static int _atexit_m(delegate*<void> func) {
         lock (exitList)
@@ -58,20 +58,20 @@ internal unsafe partial class Module1 {
 
     // Native object helpers: releases and copies of opaque blocks. Managed memory holds nothing
     // to free; copies copy the block bytes.
-    internal static void ccs(cv.Mat* mat) => *mat = default(cv.Mat);
-    internal static void bcs(std.NativeBuffer* target, std.NativeBuffer* source) => *target = *source;
-    internal static void awv(std.NativeBuffer* buffer) => *buffer = default(std.NativeBuffer);
-    internal static void ayl(cv.NativeDoubleVector* target, cv.NativeDoubleVector* source) => *target = *source;
-    internal static void cdi(void* ptr) {
+    internal static void releaseMat(cv.Mat* mat) => *mat = default(cv.Mat);
+    internal static void copyNativeBuffer(std.NativeBuffer* target, std.NativeBuffer* source) => *target = *source;
+    internal static void destroyNativeBuffer(std.NativeBuffer* buffer) => *buffer = default(std.NativeBuffer);
+    internal static void copyNativeDoubleVector(cv.NativeDoubleVector* target, cv.NativeDoubleVector* source) => *target = *source;
+    internal static void freeNativeMemory(void* ptr) {
     }
-    internal static void cdu(bcc.TPoint6D* target, double x, double y, double z, double rx, double ry, double rz) {
+    internal static void fillTPoint6D(bcc.TPoint6D* target, double x, double y, double z, double rx, double ry, double rz) {
         target->x = x; target->y = y; target->z = z;
         target->rx = rx; target->ry = ry; target->rz = rz;
     }
-    internal static void dnl(std.NativeBlock24* target, std.NativeBlock24* source) => *target = *source;
-    internal static void bjf(std.NativeBlock24* block) => *block = default(std.NativeBlock24);
-    internal static void byl(NativeRef* obj) => *obj = default(NativeRef);
-    internal static void byk(std.NativeHandle* handle) => *handle = default(std.NativeHandle);
+    internal static void copyNativeBlock24(std.NativeBlock24* target, std.NativeBlock24* source) => *target = *source;
+    internal static void releaseNativeBlock24(std.NativeBlock24* block) => *block = default(std.NativeBlock24);
+    internal static void destroyNativeRef(NativeRef* obj) => *obj = default(NativeRef);
+    internal static void destroyNativeHandle(std.NativeHandle* handle) => *handle = default(std.NativeHandle);
 
     // Singletons of the vision core.
     internal static AlgorithmTestRunner AlgorithmTest() => AlgorithmTestRunner.Instance;
@@ -240,18 +240,18 @@ internal unsafe partial class Module1 {
         return true;
     }
 
-    internal static int cdb(AlgorithmTestRunner test) => test.ProcessingImgNumber;
-    internal static void cdc(AlgorithmTestRunner test, bool isPause) => test.IsPaused = isPause;
-    internal static void cdd(AlgorithmTestRunner test, int aType, bool isAdd) => test.setAddNoiseFlag(aType, isAdd);
-    internal static int cdf(AlgorithmTestRunner test) => test.AddingNoiseImgNumber;
+    internal static int getProcessingImgNumber(AlgorithmTestRunner test) => test.ProcessingImgNumber;
+    internal static void setAlgorithmTestPause(AlgorithmTestRunner test, bool isPause) => test.IsPaused = isPause;
+    internal static void setAddNoiseFlag(AlgorithmTestRunner test, int aType, bool isAdd) => test.setAddNoiseFlag(aType, isAdd);
+    internal static int getAddingNoiseImgNumber(AlgorithmTestRunner test) => test.AddingNoiseImgNumber;
 
-    internal static void cpr(CamDeviceManager manager) => manager.destroyAll();
+    internal static void destroyAllCamDevices(CamDeviceManager manager) => manager.destroyAll();
     internal static bool isCamDeviceCreated(int robotIdx) => ManageCpp.Native.CamDeviceManager.Instance.isCreated(robotIdx);
 
-    internal static void csh(ModelDataLibrary library) => library.save();
-    internal static void csg(ModelDataLibrary library, int modelId) => library.CurrentModelId = modelId;
-    internal static int csc(ModelDataLibrary library) => library.CurrentModelId;
-    internal static bool csk(ModelDataLibrary library) => library.rebuild();
+    internal static void saveModelLibrary(ModelDataLibrary library) => library.save();
+    internal static void setCurrentModelId(ModelDataLibrary library, int modelId) => library.CurrentModelId = modelId;
+    internal static int getCurrentModelId(ModelDataLibrary library) => library.CurrentModelId;
+    internal static bool rebuildModelLibrary(ModelDataLibrary library) => library.rebuild();
 
     internal static bool startScanData(TimeStampCorrection system, bool isValidation) => system.startScan(isValidation);
     internal static bool endScanOneCorrectionData(TimeStampCorrection system, float speed, bool isSpeedValid) => system.endScan(speed, isSpeedValid);

@@ -285,13 +285,13 @@ namespace std {
         unsafe public static void CopyFrom(NativeBlock24* target, NativeBlock24* source) {
             // A null target is skipped and nothing is copied. The source is passed as given.
             if (target != null) {
-                Module1.dnl(target, source);
+                Module1.copyNativeBlock24(target, source);
             }
         }
 
         [global::System.Runtime.CompilerServices.SpecialName]
         unsafe public static void Release(NativeBlock24* block) {
-            Module1.bjf(block);
+            Module1.releaseNativeBlock24(block);
         }
     }
 }
@@ -1061,7 +1061,7 @@ namespace ManageCpp {
         /// </summary>
         public unsafe TVisionSystem() {
             isInitializedSuccess = false;
-            *Module1.aum = 5;
+            *Module1.nativeModuleState = 5;
         }
 
         /// <summary>
@@ -1069,7 +1069,7 @@ namespace ManageCpp {
         /// false until initialization happens again.
         /// </summary>
         unsafe public void destroyCamDevice()
-        { Module1.cpr(Module1.CamDeviceManager()); isInitializedSuccess = false; }
+        { Module1.destroyAllCamDevices(Module1.CamDeviceManager()); isInitializedSuccess = false; }
 
         [return: MarshalAs(UnmanagedType.U1)]
         bool isCamDeviceValid(int aRobotIdx) {
@@ -1172,7 +1172,7 @@ namespace std {
 
         [global::System.Runtime.CompilerServices.SpecialName]
         unsafe public static void Destroy(NativeObject64* obj) {
-            Module1.byl((NativeRef*)obj);
+            Module1.destroyNativeRef((NativeRef*)obj);
         }
     }
 }
@@ -1188,34 +1188,34 @@ namespace NativeLayouts {
 
         [global::System.Runtime.CompilerServices.SpecialName]
         unsafe public static void Destroy(NativeRecord64* record) {
-            Module1.byk((std.NativeHandle*)record);
+            Module1.destroyNativeHandle((std.NativeHandle*)record);
         }
     }
 }
 namespace ManageCpp {
     public class TModelLibrary {
         unsafe public void saveModelLibrary() {
-            Module1.csh(Module1.ModelLibrary());
+            Module1.saveModelLibrary(Module1.ModelLibrary());
         }
 
         unsafe public void setCurrentModel(int aModelId) {
-            Module1.csg(Module1.ModelLibrary(), aModelId);
+            Module1.setCurrentModelId(Module1.ModelLibrary(), aModelId);
         }
 
         /// <summary>
         /// KeepAlive keeps this wrapper reachable until the native call has returned its value.
         /// </summary>
         unsafe public int getCurrentModelId() {
-            int a = Module1.csc(Module1.ModelLibrary());
+            int modelId = Module1.getCurrentModelId(Module1.ModelLibrary());
             GC.KeepAlive(this);
-            return a;
+            return modelId;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         unsafe public bool rebuildModelLibrary() {
-            bool a = Module1.csk(Module1.ModelLibrary());
+            bool rebuilt = Module1.rebuildModelLibrary(Module1.ModelLibrary());
             GC.KeepAlive(this);
-            return a;
+            return rebuilt;
         }
 
         public System.Collections.Generic.List<string> loadAllModel() => Module1.ModelLibrary().names();

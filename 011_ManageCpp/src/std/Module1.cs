@@ -53,14 +53,14 @@ internal unsafe partial class Module1 {
 
   [SecurityCritical, DebuggerStepThrough]
   internal static void ResetExitHandle(object value) {
-    // ExitHandle is cleared before cca runs.
+    // ExitHandle is cleared before setLockObject runs.
     ExitHandle = null;
-    cca(value);
+    setLockObject(value);
   }
 
   [SecurityCritical, DebuggerStepThrough]
   [return: MarshalAs(UnmanagedType.U1)]
-  internal static bool HasLockObject() => ccb() != null ? (byte)1 != 0 : (byte)0 != 0;
+  internal static bool HasLockObject() => getLockObject() != null;
 
   [SecurityCritical, DebuggerStepThrough]
   internal static void BeginScope() {
@@ -78,18 +78,18 @@ internal unsafe partial class Module1 {
   internal static void EndScope() {
     int lockDepth = LockDepth;
     LockDepth = lockDepth + -1;
-    // ccc runs only on the call that takes the depth from 1 to 0; outer calls just decrement. Each
-    // EndScope must pair with one BeginScope, or the depth drifts.
+    // clearLockObject runs only on the call that takes the depth from 1 to 0; outer calls just
+    // decrement. Each EndScope must pair with one BeginScope, or the depth drifts.
     if (lockDepth != 1)
       return;
-    ccc();
+    clearLockObject();
   }
 
   [SecurityCritical, DebuggerStepThrough]
-  internal static void EnterLock() => Monitor.Enter(ccb());
+  internal static void EnterLock() => Monitor.Enter(getLockObject());
 
   [SecurityCritical, DebuggerStepThrough]
-  internal static void ExitLock() => Monitor.Exit(ccb());
+  internal static void ExitLock() => Monitor.Exit(getLockObject());
 
   [SecurityCritical, DebuggerStepThrough]
   [return: MarshalAs(UnmanagedType.U1)]
@@ -129,18 +129,17 @@ internal unsafe partial class Module1 {
 
   [SecurityCritical, DebuggerStepThrough]
   internal static int _initatexit_m() {
-    bool flag = (byte)1 != 0;
     int num = 0;
     // Returns 1 only when a scope was entered and a lock object exists afterwards; otherwise
     // nothing is allocated and 0 is returned.
-    if (TryBeginScope() == flag) {
+    if (TryBeginScope()) {
       // 256 bytes hold 32 eight-byte function-pointer slots, which is why the list size below is
       // 32. The begin pointer is stored encoded by EncodePointer and must be decoded before it is
       // dereferenced. Begin and end start equal, which marks the list as empty.
       IntPtr intPtr = Marshal.AllocHGlobal(256);
-      atz = (delegate*<void>*)Module1.EncodePointer(((IntPtr)intPtr).ToPointer());
-      aud = atz;
-      aua = 32UL;
+      __onexitbegin_m = (delegate*<void>*)Module1.EncodePointer(intPtr.ToPointer());
+      __onexitend_m = __onexitbegin_m;
+      __exit_list_size_m = 32UL;
       num = 1;
     }
     return num;
@@ -148,10 +147,9 @@ internal unsafe partial class Module1 {
 
   [SecurityCritical, DebuggerStepThrough]
   internal static int _initatexit_app_domain() {
-    bool flag = (byte)1 != 0;
-    if (TryBeginScope() == flag) {
+    if (TryBeginScope()) {
       IntPtr intPtr = Marshal.AllocHGlobal(256);
-      __onexitbegin_app_domain = (delegate*<void>*)Module1.EncodePointer(((IntPtr)intPtr).ToPointer());
+      __onexitbegin_app_domain = (delegate*<void>*)Module1.EncodePointer(intPtr.ToPointer());
       __onexitend_app_domain = __onexitbegin_app_domain;
       __exit_list_size_app_domain = 32UL;
     }
@@ -160,7 +158,7 @@ internal unsafe partial class Module1 {
     return 1;
   }
 
-  internal static void RegisterAtExit() => _atexit_m(&ccn);
+  internal static void RegisterAtExit() => _atexit_m(&onModuleExit);
 
   [DebuggerStepThrough]
   internal static ModuleHandle GetModuleHandle() => typeof(ThisModule).Module.ModuleHandle;
@@ -174,7 +172,7 @@ namespace std {
   [NativeCppClass]
   internal struct NativeCopyable {
     [SpecialName]
-    public static unsafe void CopyFrom(NativeCopyable* A_0, NativeCopyable* A_1) {
+    public static unsafe void CopyFrom(NativeCopyable* target, NativeCopyable* source) {
     }
   }
 }
@@ -190,7 +188,7 @@ namespace cv {
     long _storage;
 
     [SpecialName]
-    public static unsafe void Release(Mat* A_0) => Module1.ccs(A_0);
+    public static unsafe void Release(Mat* mat) => Module1.releaseMat(mat);
   }
 }
 
@@ -201,15 +199,15 @@ namespace std {
     long _storage;
 
     [SpecialName]
-    public static unsafe void AssignFrom(NativeBuffer* A_0, NativeBuffer* A_1) {
+    public static unsafe void AssignFrom(NativeBuffer* target, NativeBuffer* source) {
       // A null destination makes the assignment a no-op.
-      if (A_0 == null)
+      if (target == null)
         return;
-      Module1.bcs(A_0, A_1);
+      Module1.copyNativeBuffer(target, source);
     }
 
     [SpecialName]
-    public static unsafe void Destroy(NativeBuffer* A_0) => Module1.awv(A_0);
+    public static unsafe void Destroy(NativeBuffer* buffer) => Module1.destroyNativeBuffer(buffer);
   }
 }
 
@@ -221,10 +219,10 @@ namespace cv {
     double _storage;
 
     [SpecialName]
-    public static unsafe void AssignFrom(NativeDoubleVector* A_0, NativeDoubleVector* A_1) {
-      if (A_0 == null)
+    public static unsafe void AssignFrom(NativeDoubleVector* target, NativeDoubleVector* source) {
+      if (target == null)
         return;
-      Module1.ayl(A_0, A_1);
+      Module1.copyNativeDoubleVector(target, source);
     }
   }
 }
@@ -243,23 +241,23 @@ namespace msclr.interop {
     unsafe sbyte* _ptr;
 
     unsafe void DestroyHandle() {
-      Module1.cdi((void*) this._ptr);
-      // Keeps this object reachable until after cdi returns, so finalization cannot run during the
-      // native call.
-      GC.KeepAlive((object) this);
+      Module1.freeNativeMemory((void*) this._ptr);
+      // Keeps this object reachable until after freeNativeMemory returns, so finalization cannot
+      // run during the native call.
+      GC.KeepAlive(this);
     }
 
     unsafe void FinalizeHandle() {
-      Module1.cdi((void*) this._ptr);
-      GC.KeepAlive((object) this);
+      Module1.freeNativeMemory((void*) this._ptr);
+      GC.KeepAlive(this);
     }
 
     [HandleProcessCorruptedStateExceptions]
-    protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0) {
-      // Both paths release _ptr through cdi.
-      if (A_0) {
-        Module1.cdi((void*) this._ptr);
-        GC.KeepAlive((object) this);
+    protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
+      // Both paths release _ptr through freeNativeMemory.
+      if (disposing) {
+        Module1.freeNativeMemory((void*) this._ptr);
+        GC.KeepAlive(this);
       }
       else {
         this.FinalizeHandle();
@@ -269,7 +267,7 @@ namespace msclr.interop {
 
     public void Dispose() {
       this.Dispose(true);
-      GC.SuppressFinalize((object) this);
+      GC.SuppressFinalize(this);
     }
   }
 }
@@ -297,8 +295,8 @@ namespace msclr.interop {
     }
 
     [HandleProcessCorruptedStateExceptions]
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0) {
-      if (A_0) {
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
+      if (disposing) {
         this.FreeString();
       }
       else {
@@ -308,7 +306,7 @@ namespace msclr.interop {
 
     public void Dispose() {
       this.Dispose(true);
-      GC.SuppressFinalize((object) this);
+      GC.SuppressFinalize(this);
     }
   }
 }
@@ -326,15 +324,15 @@ namespace msclr.interop {
       }
     }
 
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0) {
-      if (A_0) {
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
+      if (disposing) {
         this.CleanUp();
       }
     }
 
     public void Dispose() {
       this.Dispose(true);
-      GC.SuppressFinalize((object) this);
+      GC.SuppressFinalize(this);
     }
   }
 }
@@ -346,36 +344,36 @@ namespace ManageCpp {
 
     public unsafe int getCurrentProcessingImgNumber() {
       // Every call goes through Module1.AlgorithmTest() rather than state of this instance.
-      int processingImgNumber = Module1.cdb(Module1.AlgorithmTest());
-      GC.KeepAlive((object) this);
+      int processingImgNumber = Module1.getProcessingImgNumber(Module1.AlgorithmTest());
+      GC.KeepAlive(this);
       return processingImgNumber;
     }
 
     public unsafe void setAlgorithmTestPause([MarshalAs(UnmanagedType.U1)] bool isPause) => 
-        Module1.cdc(Module1.AlgorithmTest(), isPause);
+        Module1.setAlgorithmTestPause(Module1.AlgorithmTest(), isPause);
 
     public unsafe void setAddNoiseFlag(int aType, [MarshalAs(UnmanagedType.U1)] bool isAdd) => 
-        Module1.cdd(Module1.AlgorithmTest(), aType, isAdd);
+        Module1.setAddNoiseFlag(Module1.AlgorithmTest(), aType, isAdd);
 
     public void beginAlgorithmTest(string aImgDir) => Module1.AlgorithmTest().begin(aImgDir);
 
     public void addingNoiseToImg(string aImgDir) => Module1.AlgorithmTest().addNoise(aImgDir);
 
     public unsafe int getCurrentAddingNoiseImgNumber() {
-      int addingNoiseImgNumber = Module1.cdf(Module1.AlgorithmTest());
-      GC.KeepAlive((object) this);
+      int addingNoiseImgNumber = Module1.getAddingNoiseImgNumber(Module1.AlgorithmTest());
+      GC.KeepAlive(this);
       return addingNoiseImgNumber;
     }
 
     /// <summary>
     /// Nothing is released here, so Dispose only suppresses finalization.
     /// </summary>
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0) {
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
     }
 
     public void Dispose() {
       this.Dispose(true);
-      GC.SuppressFinalize((object) this);
+      GC.SuppressFinalize(this);
     }
   }
 }
@@ -563,7 +561,7 @@ namespace ManageCpp {
     /// Fills the storage the caller passes in and returns the same pointer.
     /// </summary>
     public unsafe bcc.TPoint6D* convert2TPoint6d(bcc.TPoint6D* a) {
-      Module1.cdu(a, this.x, this.y, this.z, this.rx, this.ry, this.rz);
+      Module1.fillTPoint6D(a, this.x, this.y, this.z, this.rx, this.ry, this.rz);
       return a;
     }
 

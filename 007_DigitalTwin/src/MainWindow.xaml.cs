@@ -1163,7 +1163,7 @@ namespace DigitalTwin
             var psi = new ProcessStartInfo
             {
                 FileName = filePath,
-                Arguments = TemporaryBCDTwin ? "2561" : "2560" // 临时模式用临时端口，否则用常规端口
+                Arguments = GetSocketPort().ToString() // 临时模式用临时端口，否则用常规端口
             };
 
             Process.Start(psi);
@@ -1990,16 +1990,16 @@ namespace DigitalTwin
             var PositioningResult = JObject.Parse(curJsonCmd["InitialPositioningResult"].ToString());
 
             var resultNumber = ((JContainer)PositioningResult).Count;
-            var keyJtemp = new JObject();
+            var scores = new JObject();
             // The positioning results are expected under keys result1 to resultN. For example,
             // with 3 entries, result1, result2 and result3 each need a score.
             for (var i = 1; i <= resultNumber; i++)
             {
-                var jobstr = "result" + i;
-                keyJtemp[jobstr] = PositioningResult[jobstr]["score"].ToString();
+                var key = "result" + i;
+                scores[key] = PositioningResult[key]["score"].ToString();
             }
 
-            initialPositioningResultForm.SetScores(keyJtemp);
+            initialPositioningResultForm.SetScores(scores);
             SetWorkSpaceVisible(true);
         }
 
@@ -2047,9 +2047,9 @@ namespace DigitalTwin
             // differs, a second remap request would be queued.
             if (reRemap && !calBackQueue.Contains("{\r\n  \"cmd\": \"remap\"\r\n}"))
             {
-                var remapipt = new JObject();
-                remapipt["cmd"] = "remap";
-                AddToCallBackQueue(remapipt.ToString());
+                var remapCmd = new JObject();
+                remapCmd["cmd"] = "remap";
+                AddToCallBackQueue(remapCmd.ToString());
             }
         }
 
@@ -2166,9 +2166,9 @@ namespace DigitalTwin
             Proxyer.Proxy.ReadBaseLine(a_file_path + ".bsl");
             var fs = File.OpenRead(a_file_path);
             var operation = ScriptOptions.Default;
-            var externalAssembly1 = typeof(JObject).Assembly;
-            var externalAssembly2 = typeof(Proxyer).Assembly;
-            operation = operation.AddReferences(new[] { externalAssembly1, externalAssembly2 });
+            var newtonsoftAssembly = typeof(JObject).Assembly;
+            var proxyerAssembly = typeof(Proxyer).Assembly;
+            operation = operation.AddReferences(new[] { newtonsoftAssembly, proxyerAssembly });
             operation = operation.AddImports("Newtonsoft.Json.Linq");
             operation = operation.AddImports("DigitalTwin");
             var scriptobj = CSharpScript.Create(fs, operation, typeof(MainWindow));

@@ -788,12 +788,11 @@ namespace DigitalTwin
         /// </summary>
         public JArray GetMousePressXY()
         {
-            JArray getMousePressXY = new JArray()
+            return new JArray()
             {
                 myXmin,
                 myYmin
             };
-            return getMousePressXY;
         }
         #region View Operation
         public void FitAll()

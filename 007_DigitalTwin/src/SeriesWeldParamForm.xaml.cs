@@ -245,11 +245,11 @@ namespace DigitalTwin
 
             int index = WeldParamForm.WeldPoseTypeToUIPoseType((int)jsonObj["weldPose"]);
             weldControl.cboWeldPos.SelectedIndex = index;
-            int templateName = (int)jsonObj["seriesWeldTemplate"];
+            int templateIndex = (int)jsonObj["seriesWeldTemplate"];
             // The first combo item is the no-template entry, so template n shows at index n+1 and
-            // -1 falls to index 0. For example, templateName 2 selects index 3, and templateName
+            // -1 falls to index 0. For example, templateIndex 2 selects index 3, and templateIndex
             // 10 wraps to 0 through the modulo 11.
-            cboTemplateType.SelectedIndex = (templateName + 1) % 11;
+            cboTemplateType.SelectedIndex = (templateIndex + 1) % 11;
             ntxtBenchRy.Text = ((double)jsonObj["benchRY"]).ToString("F2",CultureInfo.CurrentCulture);
             ntxtBenchRz.Text = ((double)jsonObj["benchRZ"]).ToString("F2", CultureInfo.CurrentCulture);
         }
@@ -1171,12 +1171,12 @@ namespace DigitalTwin
             {
                 return;
             }
-            string isChecked = "false";
+            string isValidDisc = "false";
             // isValidDisc is "true" when the same-for-all box is unchecked. In that case each
             // row's own gap and length apply, and the shared gap and length inputs are disabled.
             if (!(bool)checkBox.IsChecked)
             {
-                isChecked = "true";
+                isValidDisc = "true";
                 weldControl.ntxtWeldGap.IsEnabled = false;
                 weldControl.ntxtWeldLength.IsEnabled = false;
             }
@@ -1188,7 +1188,7 @@ namespace DigitalTwin
             // The string is pushed to every row so the gap and length columns follow the mode.
             foreach (object item in listViewSeriesWelds.Items)
             {
-                ((TWeldItem)item).isValidDisc = isChecked;
+                ((TWeldItem)item).isValidDisc = isValidDisc;
             }
 
         }

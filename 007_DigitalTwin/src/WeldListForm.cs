@@ -1034,11 +1034,11 @@ namespace DigitalTwin {
             // Three parent steps lead from the button to the row presenter. The number of steps
             // depends on the cell template layout.
             var _parent = VisualTreeHelper.GetParent(VisualTreeHelper.GetParent(VisualTreeHelper.GetParent(_controlClicked))) as GridViewRowPresenter;
-            var abm = _parent.Content as WeldCheckBox;
+            var weldItem = _parent.Content as WeldCheckBox;
 
             MainWindow.GetInstance().BeginCommand("setWeldLayer", "setChangeSLayer", false);
             dynamic cmd_json = new JObject();
-            cmd_json.idx = (int)abm.Tag;
+            cmd_json.idx = (int)weldItem.Tag;
             cmd_json.weldparams = weld_param_json;
             Proxyer.Proxy.SetCmdParam("SetWeldIndex", cmd_json.ToString());
             var logResult = Proxyer.Proxy.GetCmdData("LayerWeldCount");
@@ -1059,9 +1059,9 @@ namespace DigitalTwin {
             if (e.RemovedItems.Count == 0){
                 return;
             }
-            var abm = sender as ComboBox;
-            var parent = VisualTreeHelper.GetParent(VisualTreeHelper.GetParent(VisualTreeHelper.GetParent(abm))) as GridViewRowPresenter;
-            var grandPar = VisualTreeHelper.GetParent(abm);
+            var comboBox = sender as ComboBox;
+            var parent = VisualTreeHelper.GetParent(VisualTreeHelper.GetParent(VisualTreeHelper.GetParent(comboBox))) as GridViewRowPresenter;
+            var grandPar = VisualTreeHelper.GetParent(comboBox);
             var cbItem = parent.Content as WeldCheckBox;
             var parentLBI = (ListBoxItem)lvwAllWelds.ContainerFromElement((ComboBox)sender);
             if (parentLBI == null)
@@ -1105,19 +1105,19 @@ namespace DigitalTwin {
             if (isUpdating) {
                 return;
             }
-            var abm = sender as ComboBox;
-            var parent = VisualTreeHelper.GetParent(VisualTreeHelper.GetParent(VisualTreeHelper.GetParent(abm))) as GridViewRowPresenter;
-            var grandPar = VisualTreeHelper.GetParent(abm);
-            var abmctype = parent.Content as WeldCheckBox;
-            if(abmctype == null) {
+            var comboBox = sender as ComboBox;
+            var parent = VisualTreeHelper.GetParent(VisualTreeHelper.GetParent(VisualTreeHelper.GetParent(comboBox))) as GridViewRowPresenter;
+            var grandPar = VisualTreeHelper.GetParent(comboBox);
+            var weldItem = parent.Content as WeldCheckBox;
+            if(weldItem == null) {
                 return;
             }
             // A port change closes the drop-down state, so ScrollChanged handling resumes.
             is_combox_open = false;
-            if (abmctype.WeldType == LanguageManager.Instance["焊缝列表_单条焊"] || abmctype.WeldType == LanguageManager.Instance["焊缝列表_根焊道"]) {
-                abm.Visibility = Visibility.Visible;
+            if (weldItem.WeldType == LanguageManager.Instance["焊缝列表_单条焊"] || weldItem.WeldType == LanguageManager.Instance["焊缝列表_根焊道"]) {
+                comboBox.Visibility = Visibility.Visible;
             }
-            else if(abmctype.WeldType == LanguageManager.Instance["焊缝列表_连续焊"]) {
+            else if(weldItem.WeldType == LanguageManager.Instance["焊缝列表_连续焊"]) {
                 for (int i = 0; i < VisualTreeHelper.GetChildrenCount(grandPar); i++) {
                     DependencyObject subchild = VisualTreeHelper.GetChild(grandPar, i);
                     if (subchild != null && subchild is Button) {
@@ -1127,7 +1127,7 @@ namespace DigitalTwin {
             }
             // Sends only when the port differs from the last value sent, which OriWeldPort
             // records.
-            if (abmctype.WeldPort != abmctype.OriWeldPort) {
+            if (weldItem.WeldPort != weldItem.OriWeldPort) {
                 var parentLBI = (ListBoxItem)lvwAllWelds.ContainerFromElement((ComboBox)sender);
                 if (parentLBI == null)
                 {
@@ -1139,15 +1139,15 @@ namespace DigitalTwin {
                     parentLBI.IsSelected = true;
                     lvwAllWelds.SelectedItem = parentLBI;
                     dynamic msg_json = new JObject();
-                    msg_json.idx = (int)abmctype.Tag;
-                    msg_json.port = abmctype.WeldPort;
+                    msg_json.idx = (int)weldItem.Tag;
+                    msg_json.port = weldItem.WeldPort;
                     // Root passes also carry the layer command and their pass index.
-                    if (abmctype.WeldType == LanguageManager.Instance["焊缝列表_根焊道"]) {
+                    if (weldItem.WeldType == LanguageManager.Instance["焊缝列表_根焊道"]) {
                         msg_json.cmd = "SetMultiWeldLayer";
-                        msg_json.multiIdx = abmctype.MultiIdx;
+                        msg_json.multiIdx = weldItem.MultiIdx;
                     }
                     Proxyer.Proxy.SetCmdParam("setWeldPort", msg_json.ToString());
-                    abmctype.OriWeldPort = abmctype.WeldPort;
+                    weldItem.OriWeldPort = weldItem.WeldPort;
                     isUpdating = false;
                 }
                 else if (parentLBI.IsSelected) {
@@ -1156,14 +1156,14 @@ namespace DigitalTwin {
                         WeldCheckBox temp = (WeldCheckBox)lvwAllWelds.SelectedItems[j];
                         dynamic msg_json = new JObject();
                         msg_json.idx = (int)temp.Tag;
-                        msg_json.port = abmctype.WeldPort;
+                        msg_json.port = weldItem.WeldPort;
                         if (temp.WeldType == LanguageManager.Instance["焊缝列表_根焊道"]) {
                             msg_json.cmd = "SetMultiWeldLayer";
                             msg_json.multiIdx = temp.MultiIdx;
                         }
                         Proxyer.Proxy.SetCmdParam("setWeldPort", msg_json.ToString());
-                        temp.WeldPort = abmctype.WeldPort;
-                        temp.OriWeldPort = abmctype.WeldPort;
+                        temp.WeldPort = weldItem.WeldPort;
+                        temp.OriWeldPort = weldItem.WeldPort;
                     }
                     isUpdating = false;
                 }

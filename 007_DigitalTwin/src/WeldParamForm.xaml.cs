@@ -240,7 +240,7 @@ namespace DigitalTwin
             // Search parameters and the update buttons are hidden for a whole circle or for any
             // nonzero continuous curve mode.
             this.SearchControl.Visibility = ( is_whole_circle || continuous_curve_mode != 0 )? Visibility.Collapsed: Visibility.Visible;
-            this.UpdateweldStackPanel.Visibility = ( is_whole_circle || (int)continuous_curve_mode != 0 )? Visibility.Collapsed: Visibility.Visible;
+            this.UpdateweldStackPanel.Visibility = ( is_whole_circle || continuous_curve_mode != 0 )? Visibility.Collapsed: Visibility.Visible;
 
             this.grpBoxCurWeld.Visibility = ( is_whole_circle )? Visibility.Collapsed: Visibility.Visible;
 

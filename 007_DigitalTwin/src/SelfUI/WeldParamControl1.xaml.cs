@@ -210,14 +210,14 @@ namespace DigitalTwin.SelfUI
         }
 
         public bool IsButtJoint;
-        public System.Globalization.NumberFormatInfo NbProvider2;
+        public System.Globalization.NumberFormatInfo NbProvider;
 
         public WeldParamControl1()
         {
             this.InitializeComponent();
-            NbProvider2 = new System.Globalization.NumberFormatInfo();
-            NbProvider2.NumberDecimalSeparator = ".";
-            NbProvider2.NumberGroupSeparator = ",";
+            NbProvider = new System.Globalization.NumberFormatInfo();
+            NbProvider.NumberDecimalSeparator = ".";
+            NbProvider.NumberGroupSeparator = ",";
 
             // The control itself is the binding source for the visibility properties.
             this.stkWeldParamControl.DataContext = this;
@@ -239,10 +239,10 @@ namespace DigitalTwin.SelfUI
             json.weldPose = Convert.ToInt32(cboWeldPos.SelectedIndex);
             // Any of these parses throws on text the provider cannot read, and the exception
             // reaches the caller.
-            json.weldWireLen = Convert.ToDouble(ntxtWeldWireLen.Text, NbProvider2);
-            json.distToStart = Convert.ToDouble(ntxtDistToStart.Text, NbProvider2);
-            json.distToEnd = Convert.ToDouble(ntxtDistToEnd.Text, NbProvider2);
-            json.pushAngle = Convert.ToDouble(ntxtPushOpt.Text, NbProvider2);
+            json.weldWireLen = Convert.ToDouble(ntxtWeldWireLen.Text, NbProvider);
+            json.distToStart = Convert.ToDouble(ntxtDistToStart.Text, NbProvider);
+            json.distToEnd = Convert.ToDouble(ntxtDistToEnd.Text, NbProvider);
+            json.pushAngle = Convert.ToDouble(ntxtPushOpt.Text, NbProvider);
 
             // 手动模式
             if (chkManWeldParams.Visibility == Visibility.Collapsed)
@@ -254,10 +254,10 @@ namespace DigitalTwin.SelfUI
                 json.manualWeldParam = true;
                 // The start and end push angles are sent even when their inputs are hidden for
                 // closed shapes.
-                json.pitchAngle = Convert.ToDouble(ntxtPitchAngle.Text, NbProvider2);
-                json.selfRotate = Convert.ToDouble(ntxtSelfRotate.Text, NbProvider2);
-                json.startPush = Convert.ToDouble(ntxtEnterpush.Text, NbProvider2);
-                json.endPush = Convert.ToDouble(ntxtLeavePush.Text, NbProvider2);
+                json.pitchAngle = Convert.ToDouble(ntxtPitchAngle.Text, NbProvider);
+                json.selfRotate = Convert.ToDouble(ntxtSelfRotate.Text, NbProvider);
+                json.startPush = Convert.ToDouble(ntxtEnterpush.Text, NbProvider);
+                json.endPush = Convert.ToDouble(ntxtLeavePush.Text, NbProvider);
             }
             return json;
         }
@@ -299,7 +299,7 @@ namespace DigitalTwin.SelfUI
             double ntxtdis = 0.0;
             try
             {
-                ntxtdis = Convert.ToDouble(ntxtDistToStart.Text, NbProvider2);
+                ntxtdis = Convert.ToDouble(ntxtDistToStart.Text, NbProvider);
             }
             catch (Exception RevitEx)
             {

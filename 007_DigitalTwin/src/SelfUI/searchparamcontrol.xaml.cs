@@ -617,13 +617,12 @@ namespace DigitalTwin.SelfUI
         /// </summary>
         private JObject GetBackSearchJsonParam()
         {
-            JObject search_param = new JObject()
+            return new JObject()
             {
                 ["searchStartParam"] = 0,
                 ["searchEndParam"] = ntxtEdtSearchEndParam.Value,
                 ["CamaDist"] = ntxtEdtCamaDist.Value
             };
-            return search_param;
         }
 
         private void SetBackSearchParam(JObject a_search_param)
@@ -637,7 +636,7 @@ namespace DigitalTwin.SelfUI
 
         private JObject GetFourPntSearchJsonParam()
         {
-            JObject search_param = new JObject()
+            return new JObject()
             {
                 ["CamaDist"] = ntxtEdtCamaDist.Value,
                 ["searchStartParam"] = ntxtEdtSearchStartParam.Value,
@@ -646,7 +645,6 @@ namespace DigitalTwin.SelfUI
                 ["AssistSearchStartParam"] = ntxtEdtAssistSearchStartParam.Value,
                 ["AssistSearchEndParam"] = ntxtEdtAssistSearchEndParam.Value
             };
-            return search_param;
         }
 
         private void SetFourPntSearchParam(JObject a_search_param)
@@ -812,24 +810,21 @@ namespace DigitalTwin.SelfUI
 
         private JObject GetFitCylinderIntersectCurveSearchParam()
         {
-            JObject search_param = new JObject()
+            return new JObject()
             {
                 ["searchStartParam"] = 0.0,
                 ["searchEndParam"] = 1.0
             };
-            return search_param;
         }
 
 
         private JObject GetScanCurveSearchParam()
         {
-            JObject search_param = new JObject()
+            return new JObject()
             {
                 ["searchStartParam"] = 0.0,
                 ["searchEndParam"] = 1.0
             };
-            
-            return search_param;
         }
 
         private void SetButtJointSearchJsonParam(JObject a_search_param)
@@ -840,29 +835,24 @@ namespace DigitalTwin.SelfUI
 
         private JObject GetButtJointSearchJsonParam()
         {
-            JObject search_param = new JObject()
+            return new JObject()
             {
                 ["ButtJointBackDist"] = ntxtEdtLinearSearchBackDistParam.Value
 
             };
-
-            return search_param;
         }
 
         private JObject GetLapJointSearchJsonParam()
         {
-            JObject search_param = new JObject()
+            return new JObject()
             {
                 ["LapJointBackDist"] = ntxtEdtLinearSearchBackDistParam.Value
             };
-            return search_param;
         }
 
         private JObject GetContCurveSearchJsonParam()
         {
-            JObject search_param = new JObject();
-
-            return search_param;
+            return new JObject();
         }
 
         private void SetContCurveSearchParam(JObject a_search_param)

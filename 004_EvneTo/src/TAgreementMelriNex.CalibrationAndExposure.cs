@@ -32,13 +32,11 @@ namespace EvneTo
                 Common.VisionSystem.setGamma(25, aRobotIdx);
                 if (!TLaserSystemRef.isLaserOn(aRobotIdx))
                 {
-                    TLaserSystemRef.openDeviceLaser(Common.userConfig.comPortName[aRobotIdx], (int)Common.userConfig.laserFrequency[aRobotIdx], CMD_closeExe, aRobotIdx);
+                    TLaserSystemRef.openDeviceLaser(Common.userConfig.comPortName[aRobotIdx], (int)Common.userConfig.laserFrequency[aRobotIdx], 100, aRobotIdx);
                 }
                 else
                 {
-                    // Both FlySeek branches pass CMD_closeExe (100) in the duty-cycle position.
-                    // Changing that command code also changes the laser setting sent here.
-                    TLaserSystemRef.setDutyCycle(10000, CMD_closeExe, aRobotIdx);
+                    TLaserSystemRef.setDutyCycle(10000, 100, aRobotIdx);
                 }
             }
             else

@@ -499,10 +499,9 @@ namespace EvneTo
                 JArray resArr = new JArray();
                 foreach (TAXXBCaliDataRef elem in res)
                 {
-                    TAXXBCaliDataRef data = elem;
                     JObject record = new JObject();
-                    record.Add("Cam", new JArray { new List<double> { (double)data.mCamPos.x, (double)data.mCamPos.y, (double)data.mCamPos.z } });
-                    record.Add("Mcs", new JArray { new List<double> { (double)data.mMcsPos.x, (double)data.mMcsPos.y, (double)data.mMcsPos.z, (double)data.mMcsPos.rx, (double)data.mMcsPos.ry, (double)data.mMcsPos.rz } });
+                    record.Add("Cam", new JArray { new List<double> { elem.mCamPos.x, elem.mCamPos.y, elem.mCamPos.z } });
+                    record.Add("Mcs", new JArray { new List<double> { elem.mMcsPos.x, elem.mMcsPos.y, elem.mMcsPos.z, elem.mMcsPos.rx, elem.mMcsPos.ry, elem.mMcsPos.rz } });
                     resArr.Add(record);
                 }
                 replyJson.Add("Data", resArr);
@@ -530,10 +529,9 @@ namespace EvneTo
                 JArray resArr = new JArray();
                 foreach (TAXBCaliDataRef elem in res)
                 {
-                    TAXBCaliDataRef data = elem;
                     JObject record = new JObject();
-                    record.Add("Cam", new JArray { new List<double> { (double)data.mCamPos.x, (double)data.mCamPos.y, (double)data.mCamPos.z } });
-                    record.Add("Mcs", new JArray { new List<double> { (double)data.mMcsPos.x, (double)data.mMcsPos.y, (double)data.mMcsPos.z, (double)data.mMcsPos.rx, (double)data.mMcsPos.ry, (double)data.mMcsPos.rz } });
+                    record.Add("Cam", new JArray { new List<double> { elem.mCamPos.x, elem.mCamPos.y, elem.mCamPos.z } });
+                    record.Add("Mcs", new JArray { new List<double> { elem.mMcsPos.x, elem.mMcsPos.y, elem.mMcsPos.z, elem.mMcsPos.rx, elem.mMcsPos.ry, elem.mMcsPos.rz } });
                     resArr.Add(record);
                 }
                 replyJson.Add("Data", resArr);

@@ -65,9 +65,9 @@ namespace EvneTo
                 return;
             }
             sceneCommonConfig.workbench_plane = new float[4] { (float)point4D.x, (float)point4D.y, (float)point4D.z, (float)point4D.d };
-            JArray arrAry = (JArray)aJsonCmd["Transform"];
+            JArray transform = (JArray)aJsonCmd["Transform"];
             int transformNum = 12;
-            if (arrAry.Count != transformNum)
+            if (transform.Count != transformNum)
             {
                 replyCmd(aSocket, reply);
                 return;
@@ -77,7 +77,7 @@ namespace EvneTo
             sceneCommonConfig.reference_pose = new float[16];
             for (int i = 0; i < transformNum; i++)
             {
-                sceneCommonConfig.reference_pose[i] = (float)arrAry[i];
+                sceneCommonConfig.reference_pose[i] = (float)transform[i];
             }
 
             //最后四个特征码，没啥用
@@ -321,7 +321,7 @@ namespace EvneTo
                 }
                 default:
                 {
-                    reply["ErrorCode"] = (int)99;
+                    reply["ErrorCode"] = 99;
                     break;
                 }
             }
@@ -656,8 +656,7 @@ namespace EvneTo
             int where = all.IndexOf(flag);
             if (where < 0) return all;
 
-            string left = all.Substring(0, where);
-            return left;
+            return all.Substring(0, where);
         }
 
         private void createDebugMsgDir()
@@ -741,17 +740,17 @@ namespace EvneTo
         /// </summary>
         private JObject convertPoseToJObject(TRoughLocatePoseRef pose)
         {
-            JObject retlt = new JObject();
-            retlt["score"] = pose.mScore;
-            retlt["RedPointCloudPath"] = pose.mUnoverlappingPointsInSceneFilepath;
-            retlt["BluePointCloudPath"] = pose.mOccludingPointsInModelFilepath;
+            JObject result = new JObject();
+            result["score"] = pose.mScore;
+            result["RedPointCloudPath"] = pose.mUnoverlappingPointsInSceneFilepath;
+            result["BluePointCloudPath"] = pose.mOccludingPointsInModelFilepath;
             JArray arr = new JArray();
             foreach (var item in pose.mPose)
             {
                 arr.Add(item);
             }
-            retlt.Add("trsf", arr);
-            return retlt;
+            result.Add("trsf", arr);
+            return result;
         }
 
         /// <summary>
@@ -760,13 +759,13 @@ namespace EvneTo
         /// </summary>
         private JObject convertPosesToJObject(List<TRoughLocatePoseRef> poses)
         {
-            JObject retlt = new JObject();
+            JObject result = new JObject();
             int num = Math.Min(10, poses.Count);
             for (int i = 0; i < num; i++)
             {
-                retlt["result" + (i + 1).ToString()] = convertPoseToJObject(poses[i]);
+                result["result" + (i + 1).ToString()] = convertPoseToJObject(poses[i]);
             }
-            return retlt;
+            return result;
         }
 
         #endregion

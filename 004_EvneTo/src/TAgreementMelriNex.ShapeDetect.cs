@@ -97,10 +97,10 @@ namespace EvneTo
 
                 if (geomInfoArray.ContainsKey("ProjectFaceVec"))
                 {
-                    JArray projectVeCadc = (JArray)geomInfoArray["ProjectFaceVec"];
-                    param.projectFaceVec.x = (double)projectVeCadc[0];
-                    param.projectFaceVec.y = (double)projectVeCadc[1];
-                    param.projectFaceVec.z = (double)projectVeCadc[2];
+                    JArray projectFaceVec = (JArray)geomInfoArray["ProjectFaceVec"];
+                    param.projectFaceVec.x = (double)projectFaceVec[0];
+                    param.projectFaceVec.y = (double)projectFaceVec[1];
+                    param.projectFaceVec.z = (double)projectFaceVec[2];
                     param.needProjected = true;
                 }
                 else

@@ -132,7 +132,7 @@ namespace EvneTo
 
             /*返回该消息包之前，就应该保证焊机能够实时检测到有效图像*/
             JObject redMsg = new JObject {
-                { "Cmd", 1 },
+                { "Cmd", CMD_start_WeldTrack },
                 { "Id", int.Parse(aJsonCmd["Id"].ToString()) },
                 { "Result", true }
             };
@@ -149,7 +149,7 @@ namespace EvneTo
             VisionSystem.setTrackingEnable(false, aRobotIdx);
 
             JObject redMsg = new JObject {
-                { "Cmd", 2 },
+                { "Cmd", CMD_stop_WeldTrack },
                 { "Id", int.Parse(aJsonCmd["Id"].ToString()) }
             };
 
@@ -202,7 +202,7 @@ namespace EvneTo
 
             JObject redMsg = new JObject
             {
-                { "Cmd", 3 },
+                { "Cmd", CMD_request_WeldPos },
                 { "Id", int.Parse(aJsonCmd["Id"].ToString()) }
             };
             if (detectRes.isHaveImgPos && detectRes.isHaveTCPRes)
@@ -236,7 +236,7 @@ namespace EvneTo
         private void doCmd_setVisible(System.Net.Sockets.Socket aSocket, JObject aJsonCmd)
         {
             JObject redMsg = new JObject {
-                { "Cmd", 7 },
+                { "Cmd", CMD_setVisible },
                 { "Id", int.Parse(aJsonCmd["Id"].ToString()) },
                 { "Result", true }
             };
@@ -286,7 +286,7 @@ namespace EvneTo
         private void doCmd_reverse_Laser(System.Net.Sockets.Socket aSocket, JObject aJsonCmd, int aRobotIdx)
         {
             JObject redMsg = new JObject {
-                { "Cmd", 9 },
+                { "Cmd", CMD_reverse_Laser },
                 { "Id", int.Parse(aJsonCmd["Id"].ToString()) },
                 { "Result", true }
             };

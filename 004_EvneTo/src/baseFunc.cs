@@ -134,13 +134,12 @@ namespace EvneTo
             deviceParams.Add(deviceView.mMaxViewWidth);
             deviceParams.Add(nx.mBoxColumnView.mMinViewDis);
             deviceParams.Add(nx.mBoxColumnView.mMaxViewDis);
-            const bool lxx_result = true;
             // The outputs are assigned only on success. On failure the caller's lists stay as they
             // were.
             alaserPlane = laserParams;
             aMechanicalParas = deviceParams;
 
-            return lxx_result;
+            return true;
         }
 
         /// <summary>

@@ -312,8 +312,7 @@ namespace EvneTo
                 using (JsonTextReader reader = new JsonTextReader(sr))
                 {
                     JObject jObject = (JObject)JToken.ReadFrom(reader);
-                    String info = jObject[aKey].ToString();
-                    return info;
+                    return jObject[aKey].ToString();
                 }
             }
         }

@@ -212,7 +212,7 @@ namespace EvneTo
             try
             {
                 //设置串口号并打开串口
-                Parallel.For(0, (int)Common.userConfig.maxDeviceNum, (aRobotIdx) =>
+                Parallel.For(0, Common.userConfig.maxDeviceNum, (aRobotIdx) =>
                 {
                     // A robot whose port fails to open is skipped in this loop only. Its device
                     // parameters, coordinate transform and hand-eye model are then not loaded.
@@ -231,7 +231,7 @@ namespace EvneTo
 
                 await baseFunc.connectCamera(TStadiaMode.eCloseStadia);
 
-                Parallel.For(0, (int)Common.userConfig.maxDeviceNum, (aRobotIdx) =>
+                Parallel.For(0, Common.userConfig.maxDeviceNum, (aRobotIdx) =>
                 {
                     // Detection is paused for every robot whose laser is currently off.
                     Common.VisionSystem.setDetectThreadPause(!TLaserSystemRef.isLaserOn(aRobotIdx), aRobotIdx);
@@ -242,7 +242,7 @@ namespace EvneTo
                 // this point skips it, and the position display then never updates.
                 Common.frmLoadTimer?.Invoke();
 
-                Parallel.For(0, (int)Common.userConfig.maxDeviceNum, (aRobotIdx) =>
+                Parallel.For(0, Common.userConfig.maxDeviceNum, (aRobotIdx) =>
                 {
                     //设置相机重连槽函数
                     Common.VisionSystem.setReconnectCameraSlot(baseFunc.reconnectCamera, aRobotIdx);
@@ -252,7 +252,7 @@ namespace EvneTo
                 Common.VisionSystem.APPaddOrSetParamBool("SegDetection", Common.userConfig.isSegDetection);
                 // Each model load is started as a separate task and not awaited, so this method
                 // returns before the models finish loading.
-                Parallel.For(0, (int)Common.userConfig.maxDeviceNum, aRobotIdx => Task.Run(() => Common.VisionSystem.loadModel(aRobotIdx)));
+                Parallel.For(0, Common.userConfig.maxDeviceNum, aRobotIdx => Task.Run(() => Common.VisionSystem.loadModel(aRobotIdx)));
             }
             catch (Exception ex)
             {
@@ -382,10 +382,9 @@ namespace EvneTo
 
             // Any stored port name that is not currently present is blanked. Each index writes
             // only its own slot, so the parallel loop has no shared writes.
-            var curPorts = TLaserSystemRef.enumPortNew()
-                .Select(_ => (string)_).ToList();
+            var curPorts = TLaserSystemRef.enumPortNew().ToList();
             TLaserSystemRef.initSerialCom(curPorts, Common.userConfig.maxDeviceNum);
-            Parallel.For(0, (int)Common.userConfig.maxDeviceNum, (aRobotIdx) =>
+            Parallel.For(0, Common.userConfig.maxDeviceNum, (aRobotIdx) =>
             {
                 if (!curPorts.Contains(Common.userConfig.comPortName[aRobotIdx]))
                     Common.userConfig.comPortName[aRobotIdx] = "";
@@ -648,7 +647,7 @@ namespace EvneTo
             }
             if (null == handEyeCalifrm)
             {
-                handEyeCalifrm = new frmHandEyeCali((int)Common.userConfig.maxDeviceNum)
+                handEyeCalifrm = new frmHandEyeCali(Common.userConfig.maxDeviceNum)
                 {
                     Dock = DockStyle.Fill,
                     Margin = new Padding(0, 0, 0, 0)
@@ -656,7 +655,7 @@ namespace EvneTo
             }
             if (null == cameraSet)
             {
-                cameraSet = new frmCameraSet((int)Common.userConfig.maxDeviceNum)
+                cameraSet = new frmCameraSet(Common.userConfig.maxDeviceNum)
                 {
                     Dock = DockStyle.Fill,
                     Margin = new Padding(0, 0, 0, 0)
@@ -664,7 +663,7 @@ namespace EvneTo
             }
             if (null == laserSet)
             {
-                laserSet = new frmLaserSet((int)Common.userConfig.maxDeviceNum)
+                laserSet = new frmLaserSet(Common.userConfig.maxDeviceNum)
                 {
                     Dock = DockStyle.Fill,
                     Margin = new Padding(0, 0, 0, 0)
@@ -672,7 +671,7 @@ namespace EvneTo
             }
             if (null == advancedSet)
             {
-                advancedSet = new frmAdvancedSet((int)Common.userConfig.maxDeviceNum)
+                advancedSet = new frmAdvancedSet(Common.userConfig.maxDeviceNum)
                 {
                     Dock = DockStyle.Fill,
                     Margin = new Padding(0, 0, 0, 0)
@@ -680,7 +679,7 @@ namespace EvneTo
             }
             if (null == helpFrm)
             {
-                helpFrm = new frmHelp((int)Common.userConfig.maxDeviceNum);
+                helpFrm = new frmHelp(Common.userConfig.maxDeviceNum);
             }
             if (null == algorithmTest)
             {
@@ -708,7 +707,7 @@ namespace EvneTo
             }
             if(null == bindingFrm)
             {
-                bindingFrm = new frmBindingSet((int)Common.userConfig.maxDeviceNum);
+                bindingFrm = new frmBindingSet(Common.userConfig.maxDeviceNum);
             }
             if (null == debugFrm)
             {
@@ -909,11 +908,11 @@ namespace EvneTo
                         // The help window is disposed and rebuilt on every request, whatever its
                         // current state.
                         if (helpFrm.IsDisposed)
-                            helpFrm = new frmHelp((int)Common.userConfig.maxDeviceNum);
+                            helpFrm = new frmHelp(Common.userConfig.maxDeviceNum);
                         else
                         {
                             helpFrm.Dispose();
-                            helpFrm = new frmHelp((int)Common.userConfig.maxDeviceNum);
+                            helpFrm = new frmHelp(Common.userConfig.maxDeviceNum);
                         }
 
                         helpFrm.StartPosition = FormStartPosition.Manual;
@@ -945,11 +944,11 @@ namespace EvneTo
                         // The binding window is rebuilt on every request, like the help window,
                         // and positioned the same way.
                         if (bindingFrm.IsDisposed)
-                            bindingFrm = new frmBindingSet((int)Common.userConfig.maxDeviceNum);
+                            bindingFrm = new frmBindingSet(Common.userConfig.maxDeviceNum);
                         else
                         {
                             bindingFrm.Dispose();
-                            bindingFrm = new frmBindingSet((int)Common.userConfig.maxDeviceNum);
+                            bindingFrm = new frmBindingSet(Common.userConfig.maxDeviceNum);
                         }
 
                         bindingFrm.StartPosition = FormStartPosition.Manual;
@@ -1042,7 +1041,7 @@ namespace EvneTo
                 // Each index writes its own slot. The model-set page is enabled only when no robot
                 // is tracking.
                 var trackingStates = new bool[Common.userConfig.maxDeviceNum];
-                Parallel.For(0, (int)Common.userConfig.maxDeviceNum, (aRobotIdx) => {
+                Parallel.For(0, Common.userConfig.maxDeviceNum, (aRobotIdx) => {
                     trackingStates[aRobotIdx] = Common.VisionSystem.getTrackingEnable(aRobotIdx);
                 });
                 modelSetfrm.setFrmStatu(!trackingStates.Contains(true), Common.modelLibrary.getCurrentModelId());

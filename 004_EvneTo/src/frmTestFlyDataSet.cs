@@ -115,8 +115,7 @@ namespace EvneTo
         /// </summary>
         private double getPointDistance(Point3D point1, Point3D point2)
         {
-            double distance = Math.Sqrt(Math.Pow(point1.x - point2.x, 2) + Math.Pow(point1.y - point2.y, 2) + Math.Pow(point1.z - point2.z, 2));
-            return distance;
+            return Math.Sqrt(Math.Pow(point1.x - point2.x, 2) + Math.Pow(point1.y - point2.y, 2) + Math.Pow(point1.z - point2.z, 2));
         }
 
         /// <summary>
@@ -145,8 +144,7 @@ namespace EvneTo
 
         private double getDot(Point3D vec1, Point3D vec2)
         {
-            double result = vec1.x * vec2.x + vec1.y * vec2.y + vec1.z * vec2.z;
-            return result;
+            return vec1.x * vec2.x + vec1.y * vec2.y + vec1.z * vec2.z;
         }
 
         /// <summary>

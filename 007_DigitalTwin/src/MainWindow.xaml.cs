@@ -95,7 +95,6 @@ namespace DigitalTwin
 
         private Dictionary<string, IBaseForm> FormMap = new Dictionary<string, IBaseForm>();
         private ProgressForm progressForm = new ProgressForm();
-        private Mutex mutex = new Mutex();
         private bool UIState = true;
         private bool need_clear_TemporaryBCDTwin = true;
         private ControlShowingManager _controlShowingManager = new ControlShowingManager();
@@ -619,7 +618,6 @@ namespace DigitalTwin
             m_tick_busy = true;
             try
             {
-                mutex.WaitOne();
                 if (MessageHandler.m_need_to_update_view)
                 {
                     // Only the embedded mode reaches this branch, because the other modes clear m_once
@@ -764,8 +762,6 @@ namespace DigitalTwin
                     SetEnable(true);
                     weldListForm.SetEnable(true);
                 }
-
-                mutex.ReleaseMutex();
             }
             finally
             {

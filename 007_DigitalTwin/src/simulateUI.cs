@@ -100,7 +100,6 @@ namespace DigitalTwin
             {
 
                 Stop();
-                m_simulate_state = SimulateState.none;
                 btnStart.BackgroundImage = DigitalTwin.Properties.Resources.透明播放;
                 return;
             }
@@ -113,7 +112,6 @@ namespace DigitalTwin
             if (state == 1)
             {
                 Stop();
-                m_simulate_state = SimulateState.none;
                 btnStart.BackgroundImage = DigitalTwin.Properties.Resources.透明播放;
                 // The box stays open while this handler runs on the UI thread, and the timer has
                 // already been stopped by Stop().
@@ -124,7 +122,6 @@ namespace DigitalTwin
             if (state == 2)
             {
                 Stop();
-                m_simulate_state = SimulateState.none;
                 btnStart.BackgroundImage = DigitalTwin.Properties.Resources.透明播放;
                 System.Windows.MessageBox.Show("碰撞", "仿真提示", MessageBoxButton.OK);
                 return;
@@ -162,12 +159,12 @@ namespace DigitalTwin
             btnStart.Enabled = true;
             speed.Enabled = true;
             step.Enabled = true;
-            // The stop command goes to the backend before polling ends. Stop() does not reset
-            // m_simulate_state, so callers that want the start button to begin a new run set it
-            // themselves.
+            // The stop command goes to the backend before polling ends. The state goes back to
+            // none, so the next press of the start button begins a new run.
             Proxyer.Proxy.SetCmdParam("stop");
             timer.Stop();
             OnSimulation(false);
+            m_simulate_state = SimulateState.none;
         }
 
         //初始化参数
@@ -211,7 +208,6 @@ namespace DigitalTwin
             // The absolute jump is sent explicitly. The ValueChanged that Value raised already
             // sent a relative step, because sliderEventDisable is false here.
             Proxyer.Proxy.SetCmdParam("SliderState", par.ToString());
-            m_simulate_state = SimulateState.none;
             Stop();
         }
 
@@ -222,7 +218,6 @@ namespace DigitalTwin
             JObject par = new JObject();
             par["SliderState"] = Slider_process.Maximum;
             Proxyer.Proxy.SetCmdParam("SliderState", par.ToString());
-            m_simulate_state = SimulateState.none;
             Stop();
         }
 
@@ -249,7 +244,6 @@ namespace DigitalTwin
                 }
                 if (SliderClosingToEnd())
                 {
-                    m_simulate_state = SimulateState.none;
                     Stop();
                 }
             }

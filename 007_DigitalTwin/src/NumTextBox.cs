@@ -7,7 +7,8 @@ namespace DigitalTwin
 {
     /// <summary>
     /// Text box for a number: Value follows the text while it parses as a number, the text follows
-    /// Value when it is set, and on leaving the box Value is held within MinValue..MaxValue.
+    /// Value when it is set, and on leaving the box Value is held within MinValue..MaxValue and
+    /// text that is no number (an emptied box) shows Value again.
     /// </summary>
     public class NumTextBox : TextBox
     {
@@ -44,6 +45,8 @@ namespace DigitalTwin
             double min = (double)MinValue, max = (double)MaxValue;
             if (Value < min || Value > max)
                 Value = Math.Min(Math.Max(Value, min), max);
+            if (!double.TryParse(Text, NumberStyles.Float, CultureInfo.InvariantCulture, out _))
+                Text = Value.ToString(CultureInfo.InvariantCulture);
             base.OnLostFocus(e);
         }
     }

@@ -539,10 +539,10 @@ namespace DigitalTwin
                 }              
             JObject jsonObj = new JObject();
             jsonObj["weldPose"] = Convert.ToInt32(weldControl.cboWeldPos.SelectedIndex);
-            jsonObj["distToStart"] = Convert.ToDouble(weldControl.ntxtDistToStart.Text, NbProvider);
-            jsonObj["distToEnd"] = Convert.ToDouble(weldControl.ntxtDistToEnd.Text, NbProvider);
-            jsonObj["weldWireLen"] = Convert.ToDouble(weldControl.ntxtWeldWireLen.Text, NbProvider);
-            jsonObj["cornerRadius"] = Convert.ToDouble(edtCornerRadius.Text, NbProvider);
+            jsonObj["distToStart"] = weldControl.ntxtDistToStart.Value;
+            jsonObj["distToEnd"] = weldControl.ntxtDistToEnd.Value;
+            jsonObj["weldWireLen"] = weldControl.ntxtWeldWireLen.Value;
+            jsonObj["cornerRadius"] = edtCornerRadius.Value;
             // Pose angles are sent only while the manual panel is visible. Otherwise
             // manualWeldParam is false and the angles are left out.
             if (weldControl.chkManWeldParams.Visibility == Visibility.Collapsed)
@@ -552,10 +552,10 @@ namespace DigitalTwin
             else
             {
                 jsonObj["manualWeldParam"] = true;
-                jsonObj["pitchAngle"] = Convert.ToDouble(weldControl.ntxtPitchAngle.Text, NbProvider);
-                jsonObj["selfRotate"] = Convert.ToDouble(weldControl.ntxtSelfRotate.Text, NbProvider);
-                jsonObj["startPush"] = Convert.ToDouble(weldControl.ntxtEnterpush.Text, NbProvider);
-                jsonObj["endPush"] = Convert.ToDouble(weldControl.ntxtLeavePush.Text, NbProvider);            
+                jsonObj["pitchAngle"] = weldControl.ntxtPitchAngle.Value;
+                jsonObj["selfRotate"] = weldControl.ntxtSelfRotate.Value;
+                jsonObj["startPush"] = weldControl.ntxtEnterpush.Value;
+                jsonObj["endPush"] = weldControl.ntxtLeavePush.Value;            
             }
             JObject jsonAllBench = new JObject();
             jsonAllBench["weldPose"] = WeldParamForm.UIPoseTypeToWeldPoseType(Convert.ToInt32(weldControl.cboWeldPos.SelectedIndex));
@@ -567,8 +567,8 @@ namespace DigitalTwin
             else
             {
                 jsonAllBench["manual"] = true;
-                jsonAllBench["benchRy"] = Convert.ToDouble(ntxtBenchRy.Text, NbProvider);
-                jsonAllBench["benchRz"] = Convert.ToDouble(ntxtBenchRz.Text, NbProvider);
+                jsonAllBench["benchRy"] = ntxtBenchRy.Value;
+                jsonAllBench["benchRz"] = ntxtBenchRz.Value;
             }
             jsonObj["benchParam"] = jsonAllBench;
             jsonObj["is_discontinue"] = (bool)weldControl.chkDiscontinuousWelding.IsChecked;
@@ -780,7 +780,7 @@ namespace DigitalTwin
                 JObject itemObj = new JObject();
                 itemObj["selfRot"] = item.selfRot;
                 itemObj["push"] = item.push;
-                itemObj["pitch"] = item.push;
+                itemObj["pitch"] = item.pitch;
                 itemObj["idx"] = item.idx;
                 markPointArr.Add(itemObj);
             }

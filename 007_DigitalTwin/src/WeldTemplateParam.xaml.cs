@@ -33,16 +33,16 @@ namespace DigitalTwin
             PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
         }
         /// <summary>
-        /// Values are shown rounded to whole numbers in the current culture, e.g. 12.6 shows as
-        /// "13".
+        /// Values are shown in the current culture, the push angles in full and the rest rounded to
+        /// whole numbers, e.g. a radius of 12.6 shows as "13".
         /// </summary>
         public void FromJsonSting(string a_data) {
             if (a_data == ""){
                 return;
             }
             JObject jsonData = JObject.Parse(a_data);
-            pushAngle1 = ((double)jsonData["pushAngle1"]).ToString("F0", System.Globalization.CultureInfo.CurrentCulture);
-            pushAngle2 = ((double)jsonData["pushAngle2"]).ToString("F0", System.Globalization.CultureInfo.CurrentCulture);
+            pushAngle1 = ((double)jsonData["pushAngle1"]).ToString(System.Globalization.CultureInfo.CurrentCulture);
+            pushAngle2 = ((double)jsonData["pushAngle2"]).ToString(System.Globalization.CultureInfo.CurrentCulture);
             // The integer cast throws if the stored JSON value is fractional.
             beforeDist2 = ((int)jsonData["beforeDist2"]).ToString("F0", System.Globalization.CultureInfo.CurrentCulture);
             afterDist1 = ((int)jsonData["afterDist1"]).ToString("F0", System.Globalization.CultureInfo.CurrentCulture);

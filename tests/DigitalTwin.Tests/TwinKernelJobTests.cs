@@ -197,7 +197,7 @@ namespace DigitalTwin.Tests
             // As WeldTemplateParam's 导出模板 and 导入模板 buttons do.
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
             Proxyer.Proxy.BeginCommand("WeldTempateParamCommand");
-            JObject exported = new SeriesTemplateData { cornerRadius = "7", pushAngle1 = "15", pushAngle2 = "25", beforeDist2 = "2", afterDist1 = "6" }.ToObject();
+            JObject exported = new SeriesTemplateData { cornerRadius = "7", pushAngle1 = "15", pushAngle2 = "25.5", beforeDist2 = "2", afterDist1 = "6" }.ToObject();
             exported["index"] = 0;
             Proxyer.Proxy.SetCmdParam("saveTemplateData", exported.ToString());
             Proxyer.Proxy.SetCmdParam("saveTemplateFile", new JObject { ["filepath"] = file }.ToString());
@@ -208,7 +208,7 @@ namespace DigitalTwin.Tests
             var view = new SeriesTemplateData();
             view.FromJsonSting(Proxyer.Proxy.GetCmdData("templateData", 0));
             Assert.Equal("7", view.cornerRadius);
-            Assert.Equal("25", view.pushAngle2);
+            Assert.Equal("25.5", view.pushAngle2);
             File.Delete(file);
         }
 

@@ -182,7 +182,7 @@ namespace DigitalTwin
             }
             // The suffix marks the end of the JSON so the receiver can cut it out of a stream
             // chunk.
-            var responseBytes = Encoding.Default.GetBytes(msg.ToString() + SocketCmdSuffix);
+            var responseBytes = Encoding.UTF8.GetBytes(msg.ToString() + SocketCmdSuffix);
             var stream = _tcpClient.GetStream();
             stream.Write(responseBytes, 0, responseBytes.Length);
             stream.Flush();

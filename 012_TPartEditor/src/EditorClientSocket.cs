@@ -40,8 +40,7 @@ namespace TPartEditor
 
             TEditorProxyer.Proxy.AddRecordLog("SendSocketMsg: " + msg.ToString());
 
-            // ASCII encoding turns non-ASCII characters such as Chinese text or paths into '?'.
-            var sendMsg = System.Text.Encoding.ASCII.GetBytes($"{msg}{SocketCmdSuffix}");
+            var sendMsg = System.Text.Encoding.UTF8.GetBytes($"{msg}{SocketCmdSuffix}");
             _clientSocket.Send(sendMsg);
         }
 
@@ -85,7 +84,7 @@ namespace TPartEditor
                             continue;
                         }
 
-                        var msg = System.Text.Encoding.ASCII.GetString(recv);
+                        var msg = System.Text.Encoding.UTF8.GetString(recv);
 
                         // 找到第一条完整的命令
                         var index = msg.IndexOf(SocketCmdSuffix);

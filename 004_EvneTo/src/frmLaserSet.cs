@@ -101,7 +101,7 @@ namespace EvneTo
         /// notifies all of them.
         /// </summary>
         private static signal_updateFinished updateFinished;
-        private int getInfoFailedTimes = 0;
+        private readonly int[] getInfoFailedTimes = new int[Common.userConfig.maxDeviceNum];
 
         /// <summary>
         /// 更新温度的定时器
@@ -134,7 +134,7 @@ namespace EvneTo
         private bool[] lastLaserStatus = new bool[Common.userConfig.maxDeviceNum];
         private int mCurRobotIdx = 0;
 
-        bool linkStateWarningFlag = false;
+        readonly bool[] linkStateWarningFlag = new bool[Common.userConfig.maxDeviceNum];
 
         /// <summary>
         /// 线激光延时设置标志位
@@ -206,7 +206,7 @@ namespace EvneTo
             {
                 AutoReset = true,//设置是执行一次（false）还是一直执行(true)； 
             };
-            getInfoFailedTimes = 0;
+            Array.Clear(getInfoFailedTimes, 0, getInfoFailedTimes.Length);
 
             //摄像头状态相关
             for (int i = 0; i < Common.userConfig.maxDeviceNum; i++)
@@ -568,32 +568,31 @@ namespace EvneTo
                         lblCurTemperature.Text = "获取传感器状态失败";
                     }));
 
-                getInfoFailedTimes++;
+                getInfoFailedTimes[aRobotIdx]++;
                 // Five consecutive invalid readings, about 15 s at the 3 s poll, before the link
                 // is reported down. The counter then restarts, so the report repeats every five
-                // failures. The counter is shared by all robot indices and reset by any valid
-                // reading.
-                if (getInfoFailedTimes >= 5)
+                // failures. Each robot has its own counter, reset by its own valid reading.
+                if (getInfoFailedTimes[aRobotIdx] >= 5)
                 {
                     Common.ShareMemory[aRobotIdx].setComStatus(false);//表示连接断开，寻缝器发生异常
-                    getInfoFailedTimes = 0;
+                    getInfoFailedTimes[aRobotIdx] = 0;
 
                     // The warning is logged once and not again until a valid reading clears the
                     // flag.
-                    if (!linkStateWarningFlag)
+                    if (!linkStateWarningFlag[aRobotIdx])
                     {
                         TLogView.log(TLogLevel.eError, string.Format("机械臂{0}获取传感器状态失败，请检查寻缝器连接状态！", aRobotIdx + 1));
-                        linkStateWarningFlag = true;
+                        linkStateWarningFlag[aRobotIdx] = true;
                     }
                 }
             }
             else
             {
-                getInfoFailedTimes = 0;
-                if (linkStateWarningFlag)
+                getInfoFailedTimes[aRobotIdx] = 0;
+                if (linkStateWarningFlag[aRobotIdx])
                 {
                     TLogView.log(TLogLevel.eInfo, string.Format("机械臂{0}获取传感器状态成功，已重新连接寻缝器！", aRobotIdx + 1));
-                    linkStateWarningFlag = false;
+                    linkStateWarningFlag[aRobotIdx] = false;
                 }
 
                 //传感器数据有效 则进行温湿度显示
@@ -724,7 +723,8 @@ namespace EvneTo
             {
                 // Stops the 3 s status poll during the upload; finishedUpdate starts it again.
                 updateTemperature.Stop();
-                btnOpenOrCloseLaser_Click(null, null);
+                if (ManageCpp.TLaserSystemRef.isLaserOn(mCurRobotIdx))
+                    btnOpenOrCloseLaser_Click(null, null);
                 Thread.Sleep(300);
                 BinaryReader fileRead;
                 try
@@ -734,6 +734,7 @@ namespace EvneTo
                 catch (Exception)
                 {
                     TLogView.log(TLogLevel.eError, "打开升级文件失败");
+                    updateTemperature.Start();
                     return;
                 }
                 long fileSize = fileRead.BaseStream.Length;
@@ -741,6 +742,7 @@ namespace EvneTo
                 {
                     TLogView.log(TLogLevel.eError, "升级文件为空");
                     fileRead.Close();
+                    updateTemperature.Start();
                     return;
                 }
                 byte[] fileData = fileRead.ReadBytes((int)fileSize);

@@ -169,6 +169,23 @@ namespace EvneTo.Tests
         }
 
         [Fact]
+        public void LinkLossOfOneRobotIsReportedWhileTheOtherReadsWell()
+        {
+            var lPage = new frmLaserSet(2);
+            TLaserSystemRef.closePort(0);
+            Common.ShareMemory[0].setComStatus(true);
+
+            // As the status tick polls both robots: five failed readings of the first.
+            for (int i = 0; i < 5; i++)
+            {
+                call(lPage, "checkSensorStatus", 0);
+                call(lPage, "checkSensorStatus", 1);
+            }
+
+            Assert.Equal(1, Common.ShareMemory[0].getAlarmMask() & 1);
+        }
+
+        [Fact]
         public void BindingPortChangeOpensTheLaserWithItsSettingsAndOkSavesPortsAndSwappedCameras()
         {
             Common.userConfig.laserFrequency[1] = 10000;

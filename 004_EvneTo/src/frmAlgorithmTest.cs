@@ -226,78 +226,74 @@ namespace EvneTo
                 probarTest.Minimum = 0;
                 probarTest.Value = 0;
                 probarTest.Visible = true;
-                // Progress tracking needs lab.json in the chosen folder; without it, no polling
-                // task starts.
+                // Without lab.json the whole folder is tested. endIdx is the zero-based stop index
+                // that btnSaveModel_Click saves, so the count is one more: endIdx 49 gives 50
+                // images, but never more than the folder holds. int.Parse throws if the stored
+                // value is not an integer, and readJson throws if the key is absent.
+                int imgCount = tempList.Count;
                 if (File.Exists(folderPath + "\\lab.json"))
+                    imgCount = Math.Min(int.Parse(readJson(folderPath + "\\lab.json", "endIdx")) + 1, imgCount);
+                Task.Run(() =>
                 {
-                    // endIdx is the zero-based stop index that btnSaveModel_Click saves, so the
-                    // count is one more: endIdx 49 gives 50 images. int.Parse throws if the stored
-                    // value is not an integer, and readJson throws if the key is absent.
-                    int imgCount = int.Parse(readJson(folderPath + "\\lab.json", "endIdx")) + 1;
-                    Task.Run(() =>
+                    while (true)
                     {
-                        while (true)
+                        int currentImgNumber = algorithmTestThread.getCurrentProcessingImgNumber();
+                        if (currentImgNumber < imgCount)
                         {
-                            int currentImgNumber = algorithmTestThread.getCurrentProcessingImgNumber();
-                            if (currentImgNumber < imgCount)
+                            // The polling task runs on a thread-pool thread, so every control
+                            // update is passed through Invoke to the UI thread.
+                            probarTest.Invoke(new Action(() =>
                             {
-                                // The polling task runs on a thread-pool thread, so every control
-                                // update is passed through Invoke to the UI thread.
-                                probarTest.Invoke(new Action(() =>
-                                {
-                                    // Multiplying before dividing keeps integer division from
-                                    // truncating to 0. For image 20 of 50 this gives 2000 / 50 =
-                                    // 40, whereas 20 / 50 * 100 would give 0.
-                                    probarTest.Value = (100 * currentImgNumber) / imgCount;
-                                }));
-                                imagePanel.Invoke(new Action(() =>
-                                {
-                                    Image img = Image.FromFile(tempList[currentImgNumber]);
-                                    Bitmap bmp = new Bitmap(img);
-                                    img.Dispose();
-                                    if (bmp != null)
-                                    {
-                                        this.imagePanel.BackgroundImageLayout = ImageLayout.Zoom;
-                                        this.imagePanel.BackgroundImage = bmp;
-                                    }
-                                }));
-                            }
-                            else if (currentImgNumber == imgCount)
+                                // Multiplying before dividing keeps integer division from
+                                // truncating to 0. For image 20 of 50 this gives 2000 / 50 =
+                                // 40, whereas 20 / 50 * 100 would give 0.
+                                probarTest.Value = (100 * currentImgNumber) / imgCount;
+                            }));
+                            imagePanel.Invoke(new Action(() =>
                             {
-                                // This branch is reached only when the processing number equals
-                                // imgCount exactly; the last image then sits at index imgCount -
-                                // 1.
-                                probarTest.Invoke(new Action(() =>
+                                Image img = Image.FromFile(tempList[currentImgNumber]);
+                                Bitmap bmp = new Bitmap(img);
+                                img.Dispose();
+                                if (bmp != null)
                                 {
-                                    probarTest.Value = 100;
-                                }));
-                                imagePanel.Invoke(new Action(() =>
-                                {
-                                    Image img = Image.FromFile(tempList[currentImgNumber - 1]);
-                                    Bitmap bmp = new Bitmap(img);
-                                    img.Dispose();
-                                    if (bmp != null)
-                                    {
-                                        this.imagePanel.BackgroundImageLayout = ImageLayout.Zoom;
-                                        this.imagePanel.BackgroundImage = bmp;
-                                    }
-                                }));
-                                // Live detection is resumed only here, once the processing number
-                                // reaches imgCount, and only when lab.json existed and the polling
-                                // task was started.
-                                for (int i = 0; i < Common.userConfig.maxDeviceNum; i++)//机器学习过程中不能线程同时操作
-                                {
-                                    Common.VisionSystem.setDetectThreadPause(false, i);
+                                    this.imagePanel.BackgroundImageLayout = ImageLayout.Zoom;
+                                    this.imagePanel.BackgroundImage = bmp;
                                 }
-                                break;
-                            }
-                            // Progress is polled every 500 ms, so the bar and the preview can lag
-                            // the work by up to that long.
-                            System.Threading.Thread.Sleep(500);
+                            }));
                         }
-                    });
-                    
-                }
+                        else if (currentImgNumber == imgCount)
+                        {
+                            // This branch is reached only when the processing number equals
+                            // imgCount exactly; the last image then sits at index imgCount -
+                            // 1.
+                            probarTest.Invoke(new Action(() =>
+                            {
+                                probarTest.Value = 100;
+                            }));
+                            imagePanel.Invoke(new Action(() =>
+                            {
+                                Image img = Image.FromFile(tempList[currentImgNumber - 1]);
+                                Bitmap bmp = new Bitmap(img);
+                                img.Dispose();
+                                if (bmp != null)
+                                {
+                                    this.imagePanel.BackgroundImageLayout = ImageLayout.Zoom;
+                                    this.imagePanel.BackgroundImage = bmp;
+                                }
+                            }));
+                            // Live detection is resumed only here, once the processing number
+                            // reaches imgCount.
+                            for (int i = 0; i < Common.userConfig.maxDeviceNum; i++)//机器学习过程中不能线程同时操作
+                            {
+                                Common.VisionSystem.setDetectThreadPause(false, i);
+                            }
+                            break;
+                        }
+                        // Progress is polled every 500 ms, so the bar and the preview can lag
+                        // the work by up to that long.
+                        System.Threading.Thread.Sleep(500);
+                    }
+                });
             }
         }
 

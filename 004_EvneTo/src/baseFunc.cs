@@ -18,13 +18,13 @@ namespace EvneTo
 {
     internal class baseFunc
     {
-        public static Task synchronizeContext<T>(T aSyncVal, [NotNull] T aTarget) where T : IEquatable<T>
+        public static Task synchronizeContext<T>(Func<T> aSyncVal, [NotNull] T aTarget) where T : IEquatable<T>
         {
             return Task.Run(async () =>
             {
                 while (true)
                 {
-                    if (aSyncVal.Equals(aTarget))
+                    if (aSyncVal().Equals(aTarget))
                     {
                         break;
                     }

@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Net;
 using System.Threading;
 using System.IO;
+using System.Text.RegularExpressions;
 
 namespace CyvoZo
 {
@@ -119,8 +120,9 @@ namespace CyvoZo
 
                 tReceiveThread.BufferSize = mMaxBufferSize;
                 tReceiveThread.start(socket);
-                // The list is also read by sendData on other threads without locking, and
-                // disconnected clients are never removed.
+                // The list is also read by sendData on other threads without locking. Clients whose
+                // connection ended are dropped when the next one comes in.
+                mReceiveThreads.RemoveAll(aThread => !aThread.isConnected());
                 mReceiveThreads.Add(tReceiveThread);
             }
         }
@@ -136,6 +138,10 @@ namespace CyvoZo
             Socket mSocket;
             private int mBufferSize = 8192;
             private bool mIsHttpHead = false;
+            // The body read so far and the byte count its header announced (-1 when none).
+            private string mBody = "";
+            private int mBodyLength = -1;
+            private readonly Decoder mDecoder = Encoding.UTF8.GetDecoder();
 
             public void start(Socket aSocket)
             {
@@ -180,8 +186,8 @@ namespace CyvoZo
                 {
                     try
                     {
-                        // Each Receive is taken as one whole message; a request split or merged
-                        // across reads is not reassembled.
+                        // A body that comes in several reads is joined up to its Content-Length;
+                        // requests merged into one read are not split.
                         byte[] buffer = new byte[mBufferSize];
                         SocketFlags socketFlags = new SocketFlags();
                         int received = mSocket.Receive(buffer, socketFlags);
@@ -192,8 +198,10 @@ namespace CyvoZo
 
 
                         // Requests are decoded as UTF-8 while replies are sent in
-                        // Encoding.Default.
-                        string tRecMsg = Encoding.UTF8.GetString(buffer, 0, received);
+                        // Encoding.Default. The decoder keeps a character split between reads.
+                        char[] tChars = new char[mDecoder.GetCharCount(buffer, 0, received)];
+                        mDecoder.GetChars(buffer, 0, received, tChars, 0);
+                        string tRecMsg = new string(tChars);
                         string tInStr = "";
                         //所有数据都认为是http协议数据包
 
@@ -218,6 +226,7 @@ namespace CyvoZo
                         break;
                     }
                 }
+                mSocket.Close();
             }
 
             //处理http相关通信协议的信息
@@ -228,11 +237,14 @@ namespace CyvoZo
                 if (aStr.IndexOf("HTTP", 0) > 0)
                 {
                     string tHttpEndStr = getClientCommandStr(aStr);
-                    if (tHttpEndStr.Length == 0)
+                    Match tLength = Regex.Match(aStr, @"Content-Length:\s*(\d+)", RegexOptions.IgnoreCase);
+                    mBodyLength = tLength.Success ? int.Parse(tLength.Groups[1].Value) : -1;
+                    if (tHttpEndStr.Length == 0 || Encoding.UTF8.GetByteCount(tHttpEndStr) < mBodyLength)
                     //只有http协议头 数据内容在下一条消息中
                     {
-                        // A header without a body marks the next read as the body.
+                        // A header without its whole body marks the next reads as the body.
                         mIsHttpHead = true;
+                        mBody = tHttpEndStr;
                         aMsg = "";
                         return true;
                     }
@@ -246,8 +258,14 @@ namespace CyvoZo
                 {
                     if (mIsHttpHead)
                     {
+                        mBody += aStr;
+                        aMsg = "";
+                        if (Encoding.UTF8.GetByteCount(mBody) < mBodyLength)
+                        {
+                            return true;
+                        }
                         mIsHttpHead = false;
-                        aMsg = aStr;
+                        aMsg = mBody;
                         return true;
                     }
                 }

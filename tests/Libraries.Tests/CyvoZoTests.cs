@@ -100,6 +100,38 @@ namespace Libraries.Tests
         }
 
         [Fact]
+        public void HttpServerJoinsABodySentInPiecesAndDropsClientsThatLeft()
+        {
+            var lListener = new TcpListener(IPAddress.Loopback, 0);
+            lListener.Start();
+            int lPort = ((IPEndPoint)lListener.LocalEndpoint).Port;
+            lListener.Stop();
+
+            var lServer = new bcsHTTPServer(lPort);
+            var lBodies = new List<string>();
+            lServer.setGetCleintStrSlot((aBody, aClientPort) => { lock (lBodies) lBodies.Add(aBody); });
+            Assert.True(lServer.startSever());
+
+            // The body's 焊 is cut between the two writes.
+            byte[] lBody = System.Text.Encoding.UTF8.GetBytes("{\"name\":\"焊缝\"}");
+            byte[] lHead = System.Text.Encoding.ASCII.GetBytes($"POST / HTTP/1.1\r\nContent-Length: {lBody.Length}\r\n\r\n");
+            using (var lClient = new TcpClient("127.0.0.1", lPort))
+            {
+                lClient.GetStream().Write(lHead.Concat(lBody.Take(10)).ToArray(), 0, lHead.Length + 10);
+                System.Threading.Thread.Sleep(300);
+                lClient.GetStream().Write(lBody, 10, lBody.Length - 10);
+                Assert.True(UiPump.Until(() => { lock (lBodies) return lBodies.Count == 1; }));
+            }
+            Assert.Equal("{\"name\":\"焊缝\"}", lBodies[0]);
+
+            var lClients = (System.Collections.IList)typeof(bcsHTTPServer).GetField("mReceiveThreads", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(lServer);
+            object lLeft = lClients[0];
+            Assert.True(UiPump.Until(() => !(bool)lLeft.GetType().GetMethod("isConnected").Invoke(lLeft, null)));
+            using (var lNext = new TcpClient("127.0.0.1", lPort))
+                Assert.True(UiPump.Until(() => lClients.Count == 1 && lClients[0] != lLeft));
+        }
+
+        [Fact]
         public void CommandParserReadsTheValueAfterAKey()
         {
             var lParser = new TCommandParser();

@@ -61,6 +61,36 @@ namespace EvneTo.Tests
             return aCondition();
         }
 
+        /// <summary>Answers the next file or folder dialog with aPath and OK, as the operator would.</summary>
+        private static Timer choose(string aPath)
+        {
+            var lOperator = new Timer { Interval = 100 };
+            lOperator.Tick += (aSender, aArgs) =>
+            {
+                const BindingFlags lHidden = BindingFlags.Instance | BindingFlags.NonPublic;
+                foreach (Form lForm in Application.OpenForms)
+                {
+                    var lDialog = lForm.GetType().GetField("owner", lHidden)?.GetValue(lForm);
+                    if (lDialog is FolderBrowserDialog)
+                    {
+                        typeof(FolderBrowserDialog).GetField("selectedPath", lHidden).SetValue(lDialog, aPath);
+                        lForm.DialogResult = DialogResult.OK;
+                    }
+                    else if (lDialog is FileDialog)
+                    {
+                        ((Control)typeof(FileDialog).GetField("fileNameComboBox", lHidden).GetValue(lDialog)).Text = aPath;
+                        ((Button)typeof(FileDialog).GetField("openSaveButton", lHidden).GetValue(lDialog)).PerformClick();
+                    }
+                    else
+                        continue;
+                    lOperator.Stop();
+                    return;
+                }
+            };
+            lOperator.Start();
+            return lOperator;
+        }
+
         private static TConfig savedConfig() => TConfig.loadFromFile(Common.VisionSystem.getEvneToBaseSaveDirRef());
 
         [Fact]
@@ -166,6 +196,23 @@ namespace EvneTo.Tests
 
             for (int i = 0; i < 2; i++)
                 Assert.Equal(10000, field<int>(lDevices.GetValue(i), "linkLatency"));
+        }
+
+        [Fact]
+        public void FirmwareUpdateWithAnEmptyFileLeavesTheLaserOffAndKeepsPolling()
+        {
+            var lPage = new frmLaserSet(2);
+            var lPoll = field<System.Timers.Timer>(lPage, "updateTemperature");
+            string lFile = Path.GetTempFileName();
+            using (host(lPage))
+            using (choose(lFile))
+                call(lPage, "btnUpdate_Click", null, EventArgs.Empty);
+            bool lPolling = lPoll.Enabled;
+            lPoll.Stop();
+            File.Delete(lFile);
+
+            Assert.False(TLaserSystemRef.isLaserOn(0));
+            Assert.True(lPolling);
         }
 
         [Fact]
@@ -444,6 +491,34 @@ namespace EvneTo.Tests
             Assert.False(File.Exists(lSibling + "-gt.txt"));
             lFrm.Dispose();
             Directory.Delete(lRoot, true);
+        }
+
+        [Fact]
+        public void BatchRecognitionEndsAndResumesDetectionWithoutOrPastTheLabelFile()
+        {
+            Common.VisionSystem.intCamDevice(TCamType.eMER, 2, false, 0, false);
+            string lDir = Path.Combine(Path.GetTempPath(), "evneto-batch-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(lDir);
+            for (int i = 0; i < 3; i++)
+                using (var lPicture = new System.Drawing.Bitmap(64, 48))
+                    lPicture.Save(Path.Combine(lDir, $"p{i}.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+            var lDisplay = new Panel();
+            var lPage = new frmAlgorithmTest();
+            using (var lForm = host(lPage))
+            {
+                lForm.Controls.Add(lDisplay);
+                lPage.setDisplayWindow(lDisplay);
+                // First without lab.json, then with a stop index past the folder's three pictures.
+                foreach (bool lLabelled in new[] { false, true })
+                {
+                    if (lLabelled)
+                        File.WriteAllText(Path.Combine(lDir, "lab.json"), "{\"endIdx\":\"9\"}");
+                    using (choose(lDir))
+                        call(lPage, "btnSelectDirAlgTest_Click", null, EventArgs.Empty);
+                    Assert.True(until(() => field<ProgressBar>(lPage, "probarTest").Value == 100));
+                }
+            }
+            Directory.Delete(lDir, true);
         }
 
         [Fact]

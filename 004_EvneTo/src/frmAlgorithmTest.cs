@@ -226,10 +226,10 @@ namespace EvneTo
                 probarTest.Minimum = 0;
                 probarTest.Value = 0;
                 probarTest.Visible = true;
-                // Without lab.json the whole folder is tested. endIdx is the zero-based stop index
-                // that btnSaveModel_Click saves, so the count is one more: endIdx 49 gives 50
-                // images, but never more than the folder holds. int.Parse throws if the stored
-                // value is not an integer, and readJson throws if the key is absent.
+                // Without lab.json every picture in the folder is counted. endIdx is the zero-based
+                // stop index that btnSaveModel_Click saves, so the count is one more: endIdx 49
+                // gives 50 images, but never more than the folder holds. int.Parse throws if the
+                // stored value is not an integer, and readJson throws if the key is absent.
                 int imgCount = tempList.Count;
                 if (File.Exists(folderPath + "\\lab.json"))
                     imgCount = Math.Min(int.Parse(readJson(folderPath + "\\lab.json", "endIdx")) + 1, imgCount);

@@ -237,7 +237,7 @@ namespace CyvoZo
                 if (aStr.IndexOf("HTTP", 0) > 0)
                 {
                     string tHttpEndStr = getClientCommandStr(aStr);
-                    Match tLength = Regex.Match(aStr, @"Content-Length:\s*(\d+)", RegexOptions.IgnoreCase);
+                    Match tLength = Regex.Match(aStr, @"Content-Length:\s*(\d{1,9})", RegexOptions.IgnoreCase);
                     mBodyLength = tLength.Success ? int.Parse(tLength.Groups[1].Value) : -1;
                     if (tHttpEndStr.Length == 0 || Encoding.UTF8.GetByteCount(tHttpEndStr) < mBodyLength)
                     //只有http协议头 数据内容在下一条消息中

@@ -82,13 +82,19 @@ namespace Libraries.Tests
             Assert.False(Directory.Exists("tmpCompress"));
         }
 
-        [Fact]
-        public void HttpServerAnswersAClientPostOnLoopback()
+        private static int freeLoopbackPort()
         {
             var lListener = new TcpListener(IPAddress.Loopback, 0);
             lListener.Start();
             int lPort = ((IPEndPoint)lListener.LocalEndpoint).Port;
             lListener.Stop();
+            return lPort;
+        }
+
+        [Fact]
+        public void HttpServerAnswersAClientPostOnLoopback()
+        {
+            int lPort = freeLoopbackPort();
 
             var lServer = new bcsHTTPServer(lPort);
             lServer.setGetCleintStrSlot((aBody, aClientPort) => lServer.sendData("echo:" + aBody, aClientPort));
@@ -102,10 +108,7 @@ namespace Libraries.Tests
         [Fact]
         public void HttpServerJoinsABodySentInPiecesAndDropsClientsThatLeft()
         {
-            var lListener = new TcpListener(IPAddress.Loopback, 0);
-            lListener.Start();
-            int lPort = ((IPEndPoint)lListener.LocalEndpoint).Port;
-            lListener.Stop();
+            int lPort = freeLoopbackPort();
 
             var lServer = new bcsHTTPServer(lPort);
             var lBodies = new List<string>();

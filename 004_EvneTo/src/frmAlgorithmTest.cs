@@ -654,8 +654,8 @@ namespace EvneTo
                 probarAddingNoise.Minimum = 0;
                 probarAddingNoise.Value = 0;
                 probarAddingNoise.Visible = true;
-                // Here the count is every .jpg in the folder, not endIdx + 1 as in batch
-                // recognition, and live detection is not paused.
+                // Here the count is every .jpg in the folder, with no lab.json stop index as in
+                // batch recognition, and live detection is not paused.
                 int imgCount = tempList.Count;
                 Task.Run(() =>
                 {
